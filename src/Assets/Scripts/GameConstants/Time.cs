@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class DayMonthType
+{
+    public int day;
+    public int month;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SearchRequest
+{
+    public int playerID = -1;
+    public TransferPrio priority;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class TrainingGroundDisplay : MonoBehaviour
+{
+    [SerializeField]
+    private int _level;
+
+    public int GetLevel()
+    {
+        return _level;
+    }
+}

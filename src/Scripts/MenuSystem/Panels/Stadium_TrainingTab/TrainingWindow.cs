@@ -1,0 +1,69 @@
+using UnityEngine;
+using UnityEngine.UI;
+using I2.Loc;
+
+public class TrainingWindow : MonoBehaviour
+{
+    [SerializeField]
+    private SegmentedProgressBar _progressBar;
+    [SerializeField]
+    private Text _costText;
+    [SerializeField]
+    private Text _durationText;
+    [SerializeField]
+    private Button _upgradeButton;
+    private ConstructionJob _activeJob;
+    [SerializeField]
+    private ConstructionDisplay _constructionDisplay;
+    [SerializeField]
+    private GameObject _regularDisplay;
+
+    public void UpdateStatus(Club club, ConstructionJob activeJob = null)
+    {
+        _activeJob = activeJob;
+        if(activeJob == null)
+        {
+            if (!_regularDisplay.activeSelf)
+                _regularDisplay.SetActive(true);
+            if (_constructionDisplay.gameObject.activeSelf)
+                _constructionDisplay.gameObject.SetActive(false);
+            if (club.TrainingLevel < 6 && club.TrainingLevel == club.YouthLevel)
+            {
+                _progressBar.SetProgress(club.TrainingLevel, club.TrainingLevel + 1);
+                _costText.text = string.Format(ScriptLocalization.UpgradeCostAmount, Utils.GetFormattedCurrency(club.GetTrainingGroundUpgradeCost()));
+                _durationText.text = string.Format(ScriptLocalization.ConstructionDurationAmountWeeks, ConstructionController.GetDefaultJobDuration(ConstructionType.trainingGround, club.TrainingLevel + 1, false, 1, 1) / 7);
+                _upgradeButton.interactable = true;
+            }
+            else
+            {
+                _progressBar.SetProgress(club.TrainingLevel);
+                if (club.TrainingLevel == 6)
+                    _costText.text = ScriptLocalization.FullyUpgraded;
+                else
+                    _costText.text = ScriptLocalization.MustUpgradeYouthAcademyFirst;
+                _durationText.text = "";
+                _upgradeButton.interactable = false;
+            }
+        }
+        else
+            DisplayConstructionView();
+    }
+
+    private void DisplayConstructionView()
+    {
+        if (_regularDisplay.activeSelf)
+            _regularDisplay.SetActive(false);
+        if (!_constructionDisplay.gameObject.activeSelf)
+            _constructionDisplay.gameObject.SetActive(true);
+        int n = _activeJob.GetRemainingJobDuration();
+        var progress = (float)_activeJob._daysPassed / (float)_activeJob._jobLength;
+        if (n > 28)
+        {
+            _constructionDisplay.remainingDuration.text = string.Format(ScriptLocalization.RemainingDurationAmountWeeks, (n / 7) + 1);
+        }
+        else { _constructionDisplay.remainingDuration.text = string.Format(ScriptLocalization.RemainingDurationAmountDays, n); }
+        _constructionDisplay.progressBar.value = progress;
+        _constructionDisplay.percentComplete.text = (progress * 100).ToString("00") + "%";
+        _constructionDisplay.expediteButton.interactable = !_activeJob._expedited;
+    }
+}

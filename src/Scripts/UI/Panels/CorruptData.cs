@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CorruptData : BasePanel
+{
+	public void RestartPressed()
+	{
+		DataManager.Instance.RestartLoadProcess();
+		Dismiss();
+	}
+}

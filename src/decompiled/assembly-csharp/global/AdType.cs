@@ -1,0 +1,9 @@
+namespace EasyMobile
+{
+	public enum AdType
+	{
+		Banner,
+		Interstitial,
+		Rewarded
+	}
+}

@@ -1,0 +1,9 @@
+namespace EasyMobile
+{
+	public enum BannerAdNetwork
+	{
+		None,
+		AdMob = 2,
+		Heyzap = 4
+	}
+}

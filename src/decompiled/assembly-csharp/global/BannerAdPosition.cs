@@ -1,0 +1,12 @@
+namespace EasyMobile
+{
+	public enum BannerAdPosition
+	{
+		Top,
+		Bottom,
+		TopLeft,
+		TopRight,
+		BottomLeft,
+		BottomRight
+	}
+}

@@ -1,0 +1,12 @@
+namespace EasyMobile
+{
+	public enum AdNetwork
+	{
+		None,
+		AdColony,
+		AdMob,
+		Chartboost,
+		Heyzap,
+		UnityAds
+	}
+}

@@ -1,0 +1,9 @@
+namespace EasyMobile
+{
+	public enum ClipPlayerScaleMode
+	{
+		None,
+		AutoHeight,
+		AutoWidth
+	}
+}

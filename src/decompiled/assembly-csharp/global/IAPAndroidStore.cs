@@ -1,0 +1,10 @@
+namespace EasyMobile
+{
+	public enum IAPAndroidStore
+	{
+		GooglePlay,
+		AmazonAppStore,
+		SamsungApps,
+		NotSpecified
+	}
+}

@@ -1,0 +1,9 @@
+namespace EasyMobile
+{
+	public enum IAPProductType
+	{
+		Consumable,
+		NonConsumable,
+		Subscription
+	}
+}

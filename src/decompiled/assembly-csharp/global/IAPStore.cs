@@ -1,0 +1,12 @@
+namespace EasyMobile
+{
+	public enum IAPStore
+	{
+		AmazonApps,
+		AppleAppStore,
+		GooglePlay,
+		MacAppStore,
+		SamsungApps,
+		WindowsStore
+	}
+}

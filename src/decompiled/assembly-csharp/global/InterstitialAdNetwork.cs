@@ -1,0 +1,12 @@
+namespace EasyMobile
+{
+	public enum InterstitialAdNetwork
+	{
+		None,
+		AdColony,
+		AdMob,
+		Chartboost,
+		Heyzap,
+		UnityAds
+	}
+}

@@ -1,0 +1,12 @@
+namespace EasyMobile
+{
+	public enum RewardedAdNetwork
+	{
+		None,
+		AdColony,
+		AdMob,
+		Chartboost,
+		Heyzap,
+		UnityAds
+	}
+}
