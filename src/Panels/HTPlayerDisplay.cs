@@ -25,7 +25,7 @@ public class HTPlayerDisplay : MonoBehaviour
 
 		_playerAvatar.SetFromSeed(_player._avatarID);
 
-		if(_player.Position == Player.ePosition.GK)
+		if(_player.Position == PlayingPosition.GK)
 		{
 			_playerAvatar.SetPlayerClothes(2, Color.gray, Color.white);
 		}

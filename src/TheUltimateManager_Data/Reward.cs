@@ -42,7 +42,7 @@ public static class RewardsList
         if ((delay == -1) && popUp && (!popUp.IsActive())) ShowNextReward(); // should be instant unless calendar
     }
 
-    public static void NewReward(Reward.RewardType rewardType, int delay)
+    public static void NewReward(Reward.RewardType rewardType, int delay = 0)
     {
         NewReward(rewardType, 0, delay);
     }

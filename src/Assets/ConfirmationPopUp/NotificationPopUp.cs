@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Analytics;
 
 public class NotificationPopUp : BasePanel
 {

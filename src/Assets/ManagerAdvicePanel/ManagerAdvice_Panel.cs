@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Analytics;
 
 using System.Linq;
 using System.Collections.Generic;

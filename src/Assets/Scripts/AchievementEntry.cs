@@ -59,11 +59,11 @@ public class AchievementEntry : MonoBehaviour {
             switch (rewardType) {
                 case AchievementManager.AchievementRewardType.Coins:
                     DataManager.Instance.CurrentUser.AddCoins((int)rewardAmount, true);
-                    RewardsList.NewReward(Reward.RewardType.Achievement, (int)achievement);
+                    RewardsList.NewReward(Reward.RewardType.Achievement, (int)achievement, -1);
                     break;
                 case AchievementManager.AchievementRewardType.Tactical:
                     DataManager.Instance.CurrentUser.AdjustManagerialRating((int)rewardAmount);
-                    RewardsList.NewReward(Reward.RewardType.Achievement, (int)achievement);
+                    RewardsList.NewReward(Reward.RewardType.Achievement, (int)achievement, -1);
                     break;
             }
             DataManager.Instance.CurrentUser.achievementAwardGiven[(int)achievement] = true;

@@ -3,7 +3,6 @@ using System;
 
 using I2.Loc;
 using UnityEngine.UI;
-using DG.Tweening;
 
 public class PlayerInfoBarItem : MonoBehaviour {
 	private enum PlayerType {

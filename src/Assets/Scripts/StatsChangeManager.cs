@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
+using SampleClassLibrary;
 
 public class StatsChangeManager : MonoBehaviour {
 	[SerializeField] Color _increaseColor;

@@ -21,7 +21,8 @@ public class FinanceController
 		Global,
 		Local,
 		Supporters,
-		Celebrity
+		Celebrity,
+		BoastSigning, OtherTeamsLoseMoney, StadiumNonEssentials, TrainingFacilities, YouthFacilities, manager
 	}
 
 	private Club _parentClub;
@@ -682,7 +683,7 @@ public class FinanceController
 		return WageBudget + _netWageChanges;
 	}
 
-	public int GetRemainingWageBudget(bool perWeek)
+	public int GetRemainingWageBudget(bool perWeek = true)
 	{
 		if (perWeek)
 		{
@@ -696,7 +697,7 @@ public class FinanceController
 		return (int)((float)GetWeeklyWageBudget() * 1.05f) - GetTotalWageBill(true);
 	}
 
-	public int GetRemainingTransferBudget(bool excludeWitheld)
+	public int GetRemainingTransferBudget(bool excludeWitheld = true)
 	{
 		if (excludeWitheld)
 		{
@@ -758,7 +759,7 @@ public class FinanceController
 		_twTransferCosts += amount;
 	}
 
-	public void PayTransferFee(Club payee, int amount, bool usingWitheldFunds)
+	public void PayTransferFee(Club payee, int amount, bool usingWitheldFunds = false)
 	{
 		if (usingWitheldFunds)
 		{
@@ -2293,7 +2294,7 @@ public class FinanceController
 		return (int)(num * num2);
 	}
 
-	public void CreateSponsorOffer(SponsorshipType type, int startSponsor, int numOffers, bool finalOffer, int mailDelay)
+	public void CreateSponsorOffer(SponsorshipType type, int startSponsor, int numOffers, bool finalOffer, int mailDelay = 5)
 	{
 		if (GameController.Instance.GetMyClub() == null || _parentClub != GameController.Instance.GetMyClub())
 		{

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using UnityEngine;
 using I2.Loc;
-using UnityEngine.Analytics;
 using static DataManager;
 using Newtonsoft.Json;
 

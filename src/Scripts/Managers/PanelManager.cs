@@ -156,7 +156,7 @@ public class PanelManager : MonoBehaviour
 		return null;
 	}
 
-    public void ShowWarning(string title, string message, int avatar, bool isPlayer, bool offerTierUpgrade = false)
+    public void ShowWarning(string title, string message, int avatar, bool isPlayer = false, bool offerTierUpgrade = false)
     {
         WarningPopUpList.NewWarning(title, message, avatar, isPlayer, offerTierUpgrade, null, null);
     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using TMPro;
 
 [RequireComponent(typeof(Text))]
 public class MyClub_QuickDisplay : MonoBehaviour

@@ -290,7 +290,7 @@ public class MatchEngine : MonoBehaviour
         for (int i = 10; i >= 0; i--)
         {
 
-            if (_teams[0]._activePlayers[i].GetRole() == PlayerRole.Goalkeeper)
+            if (_teams[0]._activePlayers[i].GetRole() == PlayerRole.GoalKeeper)
             {
                 _teams[0]._activePlayers[i]._lastMatchStats._successfulPasses = (ushort)UnityEngine.Random.Range(0, 5);
                 _teams[0]._activePlayers[i].DecrementFitness(UnityEngine.Random.Range(10, 20));
@@ -401,7 +401,7 @@ public class MatchEngine : MonoBehaviour
                 _teams[0]._activePlayers[i].DecrementFitness(UnityEngine.Random.Range(90,110));
             }
 
-            if (_teams[1]._activePlayers[i].GetRole() == PlayerRole.Goalkeeper)
+            if (_teams[1]._activePlayers[i].GetRole() == PlayerRole.GoalKeeper)
             {
                 _teams[1]._activePlayers[i]._lastMatchStats._successfulPasses = (ushort)UnityEngine.Random.Range(0, 5);
                 _teams[1]._activePlayers[i].DecrementFitness(UnityEngine.Random.Range(10, 20));

@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System.Collections.Generic;
-using Stores.Items;
 using UnityEngine.UI;
-using Stores;
 /// <summary>
 /// This class queues warnings and shows them in the warning pop up panel
 /// </summary> 

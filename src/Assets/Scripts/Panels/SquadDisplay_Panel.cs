@@ -2,9 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using TMPro;
 
-public class SquadDisplay_Panel : BasePanel
+public class SquadList_Panel : BasePanel
 {
     [SerializeField]
     private RectTransform _container;
@@ -39,6 +38,20 @@ public class SquadDisplay_Panel : BasePanel
     private List<SquadDisplayPanel_Entry> _entries = new List<SquadDisplayPanel_Entry>();
 
     private bool _awaitingUpdate;
+
+    private Club _club;
+
+    //###################################################################################################################
+    public void SetClub(Club club)
+    {
+        _club = club;
+    }
+
+    //###################################################################################################################
+    private Club GetClub()
+    {
+        return _club != null ? _club : GameController.Instance.GetMyClub();
+    }
     
     //###################################################################################################################
     public override void BringIn(bool calledByManager = false)
@@ -47,9 +60,9 @@ public class SquadDisplay_Panel : BasePanel
 
         if (calledByManager)
         {
-            if (GameController.Instance.GetMyClub() != null)
+            if (GetClub() != null)
             {
-                GameController.Instance.GetMyClub()._squadController.UpdateSquadStatuses();
+                GetClub()._squadController.UpdateSquadStatuses();
             }
 
             if (_entries.Count > 0)
@@ -88,7 +101,7 @@ public class SquadDisplay_Panel : BasePanel
     {
         float contentHeight = 0;
 
-        List<Player> players = GameController.Instance.GetMyClub()._squadController.GetPlayers();
+        List<Player> players = GetClub()._squadController.GetPlayers();
 
         _headerGK.anchoredPosition = new Vector2(10, -contentHeight);
         contentHeight += 50;

@@ -751,7 +751,7 @@ public class MatchSquad
 	}
 
 
-	public float GetDefensiveRating(bool withMods, bool useDefTactic) //Opp Attack Strength
+	public float GetDefensiveRating(bool withMods = true, bool useDefTactic = true) //Opp Attack Strength
 	{
 		if(!_initialised)
 		{
@@ -798,7 +798,7 @@ public class MatchSquad
 		return finalRating;
 	}
 
-	public float GetMidRating(bool withMods, bool useMentality) //Opp Possession Pressure
+	public float GetMidRating(bool withMods = true, bool useMentality = true) //Opp Possession Pressure
 	{
 		if(!_initialised)
 		{
@@ -844,7 +844,7 @@ public class MatchSquad
 		return finalRating;
 	}
 
-	public float GetAttackRating(bool withMods, bool useMentality)
+	public float GetAttackRating(bool withMods = true, bool useMentality = true)
 	{
 		if(!_initialised)
 		{
@@ -891,7 +891,7 @@ public class MatchSquad
 		return finalRating;
 	}
 
-	public float GetOffenseRating(bool withMods, bool useMentality)
+	public float GetOffenseRating(bool withMods = true, bool useMentality = true)
 	{
 		if(!_initialised)
 		{

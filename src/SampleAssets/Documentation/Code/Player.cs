@@ -1528,7 +1528,7 @@ public class Player : IListData
 
     }
 
-    public float GetGoalkeeping(bool withMods)
+    public float GetGoalkeeping(bool withMods = true)
     {
         return GetGoalkeeping(withMods, 1);
     }
@@ -1541,7 +1541,7 @@ public class Player : IListData
             return Goalkeeping;
     }
 
-    public float GetDefense(bool withMods)
+    public float GetDefense(bool withMods = true)
     {
         return GetDefense(withMods, 1);
     }
@@ -1561,7 +1561,7 @@ public class Player : IListData
         return value;
     }
 
-    public float GetPossession(bool withMods)
+    public float GetPossession(bool withMods = true)
     {
         return GetPossession(withMods, 1);
     }
@@ -1584,7 +1584,7 @@ public class Player : IListData
         return value;
     }
 
-    public float GetAttacking(bool withMods)
+    public float GetAttacking(bool withMods = true)
     {
         return GetAttacking(withMods, 1);
     }
@@ -1604,7 +1604,7 @@ public class Player : IListData
         return value;
     }
 
-    public float GetFinishing(bool withMods)
+    public float GetFinishing(bool withMods = true)
     {
         return GetFinishing(withMods, 1);
     }

@@ -36,6 +36,11 @@ public static class FixtureManager
         {
             _fileStream.Write(_bytes.ToArray(), 0, _bytes.Count);
         }
+
+        if (callback != null)
+        {
+            callback(true);
+        }
     }
 
     public static void LoadFixtures(byte[] fixtureData)

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using TMPro;
 using I2.Loc;
 
 public class MailDisplay_Panel : BasePanel

@@ -25,7 +25,7 @@ public class NotificationManager : MonoBehaviour
 
 	public string GetNotificationString(NotificationManager.CSDNotificationType notification)
 	{
-		Club myClub = GameManager.Instance.GetMyClub();
+		Club myClub = GameController.Instance.GetMyClub();
 		switch (notification)
 		{
 		case NotificationManager.CSDNotificationType.Return1:
@@ -100,7 +100,7 @@ public class NotificationManager : MonoBehaviour
 				DateTime now2;
 				if (PlayerPrefs.HasKey("LastNotificationDate" + i) && DateTime.TryParse(PlayerPrefs.GetString("LastNotificationDate" + i), DataManager.DateCulture, DateTimeStyles.None, out now2) && DateTime.Now > now2)
 				{
-					Club myClub = GameManager.Instance.GetMyClub();
+					Club myClub = GameController.Instance.GetMyClub();
 					if (myClub != null)
 					{
 						List<TickerTapeEntry.TickerTapePanelType> list = new List<TickerTapeEntry.TickerTapePanelType>

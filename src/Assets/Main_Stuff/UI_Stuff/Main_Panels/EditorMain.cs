@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using TMPro;
 
 // Main editor panel. Displays the competition table and opens the competition editor
 // for changing the teams in a competition

@@ -3,15 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using I2.Loc;
-using ModelView;
 using UnityEngine;
 using Random = UnityEngine.Random;
-using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 
-public class GameManager : MonoBehaviour
+public class GameController : MonoBehaviour
 {
-    public static GameManager Instance;
+    public static GameController Instance;
 
     private bool _seasonComplete;
     public Action ClubChanged;
@@ -33,7 +31,7 @@ public class GameManager : MonoBehaviour
     {
         if (Instance == null)
         {
-            GameManager gameManager = new GameObject().AddComponent<GameManager>();
+            GameController gameManager = new GameObject().AddComponent<GameController>();
             gameManager.name = "Game Manager";
             gameManager.Initialise();
         }
@@ -133,7 +131,7 @@ public class GameManager : MonoBehaviour
 
         if (_matchDay)
         {
-            LoadingScene.s_sceneToLoad = "Match Day";
+            LoadingScene.s_nextScene = SceneID.MatchDay;
             SceneManager.LoadScene("Loading");
 
             _matchDay = false;
@@ -313,9 +311,9 @@ public class GameManager : MonoBehaviour
                 int seasonStartDelay = 4;
                 int seasonEndDelay = 52 - seasonStartDelay;
                 //no_of_intakes_this_season_per_youth_rating
-                int intakesPerYouth = 3 + _myClub.YouthLevel;
+                int intakesPerYouth = 3 + (_myClub != null ? _myClub.YouthLevel : 0);
                 int periodBetweenintakes = seasonEndDelay / intakesPerYouth;
-                if (DateManager.GetWeek() > 0 && DateManager.GetWeek() <= seasonEndDelay && DateManager.GetWeek() % periodBetweenintakes == 0)
+                if (_myClub != null && DateManager.GetWeek() > 0 && DateManager.GetWeek() <= seasonEndDelay && DateManager.GetWeek() % periodBetweenintakes == 0)
                 {
                     YouthManager.GenerateNewYouth(false);
                     saveAtEndOfDay = true;
@@ -939,7 +937,7 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    public void SetClub(Club club, bool customClub = false)
+    public void SetClub(Club club, bool customClub = false, bool anyClub = false, bool leagueWon = false, bool cupWon = false)
     {
         bool playerHadAJob = (_myClub != null);
 
@@ -965,6 +963,11 @@ public class GameManager : MonoBehaviour
         if (_myClub != null)
         {
             _currentUser.club = _myClub.ClubID;
+            _currentUser.playingAnyClubMode = anyClub;
+            if (anyClub)
+            {
+                _myClub._squadController.AdjustSquadMoraleForAnyClubMode();
+            }
             _myClub.SetSponsorsForNewManager();
             if (_myClub.IsCustomClub())
             {
@@ -1022,14 +1025,14 @@ public class GameManager : MonoBehaviour
         {
             YouthManager.GenerateNewYouth(true);
 
-            LoadingScene.s_sceneToLoad = "Game Hub";
+            LoadingScene.s_nextScene = SceneID.Hub;
             SceneManager.LoadScene("Loading");
         }
         else
         {
             Advance();
             HaltAdvance();
-            LoadingScene.s_sceneToLoad = "Unemployment";
+            LoadingScene.s_nextScene = SceneID.Unemployment;
             SceneManager.LoadScene("Loading");
         }
 

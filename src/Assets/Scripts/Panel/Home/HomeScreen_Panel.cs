@@ -3,9 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
 using System;
-using Facebook.MiniJSON;
-using Stores;
-using UnityEngine.Networking;
 using System.Text;
 using I2.Loc;
 

@@ -505,7 +505,7 @@ public class MatchChangesPanel : BasePanel
     /// <summary>
     /// Shows the information of the pressed player
     /// </summary>
-    public void PlayerPressed(PlayerSelectMarker player)
+    public void PlayerPressed(PlayerChangeMarker player)
     {
         _playerInfoPanel.SetPlayer(player.GetPlayer());
 

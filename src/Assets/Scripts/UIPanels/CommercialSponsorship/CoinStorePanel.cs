@@ -1,7 +1,5 @@
 using I2.Loc;
 using UnityEngine;
-using UnityEngine.Advertisements;
-using UnityEngine.Purchasing;
 using UnityEngine.UI;
 
 public class CoinStorePanel : BasePanel

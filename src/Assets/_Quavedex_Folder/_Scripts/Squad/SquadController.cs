@@ -752,7 +752,7 @@ public class SquadController
         _matchSquad._initialised = true;
     }
 
-    public Player PromoteYouthPlayer(PlayerRole role)
+    public Player PromoteYouthPlayer(PlayerRole role = PlayerRole.None)
     {
         Player candidate = DataManager.Instance.GetEmptyPlayer();
 

@@ -11,6 +11,7 @@ public class Club
     private bool _initialised = false;
     private League _currentLeague = null;
     public static Action LeagueInfoUpdated = null;
+    public enum ClubResult { Drew = 0, Won = 1 } // the ints MatchEngine passes to User.AddResultToRecords (-1 lost)
     public class SeasonStats
     {
         public sbyte played;
@@ -74,9 +75,9 @@ public class Club
     public StaffController _staffController = new StaffController();
     public SquadController _squadController = new SquadController();
 
-    public sbyte GetTier(bool applyLowerLimit)
+    public sbyte GetTier(bool one = false)
     {
-        if (applyLowerLimit)
+        if (one)
         {
             return (sbyte)Mathf.Min((int)Tier, 6);
         }
@@ -361,7 +362,7 @@ public class Club
     {
         this._lastSeasonRank = this._leagueRank;
     }
-    public void UpdateSeasonStats(int result, int attendance, bool hosting)
+    public void UpdateSeasonStats(int result, int attendance, bool hosting = false)
     {
         this._seasonStats.played++;
         if (hosting)
@@ -1325,7 +1326,7 @@ public class Club
 		return 5;
 	}
     #region Capacity
-    public int GetCapacity(bool excludeConstructionReductions)
+    public int GetCapacity(bool excludeConstructionReductions = true)
     {
         if (excludeConstructionReductions && ConstructionController.JobExists(this.ClubID, ConstructionType.seating))
         {
@@ -3747,7 +3748,7 @@ public class Club
 
     #endregion
     #region NewManager
-    public void SetupNewClubMessage(bool switchedFromAnotherClub, int term)
+    public void SetupNewClubMessage(bool switchedFromAnotherClub, int term = -1)
     {
         Staff comMan = this.GetStaffMember(StaffType.CommercialManager);
         Staff manager = this.GetStaffMember(StaffType.Manager);

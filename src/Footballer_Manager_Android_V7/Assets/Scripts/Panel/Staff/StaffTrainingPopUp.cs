@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Stores;
 
 public class StaffTrainingPopUp : BasePanel
 {

@@ -1,0 +1,62 @@
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// The scene hook: builds the objects whose code runs at a scene's start (PLAN section 5).
+    /// Scenes are not written; a name ending in " Port" is the portrait form of the same scene.
+    /// </summary>
+    static class Scenes
+    {
+        public const string Startup = "Startup";
+        public const string Loading = "Loading";
+        public const string UserCreation = "User Creation";
+        public const string Hub = "Game Hub";
+        public const string Unemployment = "Unemployment";
+        public const string MatchDay = "Match Day";
+        public const string PostMatch = "Post Match";
+        public const string Restart = "Restart";
+
+        public static string Landscape(string sceneName)
+        {
+            const string portrait = " Port";
+            return sceneName.EndsWith(portrait) ? sceneName.Substring(0, sceneName.Length - portrait.Length) : sceneName;
+        }
+
+        public static void Build(string sceneName)
+        {
+            switch (Landscape(sceneName))
+            {
+                case Startup:
+                    new GameObject("DataManager").AddComponent<DataManager>();
+                    break;
+
+                case Hub:
+                case Unemployment:
+                    GameObject panelManager = new GameObject("PanelManager");
+                    panelManager.AddComponent<PanelManager>();
+                    panelManager.AddComponent<MoraleManager>();
+                    break;
+
+                case Loading:
+                    new GameObject("LoadingScene").AddComponent<LoadingScene>();
+                    break;
+
+                case MatchDay:
+                    new GameObject("MatchDay_Controller").AddComponent<MatchDay_Controller>();
+                    break;
+
+                case PostMatch:
+                    new GameObject("PMResults_Panel").AddComponent<PMResults_Panel>();
+                    break;
+
+                case Restart:
+                    new GameObject("Restart").AddComponent<global::Restart>();
+                    break;
+
+                case UserCreation:
+                    break;
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace MelriLio_Enums
+{
+    public enum SFX
+    {
+        incommingMail,
+        tweet
+    }
+}

@@ -1,0 +1,7 @@
+namespace SampleClassLibrary
+{
+    public enum ChangeFrequency
+    {
+        Monthly
+    }
+}

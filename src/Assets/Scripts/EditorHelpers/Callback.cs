@@ -1,0 +1,4 @@
+// Completion handlers passed to the cloud and save helpers
+public delegate void Callback();
+public delegate void Callback<T>(T arg);
+public delegate void Callback<T1, T2>(T1 arg1, T2 arg2);

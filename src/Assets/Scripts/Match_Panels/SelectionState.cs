@@ -1,0 +1,6 @@
+public enum SelectionState
+{
+    StartingEleven,
+    Substitute,
+    Unpicked
+}

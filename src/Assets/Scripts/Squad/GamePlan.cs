@@ -1,0 +1,8 @@
+public enum GamePlan
+{
+    VeryDefensive,
+    Cautious,
+    Normal,
+    Attacking,
+    AllOutAttack
+}

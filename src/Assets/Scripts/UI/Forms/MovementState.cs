@@ -1,0 +1,6 @@
+public enum MovementState
+{
+    None,
+    Subbed,
+    AddedToStartingEleven
+}

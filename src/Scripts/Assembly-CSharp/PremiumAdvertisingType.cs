@@ -1,0 +1,6 @@
+public enum PremiumAdvertisingType
+{
+    ScoreboardPartner,
+    DigitalPartner,
+    max
+}

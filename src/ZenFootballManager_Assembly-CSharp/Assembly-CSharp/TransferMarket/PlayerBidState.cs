@@ -1,0 +1,6 @@
+public enum PlayerBidState
+{
+    none,
+    feeAccepted,
+    wagesProposed
+}

@@ -1,0 +1,5 @@
+public enum StaffTransferState
+{
+    feeAccepted,
+    wagesProposed
+}

@@ -1,0 +1,8 @@
+public enum TransferPrio
+{
+    FirstString,
+    FirstStringUpgrade,
+    Reserve,
+    ReserveUpgrade,
+    U23Squad
+}

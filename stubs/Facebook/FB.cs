@@ -1,0 +1,132 @@
+// Stand-in for the Facebook SDK for Unity (Facebook.Unity): initialisation and log-in complete with a local identity; share calls complete.
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace Facebook.Unity
+{
+    public delegate void InitDelegate();
+
+    public delegate void HideUnityDelegate(bool isUnityShown);
+
+    public delegate void FacebookDelegate<T>(T result) where T : IResult;
+
+    public interface IResult
+    {
+        string Error { get; }
+        bool Cancelled { get; }
+        string RawResult { get; }
+    }
+
+    public interface ILoginResult : IResult
+    {
+        AccessToken AccessToken { get; }
+    }
+
+    public interface IShareResult : IResult
+    {
+        string PostId { get; }
+    }
+
+    public class AccessToken
+    {
+        public static AccessToken CurrentAccessToken { get; internal set; }
+
+        public string TokenString { get; private set; }
+        public string UserId { get; private set; }
+
+        internal AccessToken(string tokenString, string userId)
+        {
+            TokenString = tokenString;
+            UserId = userId;
+        }
+    }
+
+    public static class FB
+    {
+        static int s_nextPostId = 1;
+
+        public static bool IsInitialized { get; private set; }
+
+        public static bool IsLoggedIn
+        {
+            get { return AccessToken.CurrentAccessToken != null; }
+        }
+
+        public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null, string authResponse = null)
+        {
+            IsInitialized = true;
+            if (onInitComplete != null)
+            {
+                onInitComplete();
+            }
+        }
+
+        public static void ActivateApp()
+        {
+            CheckInitialized();
+        }
+
+        public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
+        {
+            CheckInitialized();
+            Complete(callback);
+        }
+
+        public static void FeedShare(string toId = "", Uri link = null, string linkName = "", string linkCaption = "", string linkDescription = "", Uri picture = null, string mediaSource = "", FacebookDelegate<IShareResult> callback = null)
+        {
+            CheckInitialized();
+            Complete(callback);
+        }
+
+        public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
+        {
+            CheckInitialized();
+            string userId = LocalUserId();
+            AccessToken.CurrentAccessToken = new AccessToken("local-facebook-token-" + userId, userId);
+            if (callback != null)
+            {
+                callback(new Result(AccessToken.CurrentAccessToken, null));
+            }
+        }
+
+        static void Complete(FacebookDelegate<IShareResult> callback)
+        {
+            if (callback != null)
+            {
+                callback(new Result(null, (s_nextPostId++).ToString()));
+            }
+        }
+
+        static void CheckInitialized()
+        {
+            if (!IsInitialized)
+            {
+                throw new InvalidOperationException("Facebook object is not yet loaded.  Did you call FB.Init() ?");
+            }
+        }
+
+        // the same id for the same local user
+        static string LocalUserId()
+        {
+            byte[] hash = SHA256.HashData(Encoding.UTF8.GetBytes(Environment.UserName));
+            return (BitConverter.ToUInt64(hash, 0) % 1000000000000000UL).ToString();
+        }
+
+        sealed class Result : ILoginResult, IShareResult
+        {
+            public Result(AccessToken accessToken, string postId)
+            {
+                AccessToken = accessToken;
+                PostId = postId;
+            }
+
+            public string Error { get { return null; } }
+            public bool Cancelled { get { return false; } }
+            public string RawResult { get { return string.Empty; } }
+            public AccessToken AccessToken { get; private set; }
+            public string PostId { get; private set; }
+        }
+    }
+}

@@ -1,0 +1,88 @@
+// Stand-in for Unity's player loop (UnityEngine): runs frames (Start, Update, coroutines, LateUpdate, end of frame, destroys, scene loads).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class PlayerLoop
+    {
+        public const float FrameStep = 1f / 30f;
+
+        internal static readonly List<Behaviour> s_PendingStart = new List<Behaviour>();
+        internal static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
+        static readonly List<Object> s_Destroys = new List<Object>();
+
+        public static int FrameCount { get { return Time.frameCount; } }
+
+        internal static void QueueDestroy(Object obj) { if (!s_Destroys.Contains(obj)) s_Destroys.Add(obj); }
+
+        public static void RunFrame()
+        {
+            Time.Advance(FrameStep);
+
+            foreach (Behaviour b in s_PendingStart.ToArray())
+            {
+                if (!b.isActiveAndEnabled || b.m_Started) continue;
+                b.m_Started = true;
+                s_PendingStart.Remove(b);
+                Lifecycle.Send(b, "Start");
+            }
+
+            CallOnLive("Update");
+            StepCoroutines(false);
+            CallOnLive("LateUpdate");
+            StepCoroutines(true);
+
+            while (s_Destroys.Count > 0)
+            {
+                Object[] due = s_Destroys.ToArray();
+                s_Destroys.Clear();
+                foreach (Object obj in due) Lifecycle.DestroyNow(obj);
+            }
+
+            SceneManagement.SceneManager.ProcessPendingLoad();
+        }
+
+        // Runs frames until done() holds (checked before each frame); false if maxFrames ran out first.
+        public static bool RunUntil(Func<bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames; i++)
+            {
+                if (done()) return true;
+                RunFrame();
+            }
+            return done();
+        }
+
+        static void CallOnLive(string message)
+        {
+            foreach (MonoBehaviour b in MonoBehaviour.s_All.ToArray())
+                if (b.m_Started && b.m_Live && !b.m_Destroyed && Lifecycle.FindMessage(b.GetType(), message) != null)
+                    Lifecycle.Send(b, message);
+        }
+
+        static void StepCoroutines(bool endOfFrame)
+        {
+            foreach (Coroutine c in s_Coroutines.ToArray())
+                if (!c.m_Done && c.IsReady(endOfFrame)) c.Step(endOfFrame);
+        }
+    }
+
+    public static class Time
+    {
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; } = PlayerLoop.FrameStep;
+        public static float unscaledDeltaTime { get; private set; } = PlayerLoop.FrameStep;
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float timeScale { get; set; } = 1f;
+        public static int frameCount { get; private set; }
+
+        internal static void Advance(float step)
+        {
+            frameCount++;
+            unscaledDeltaTime = step;
+            deltaTime = step * timeScale;
+            time += deltaTime;
+        }
+    }
+}
