@@ -22,6 +22,9 @@ namespace Host
             Register("save", SaveGame);
             Register("advance", Advance);
             Register("quit", Quit);
+            Register("open", Screens.Open);
+            Register("press", Screens.Press);
+            Register("show", Screens.Show);
         }
 
         public static void Register(string name, Func<string, string> handler)

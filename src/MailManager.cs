@@ -134,7 +134,7 @@ public static class MailManager {
       MailBoxUpdated();
   }
 
-  public static List<Mail> GetMail(bool unreadOnly) {
+  public static List<Mail> GetMail(bool unreadOnly = false) {
     if (unreadOnly) {
       return _mailBox.FindAll(m => m.IsUnread() && m._appearDate <= DateManager.GetDate());
 	  }

@@ -684,7 +684,7 @@ public class CupData : Competition
             {
                 if (ourRank < opponentRank - 7)
                 {
-                    PanelManager.Instance.ShowTickerTapeMessage(ourClub, TickerTapeEntry.TickerTapePanelType.BoardDisapointedCupExit);
+                    PanelManager.Instance.ShowTickerTapeMessage(ourClub, TickerTapeEntry.TickerTapePanelType.BoardDisapointedCupExit, null, ScriptLocalization.ButtonOkay);
                 }
                 
                 if (CompetitionManager.GetMatchCount(fixture.CompetitionID, fixture.Round) == 1)
@@ -706,7 +706,7 @@ public class CupData : Competition
         {
             if (ourRank > opponentRank + 7)
             {
-                PanelManager.Instance.ShowTickerTapeMessage(ourClub, TickerTapeEntry.TickerTapePanelType.BoardDelightedCupWin);
+                PanelManager.Instance.ShowTickerTapeMessage(ourClub, TickerTapeEntry.TickerTapePanelType.BoardDelightedCupWin, null, ScriptLocalization.ButtonOkay);
             }
             
             if(CompetitionManager.GetMatchCount(fixture.CompetitionID, fixture.Round) == 1)
@@ -926,11 +926,11 @@ public class CupData : Competition
 
             if (newFixture.Round == GetRoundCount())
             {
-                MailManager.AddMail(Mail.MailType.CupDrawFinal, ScriptLocalization.The_Board, (sbyte)StaffRole.BoardMember, 1, -2, null, null, newFixture._awayTeam, newFixture.Round, newFixture.CompetitionID, newFixture.GameID);
+                MailManager.AddMail(Mail.MailType.CupDrawFinal, ScriptLocalization.The_Board, 7, 1, -2, null, null, newFixture._awayTeam, newFixture.Round, newFixture.CompetitionID, newFixture.GameID);
             }
             else
             {
-                MailManager.AddMail(Mail.MailType.CupDraw, ScriptLocalization.The_Board, (sbyte)StaffRole.BoardMember, 1, -2, null, null, newFixture._awayTeam, newFixture.Round, newFixture.CompetitionID, newFixture.GameID);
+                MailManager.AddMail(Mail.MailType.CupDraw, ScriptLocalization.The_Board, 7, 1, -2, null, null, newFixture._awayTeam, newFixture.Round, newFixture.CompetitionID, newFixture.GameID);
             }
             return true;
         }
@@ -938,11 +938,11 @@ public class CupData : Competition
         {
             if (newFixture.Round == GetRoundCount())
             {
-                MailManager.AddMail(Mail.MailType.CupDrawFinal, ScriptLocalization.The_Board, (sbyte)StaffRole.BoardMember, 1, -2, null, null, newFixture._homeTeam, newFixture.Round, newFixture.CompetitionID, newFixture.GameID);
+                MailManager.AddMail(Mail.MailType.CupDrawFinal, ScriptLocalization.The_Board, 7, 1, -2, null, null, newFixture._homeTeam, newFixture.Round, newFixture.CompetitionID, newFixture.GameID);
             }
             else
             {
-                MailManager.AddMail(Mail.MailType.CupDraw, ScriptLocalization.The_Board, (sbyte)StaffRole.BoardMember, 1, -2, null, null, newFixture._homeTeam, newFixture.Round, newFixture.CompetitionID, newFixture.GameID);
+                MailManager.AddMail(Mail.MailType.CupDraw, ScriptLocalization.The_Board, 7, 1, -2, null, null, newFixture._homeTeam, newFixture.Round, newFixture.CompetitionID, newFixture.GameID);
             }
             return true;
         }

@@ -673,7 +673,7 @@ public class StaffRenewContractPopUp : BasePanel
     public static void AcceptContractOffer(Player player, int wageOffer, int term)
     {
         string boardName = string.Format(ScriptLocalization.The_Board);
-        MailManager.AddMail(Mail.MailType.ContractRenewalAccepted, boardName, 14, ((int)Mail.RecipientType.Manager), (int)Mail.SenderType.Club, player, null, null, term, null, wageOffer);
+        MailManager.AddMail(Mail.MailType.ContractRenewalAccepted, boardName, 14, 0, -2, player, null, null, term, null, wageOffer);
 
         player.Wage = wageOffer;
         player.ExtendContract(term);
@@ -688,7 +688,7 @@ public class StaffRenewContractPopUp : BasePanel
     public static void AcceptContractOffer(Staff staffMember, int wageOffer, int term)
     {
         string boardName = string.Format(ScriptLocalization.The_Board);
-        MailManager.AddMail(Mail.MailType.ContractRenewalAccepted, boardName, 7, (int)Mail.RecipientType.Manager, (int)Mail.SenderType.Club, null, staffMember, null, term, null, wageOffer);
+        MailManager.AddMail(Mail.MailType.ContractRenewalAccepted, boardName, 7, 0, -2, null, staffMember, null, term, null, wageOffer);
 
         staffMember.Wage = wageOffer;
         staffMember.ExtendContract(term);
@@ -773,12 +773,12 @@ public class StaffRenewContractPopUp : BasePanel
                     if (otherClubsCurrentMember)
                     {
                         boardName = string.Format(ScriptLocalization.The_Board);
-                        MailManager.AddMail(Mail.MailType.StaffTransferComplete, boardName, 14, ((int)Mail.RecipientType.Manager), (int)Mail.SenderType.Club, null, staff, null, 0, null, 0);
+                        MailManager.AddMail(Mail.MailType.StaffTransferComplete, boardName, 14, 0, -2, null, staff, null, 0, null, 0);
                     }
                     else
                     {
                         boardName = string.Format(ScriptLocalization.The_Board);
-                        MailManager.AddMail(Mail.MailType.NewContractOfferConfirmed, boardName, 14, ((int)Mail.RecipientType.Manager), (int)Mail.SenderType.Club, null, staff, null, 0, null, 0);
+                        MailManager.AddMail(Mail.MailType.NewContractOfferConfirmed, boardName, 14, 0, -2, null, staff, null, 0, null, 0);
                     }
                     AssignStaffToClub(biddingClub, staff, GetActualWageOffer(), fee, term);
                     StaffTransferMarket.ClearPlayerBid(staff);
@@ -790,14 +790,14 @@ public class StaffRenewContractPopUp : BasePanel
                     if (otherClubsCurrentMember)
                     {
                         boardName = string.Format(ScriptLocalization.The_Board);
-                        MailManager.AddMail(Mail.MailType.YourTransferCompleted, boardName, 14, ((int)Mail.RecipientType.Manager), (int)Mail.SenderType.Club, player, null, biddingClub, fee, null, 0);
+                        MailManager.AddMail(Mail.MailType.YourTransferCompleted, boardName, 14, 0, -2, player, null, biddingClub, fee, null, 0);
                         notification.SetMessageText($"{Utils.GetAgentName((PlayStyle)(int)player.PreferredPlaystyle, false)}", ScriptLocalization.Offerreceived);
 
                     }
                     else
                     {
                         boardName = string.Format(ScriptLocalization.The_Board);
-                        MailManager.AddMail(Mail.MailType.NewContractOfferConfirmed, boardName, 14, ((int)Mail.RecipientType.Manager), (int)Mail.SenderType.Club, player, null, null, 0, null, 0);
+                        MailManager.AddMail(Mail.MailType.NewContractOfferConfirmed, boardName, 14, 0, -2, player, null, null, 0, null, 0);
                         notification.SetMessageText($"{Utils.GetAgentName((PlayStyle)(int)player.PreferredPlaystyle, false)}", ScriptLocalization.Offerreceived);
                     }
                     AssignPlayerToClub(biddingClub, player, GetActualWageOffer(), fee, term);
@@ -826,11 +826,11 @@ public class StaffRenewContractPopUp : BasePanel
             string boardName = string.Format(ScriptLocalization.The_Board);
             if (staff.GetClub() == null || staff.GetClub() == GameController.Instance.GetMyClub())
             {
-                MailManager.AddMail(Mail.MailType.BoardBlocksContractBudget, boardName, 14, (int)default(Mail.RecipientType), (int)Mail.SenderType.Club, null, staff, null, 0, null, 0);
+                MailManager.AddMail(Mail.MailType.BoardBlocksContractBudget, boardName, 14, 0, -2, null, staff, null, 0, null, 0);
             }
             else
             {
-                MailManager.AddMail(Mail.MailType.YourTransferBlocked, boardName, 14, (int)default(Mail.RecipientType), (int)Mail.SenderType.Club, null, staff, null, 0, null, 0);
+                MailManager.AddMail(Mail.MailType.YourTransferBlocked, boardName, 14, 0, -2, null, staff, null, 0, null, 0);
             }
             notification.SetMessageText(ScriptLocalization.The_Board, ScriptLocalization.Offerreceived);
         }
@@ -839,11 +839,11 @@ public class StaffRenewContractPopUp : BasePanel
             string boardName = string.Format(ScriptLocalization.The_Board);
             if (player.GetClub() == null || player.GetClub() == GameController.Instance.GetMyClub())
             {
-                MailManager.AddMail(Mail.MailType.BoardBlocksContractBudget, boardName, 14, (int)default(Mail.RecipientType), (int)Mail.SenderType.Club, player, null, null, 0, null, 0);
+                MailManager.AddMail(Mail.MailType.BoardBlocksContractBudget, boardName, 14, 0, -2, player, null, null, 0, null, 0);
             }
             else
             {
-                MailManager.AddMail(Mail.MailType.YourTransferBlocked, boardName, 14, (int)default(Mail.RecipientType), (int)Mail.SenderType.Club, player, null, null, 0, null, 0);
+                MailManager.AddMail(Mail.MailType.YourTransferBlocked, boardName, 14, 0, -2, player, null, null, 0, null, 0);
             }
             notification.SetMessageText(ScriptLocalization.The_Board, ScriptLocalization.Offerreceived);
         }

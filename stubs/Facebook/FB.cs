@@ -29,6 +29,10 @@ namespace Facebook.Unity
         string PostId { get; }
     }
 
+    public interface IAppRequestResult : IResult
+    {
+    }
+
     public class AccessToken
     {
         public static AccessToken CurrentAccessToken { get; internal set; }
@@ -80,6 +84,15 @@ namespace Facebook.Unity
             Complete(callback);
         }
 
+        public static void AppRequest(string message, IEnumerable<string> to = null, IEnumerable<object> filters = null, IEnumerable<string> excludeIds = null, int? maxRecipients = null, string data = "", string title = "", FacebookDelegate<IAppRequestResult> callback = null)
+        {
+            CheckInitialized();
+            if (callback != null)
+            {
+                callback(new Result(null, null));
+            }
+        }
+
         public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
         {
             CheckInitialized();
@@ -114,7 +127,7 @@ namespace Facebook.Unity
             return (BitConverter.ToUInt64(hash, 0) % 1000000000000000UL).ToString();
         }
 
-        sealed class Result : ILoginResult, IShareResult
+        sealed class Result : ILoginResult, IShareResult, IAppRequestResult
         {
             public Result(AccessToken accessToken, string postId)
             {

@@ -65,6 +65,15 @@ namespace UnityEngine
         public static int height = 1080;
     }
 
+    // Nothing is drawn: the capture writes an empty file where the screenshot would be.
+    public static class ScreenCapture
+    {
+        public static void CaptureScreenshot(string filename)
+        {
+            System.IO.File.WriteAllBytes(System.IO.Path.IsPathRooted(filename) ? filename : System.IO.Path.Combine(Application.persistentDataPath, filename), new byte[0]);
+        }
+    }
+
     public enum KeyCode { Escape = 27 }
 
     // Nothing is pressed unless a test sets these.

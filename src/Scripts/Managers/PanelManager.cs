@@ -478,7 +478,7 @@ public class PanelManager : MonoBehaviour
         }
     }
 
-    public void ShowBuyCoinsPanel(bool notEnoughCoinsError)
+    public void ShowBuyCoinsPanel(bool notEnoughCoinsError = true)
     {
         if (buyCoinsPanel == null)
         {

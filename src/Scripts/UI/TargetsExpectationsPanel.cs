@@ -7,7 +7,7 @@ using UnityEngine;
 public class TargetsExpectationsPanel : MonoBehaviour
 {
     public TargetExpectation targetPrefab;
-    public Transform targetsParent;
+    public RectTransform targetsParent;
 
     private List<TargetExpectation> _targetRows = new List<TargetExpectation>();
 

@@ -218,7 +218,7 @@ public class MatchSquad
 		_formation = formation;
 	}
 
-	public void SetFormationAndUpdateGamePlan(FormationID formation, bool preMatch)
+	public void SetFormationAndUpdateGamePlan(FormationID formation, bool preMatch = false)
 	{
 		_formation = formation;
 		gamePlan = GamePlan.Normal;

@@ -285,7 +285,7 @@ public class ManagedScrollList : ScrollRect
         base.OnEndDrag(eventData);
     }
 
-    public void ClearList(bool destroyItems)
+    public void ClearList(bool destroyItems = true)
     {
         if (destroyItems)
         {

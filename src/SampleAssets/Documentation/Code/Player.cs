@@ -1722,7 +1722,7 @@ public class Player : IListData
         return false;
     }
 
-    public int GetMinTransferFee(bool listed)
+    public int GetMinTransferFee(bool listed = true)
     {
         int value;
         if (_currentClub == null)

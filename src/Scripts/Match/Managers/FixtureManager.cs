@@ -221,7 +221,7 @@ public static class FixtureManager
         return AllFixtures.FindAll(f => (f.Team1ID == clubID || f.Team2ID == clubID) && f.CompetitionID == compID);
     }
 
-    public static List<Fixture> GetFixturesForClubFromDate(Club club, DateTime date, bool played)
+    public static List<Fixture> GetFixturesForClubFromDate(Club club, DateTime date, bool played = false)
     {
         if (club == null)
         {

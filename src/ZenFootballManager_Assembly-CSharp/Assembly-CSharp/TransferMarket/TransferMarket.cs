@@ -1451,7 +1451,7 @@ public static class TransferMarket
                 continue;
             }
             bool joiningClub3 = false;
-            float minTransferFee = activeOffer.Value.offeree.GetMinTransferFee();
+            float minTransferFee = activeOffer.Value.offeree.GetMinTransferFee(activeOffer.Value.offeree.IsTransferListed());
             for (int k = 0; k < activeOffer.Value.offers.Count; k++)
             {
                 if (!joiningClub3 && activeOffer.Value.offers[k]._club == GameController.Instance.GetMyClub())

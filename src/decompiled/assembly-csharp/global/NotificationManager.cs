@@ -121,7 +121,7 @@ public class NotificationManager : MonoBehaviour
 						}
 						List<Player> players = myClub._squadController.GetPlayers();
 						int index = UnityEngine.Random.Range(0, players.Count);
-						PanelManager.Instance.ShowTickerTapeMessage(myClub, tickerTapePanelType, I2.Loc.ScriptLocalization.Decline, I2.Loc.ScriptLocalization.AGREE, -1, (int)players[index].PlayerID, num, -1, false);
+						PanelManager.Instance.ShowTickerTapeMessage(myClub, tickerTapePanelType, I2.Loc.ScriptLocalization.Decline, I2.Loc.ScriptLocalization.AGREE, -1, (int)players[index]._pID, num, -1, false);
 					}
 				}
 			}

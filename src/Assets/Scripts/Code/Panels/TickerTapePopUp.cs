@@ -1274,7 +1274,7 @@ public class TickerTapePopUp : BasePanel
 				Club myClub = GameController.Instance.GetMyClub();
 				if (myClub != null)
 				{
-					PanelManager.Instance.ShowTickerTapeMessage(myClub, TickerTapeEntry.TickerTapePanelType.TalkToBoardIncreaseFunds, null, ScriptLocalization.ButtonOkay, -1, -1, -1, -1, isPlayerMsg: true);
+					PanelManager.Instance.ShowTickerTapeMessage(myClub, TickerTapeEntry.TickerTapePanelType.TalkToBoardIncreaseFunds, null, ScriptLocalization.ButtonOkay, -1, -1, -1, -1);
 				}
 				break;
 			}
@@ -1325,7 +1325,7 @@ public class TickerTapePopUp : BasePanel
 			case 2:
 				if (GameController.Instance.GetMyClub() != null)
 				{
-					PanelManager.Instance.ShowTickerTapeMessage(thisEntry.staff, TickerTapeEntry.TickerTapePanelType.TalkToBoardAvailableFundsQ1, null, ScriptLocalization.ButtonOkay, -1, -1, -1, -1, isPlayerMsg: true);
+					PanelManager.Instance.ShowTickerTapeMessage(thisEntry.staff, TickerTapeEntry.TickerTapePanelType.TalkToBoardAvailableFundsQ1, null, ScriptLocalization.ButtonOkay, -1, -1, -1, -1);
 				}
 				break;
 			}
@@ -1673,7 +1673,7 @@ public class TickerTapePopUp : BasePanel
 				}
 				else if (jobScreenPanel != null)
 				{
-					jobScreenPanel.OnAgentMode(thisEntry.param1 == 1, allowForeignJobs: true);
+					jobScreenPanel.OnAgentMode(thisEntry.param1 == 1, prefferedCountry: true);
 				}
 				break;
 			case 1:
@@ -1684,7 +1684,7 @@ public class TickerTapePopUp : BasePanel
 				}
 				else if (jobScreenPanel != null)
 				{
-					jobScreenPanel.OnAgentMode(thisEntry.param1 == 1, allowForeignJobs: false);
+					jobScreenPanel.OnAgentMode(thisEntry.param1 == 1, prefferedCountry: false);
 				}
 				break;
 			}
@@ -1729,7 +1729,7 @@ public class TickerTapePopUp : BasePanel
 				{
 					DismissThisPanel();
 				}
-				PanelManager.Instance.ShowBuyCoinsPanel(comingFromTicker: true);
+				PanelManager.Instance.ShowBuyCoinsPanel(thisEntry.panelType != TickerTapeEntry.TickerTapePanelType.BoardBuyCoins);
 			}
 			else
 			{

@@ -967,15 +967,15 @@ public class ChampionsLeague : Competition
 
                         if (_groups[i][0]._club == my || _groups[i][1]._club == my)
                         {
-                            PanelManager.Instance.ShowTickerTapeMessage(my, TickerTapeEntry.TickerTapePanelType.ChampLeagueKnockOutQual);
+                            PanelManager.Instance.ShowTickerTapeMessage(my, TickerTapeEntry.TickerTapePanelType.ChampLeagueKnockOutQual, null, I2.Loc.ScriptLocalization.ButtonOkay);
                         }
                         else if (_groups[i][2]._club == my)
                         {
-                            PanelManager.Instance.ShowTickerTapeMessage(my, TickerTapeEntry.TickerTapePanelType.ChampLeagueKnockoutFailUEFAQual);
+                            PanelManager.Instance.ShowTickerTapeMessage(my, TickerTapeEntry.TickerTapePanelType.ChampLeagueKnockoutFailUEFAQual, null, I2.Loc.ScriptLocalization.ButtonOkay);
                         }
                         else if (_groups[i][3]._club == my)
                         {
-                            PanelManager.Instance.ShowTickerTapeMessage(my, TickerTapeEntry.TickerTapePanelType.ChampLeagueKnockoutFail);
+                            PanelManager.Instance.ShowTickerTapeMessage(my, TickerTapeEntry.TickerTapePanelType.ChampLeagueKnockoutFail, null, I2.Loc.ScriptLocalization.ButtonOkay);
                         }
                     }
 

@@ -549,8 +549,8 @@ public class PlayerInfo_Panel : BasePanel
 			string subject = string.Format(ScriptLocalization.The_Board);
 			MailManager.AddMail(Mail.MailType.TransferListRemoval,
 				subject,
-				days: 14,
-				target: _player);
+				mailExpiry: 14,
+				player: _player);
 		}
 		else
 		{
@@ -894,7 +894,7 @@ public class PlayerInfo_Panel : BasePanel
         }
         else
         {
-            TransferMarket.AddShortlistedPlayer(_player);
+            TransferMarket.AddShortlistedPlayer(_player, StaffType.Max);
         }
 
         RefreshPanelInfo();

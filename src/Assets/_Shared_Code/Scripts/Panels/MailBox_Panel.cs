@@ -18,6 +18,12 @@ public class MailBox_Panel : BasePanel
         if (calledByManager == true)
         {
             PopulateList();
+            if (mailOnLoad != null)
+            {
+                mailDisplay.SetMail(mailOnLoad);
+                mailDisplay.BringIn();
+                mailOnLoad = null;
+            }
             UpdateSelected();
         }
     }

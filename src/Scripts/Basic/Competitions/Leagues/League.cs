@@ -762,7 +762,7 @@ public class League : Competition
 
             int pointsPossible = 0;
             int pointsTotal = 0;
-            List<Fixture> fixturesInMonth = FixtureManager.GetFixturesForClubFromDate(_teams[i], monthStart);
+            List<Fixture> fixturesInMonth = FixtureManager.GetFixturesForClubFromDate(_teams[i], monthStart, true);
             for (int f = 0; f < fixturesInMonth.Count; f++)
             {
                 if (!fixturesInMonth[f]._played)
