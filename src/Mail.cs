@@ -286,18 +286,6 @@ public class Mail
         YouthPlayerReleased
     }
 
-    // Who a mail is addressed to / sent by, passed by StaffRenewContractPopUp into AddMail's mailDelay and
-    // requiresAction slots: a mail to the manager comes at once (delay 0), a mail from the club needs no action (-2).
-    public enum RecipientType
-    {
-        Manager = 0
-    }
-
-    public enum SenderType
-    {
-        Club = -2
-    }
-
     // The requiresAction codes (see MailManager.AddMail): -2 none, -1 read before advancing, 0 action needed now.
     public static class RequiresAction
     {
