@@ -9,7 +9,7 @@ namespace Host
     /// The user's commands, one a line. Every command is registered in Register (the one place to add more);
     /// a handler gets the rest of the line and returns what to add to the status line (or null).
     /// </summary>
-    static class Commands
+    public static class Commands
     {
         static readonly Dictionary<string, Func<string, string>> handlers = new Dictionary<string, Func<string, string>>(StringComparer.OrdinalIgnoreCase);
 
@@ -33,14 +33,14 @@ namespace Host
         }
 
         /// <summary>
-        /// Runs one command line, then lets the game settle and prints the status line
+        /// Runs one command line, then lets the game settle and returns the status line
         /// </summary>
-        public static void Run(string line)
+        public static string Run(string line)
         {
             line = line.Trim();
             if (line.Length == 0)
             {
-                return;
+                return null;
             }
 
             int space = line.IndexOf(' ');
@@ -70,7 +70,12 @@ namespace Host
             {
                 Frames.Settle();
             }
-            Console.WriteLine(Status(note));
+            // what a command shows (the texts of show) comes before the status line
+            if (note != null && note.Contains('\n'))
+            {
+                return note + Status(null);
+            }
+            return Status(note);
         }
 
         static string Status(string note)
@@ -103,6 +108,14 @@ namespace Host
                 return "usage: new <club name>";
             }
 
+            // the club is looked up in the starting world before anything is restarted
+            List<Club> startingClubs = DataManager.ReadClubs(System.IO.File.ReadAllBytes(System.IO.Path.Combine(Application.streamingAssetsPath, "ClubsBinary.csd")));
+            string refused = FindClub(startingClubs, clubName, out Club startingClub);
+            if (refused != null)
+            {
+                return refused;
+            }
+
             int backedUpCoins = PlayerPrefs.GetInt("BackedUpCoins", -1);
             float backedUpClubRep = PlayerPrefs.GetFloat("BackedUpRep", -1.0f);
 
@@ -125,17 +138,7 @@ namespace Host
                 return "the new game did not reach " + Scenes.UserCreation;
             }
 
-            List<Club> clubs = DataManager.Instance.Clubs;
-            Club club = clubs.FirstOrDefault(c => string.Equals(c.ClubName, clubName, StringComparison.OrdinalIgnoreCase));
-            if (club == null)
-            {
-                List<Club> matches = clubs.FindAll(c => c.ClubName.IndexOf(clubName, StringComparison.OrdinalIgnoreCase) >= 0);
-                if (matches.Count != 1)
-                {
-                    return matches.Count == 0 ? "no club named '" + clubName + "'" : "'" + clubName + "' names " + matches.Count + " clubs: " + string.Join(", ", matches.Take(10).Select(c => c.ClubName));
-                }
-                club = matches[0];
-            }
+            Club club = DataManager.Instance.Clubs.Find(c => c.ClubID == startingClub.ClubID);
 
             // the job application (ClubOverviewPanel.ApplyPressed, career mode)
             if (!DataManager.Instance.CurrentUser.CanApplyForJob(club))
@@ -146,6 +149,22 @@ namespace Host
             GameController.Instance.SetClub(club);
             Frames.SettleIn(Scenes.Hub, Scenes.Unemployment);
             return null;
+        }
+
+        static string FindClub(List<Club> clubs, string clubName, out Club club)
+        {
+            club = clubs.FirstOrDefault(c => string.Equals(c.ClubName, clubName, StringComparison.OrdinalIgnoreCase));
+            if (club != null)
+            {
+                return null;
+            }
+            List<Club> matches = clubs.FindAll(c => c.ClubName.IndexOf(clubName, StringComparison.OrdinalIgnoreCase) >= 0);
+            if (matches.Count == 1)
+            {
+                club = matches[0];
+                return null;
+            }
+            return matches.Count == 0 ? "no club named '" + clubName + "'" : "'" + clubName + "' names " + matches.Count + " clubs: " + string.Join(", ", matches.Take(10).Select(c => c.ClubName));
         }
 
         // the load screen's "load" (LoadSaveGamePanel.OnLoadLocalSave), offered only when a local save exists

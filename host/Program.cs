@@ -10,9 +10,30 @@ namespace Host
     /// runs the player loop and passes on the user's commands (one a line on standard input,
     /// or the same lines as arguments). After each command it prints one status line.
     /// </summary>
-    static class Program
+    public static class Program
     {
         static int Main(string[] args)
+        {
+            Start();
+            foreach (string line in Lines(args))
+            {
+                string status = Commands.Run(line);
+                if (status != null)
+                {
+                    Console.WriteLine(status);
+                }
+                if (Commands.QuitRequested)
+                {
+                    break;
+                }
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// What the player does when the app starts: scene 0 is loaded and its scripts run
+        /// </summary>
+        public static void Start()
         {
             //the game writes and parses dates in the device culture and DataManager.DateCulture (en-US)
             CultureInfo culture = new CultureInfo("en-US");
@@ -24,16 +45,6 @@ namespace Host
             SceneManager.sceneBuilder = Scenes.Build;
             SceneManager.LoadScene(Scenes.Startup);
             Frames.SettleIn(Scenes.Startup);
-
-            foreach (string line in Lines(args))
-            {
-                Commands.Run(line);
-                if (Commands.QuitRequested)
-                {
-                    break;
-                }
-            }
-            return 0;
         }
 
         static IEnumerable<string> Lines(string[] args)

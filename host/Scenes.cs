@@ -28,14 +28,20 @@ namespace Host
             switch (Landscape(sceneName))
             {
                 case Startup:
+                    // the data root and the services kept across scenes (each keeps only its first instance)
                     new GameObject("DataManager").AddComponent<DataManager>();
+                    new GameObject("AchievementManager").AddComponent<AchievementManager>();
+                    new GameObject("StoreManager").AddComponent<StoreManager>();
+                    new GameObject("AvatarManager").AddComponent<AvatarManager>();
+                    new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>();
+                    new GameObject("SocialManager").AddComponent<SocialManager>();
                     break;
 
                 case Hub:
                 case Unemployment:
-                    GameObject panelManager = new GameObject("PanelManager");
-                    panelManager.AddComponent<PanelManager>();
-                    panelManager.AddComponent<MoraleManager>();
+                    new GameObject("PanelManager").AddComponent<PanelManager>();
+                    // on its own object: MoraleManager keeps its object across scenes
+                    new GameObject("MoraleManager").AddComponent<MoraleManager>();
                     break;
 
                 case Loading:
@@ -55,6 +61,8 @@ namespace Host
                     break;
 
                 case UserCreation:
+                    // taking a job here (GameController.SetClub) shows the new club's ticker messages
+                    new GameObject("PanelManager").AddComponent<PanelManager>();
                     break;
             }
         }

@@ -472,8 +472,9 @@ public class DataManager : MonoBehaviour
         {
             LoadingScene.s_nextScene = SceneID.Hub;
         }
-        else if (string.IsNullOrEmpty(CurrentUser.lastName))
+        else if (CurrentUser._playerClubRecords == null || CurrentUser._playerClubRecords.Count == 0)
         {
+            //never took a job: the user creation was not finished
             LoadingScene.s_nextScene = SceneID.UserCreation;
         }
         else
@@ -510,7 +511,7 @@ public class DataManager : MonoBehaviour
         PlayerPrefs.Save();
     }
 
-    private static List<Club> ReadClubs(byte[] data)
+    public static List<Club> ReadClubs(byte[] data)
     {
         List<Club> clubs = new List<Club>();
         int index = 0;

@@ -1713,10 +1713,12 @@ public class User
         index = _allTimeRecords.Deserialize(data, index);
         strSize = BitConverter.ToInt16(data, index);
         index += 2;
+        _playerClubRecords = new List<ClubRecord>();
         for (int idx = 0; idx < strSize; idx++)
         {
             ClubRecord newRecord = new ClubRecord();
             index = newRecord.Deserialize(data, index);
+            _playerClubRecords.Add(newRecord);
         }
 
         index = targets.Deserialize(data, index);
