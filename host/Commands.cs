@@ -37,6 +37,11 @@ namespace Host
         /// </summary>
         public static string Run(string line)
         {
+            return MainThread.Run(() => RunOnMainThread(line));
+        }
+
+        static string RunOnMainThread(string line)
+        {
             line = line.Trim();
             if (line.Length == 0)
             {

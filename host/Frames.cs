@@ -30,7 +30,7 @@ namespace Host
         /// </summary>
         public static bool IsIdle()
         {
-            return !IsAdvancing() && Scenes.Landscape(ActiveScene()) != Scenes.Loading;
+            return !IsAdvancing() && !MainThread.HasPending && Scenes.Landscape(ActiveScene()) != Scenes.Loading;
         }
 
         /// <summary>
@@ -41,6 +41,7 @@ namespace Host
         {
             return PlayerLoop.RunUntil(() =>
             {
+                MainThread.RunPending();
                 if (IsAdvancing())
                 {
                     GameController.Instance.ResumeAdvance();

@@ -828,7 +828,7 @@ public class DataManager : MonoBehaviour
                     meta.GetCustomMetadata(saveVersionMetaName)
                 });
             }
-        }, TaskContinuationOptions.ExecuteSynchronously);
+        });
     }
 
     public void FireBaseDownLoadFromCloudToFile(Callback onDone, Callback onFail, string fileName, FileType type)
@@ -852,7 +852,7 @@ public class DataManager : MonoBehaviour
                 File.WriteAllBytes(GetSavePath(fileName), task.Result);
                 if (onDone != null) onDone();
             }
-        }, TaskContinuationOptions.ExecuteSynchronously);
+        });
     }
 
     /// <summary>
@@ -900,7 +900,7 @@ public class DataManager : MonoBehaviour
                 {
                     perFile();
                 }
-            }, TaskContinuationOptions.ExecuteSynchronously);
+            });
         }
     }
 
@@ -927,7 +927,7 @@ public class DataManager : MonoBehaviour
                 {
                     onDone();
                 }
-            }, TaskContinuationOptions.ExecuteSynchronously);
+            });
         }
     }
 
@@ -960,7 +960,7 @@ public class DataManager : MonoBehaviour
             {
                 FindFreeDatapack(number + 1, description, onDone, onFail);
             }
-        }, TaskContinuationOptions.ExecuteSynchronously);
+        });
     }
 
     private void UploadDatapack(StorageReference datapack, string description, Callback onDone, Callback<string> onFail)
@@ -1022,7 +1022,7 @@ public class DataManager : MonoBehaviour
                         onDone();
                     }
                 }
-            }, TaskContinuationOptions.ExecuteSynchronously);
+            });
         }
     }
 
