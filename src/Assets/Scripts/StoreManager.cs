@@ -510,12 +510,41 @@ public class StoreManager : MonoBehaviour
     {
         if (paid)
         {
+            // a badge bought on the coaching-badge popup's store buttons completes there
+            UpgradeCoachingBadgePopUp badgePopUp = FindObjectOfType<UpgradeCoachingBadgePopUp>();
+            if (badgePopUp != null && GetBadgeLevel(productId) > 0)
+            {
+                badgePopUp.OnDoUpgrade(GetBadgeLevel(productId));
+                return;
+            }
             User.AddUnawardedPurchase(productId);
         }
         else
         {
             Debug.Log("Purchase not completed: " + productId);
         }
+    }
+
+    // the badge level of a coaching-badge product (as User.Initialise grants them), 0 for another product
+    static int GetBadgeLevel(string productId)
+    {
+        switch (productId)
+        {
+            case "Uefa2":
+                return 2;
+            case "UEfaB":
+                return 3;
+            case "UefaA":
+            case "UefaAD":
+                return 4;
+            case "UefaPro":
+            case "UefaProD":
+                return 5;
+            case "UefaProCon":
+            case "UefaProConD":
+                return 6;
+        }
+        return 0;
     }
 
     #endregion
