@@ -312,8 +312,10 @@ namespace Host
 
         #endregion
 
+        // the user leaves the app: the player sends OnApplicationQuit
         static string Quit(string argument)
         {
+            PlayerLoop.Quit();
             QuitRequested = true;
             return "quit";
         }

@@ -35,6 +35,7 @@ namespace Host
                     new GameObject("AvatarManager").AddComponent<AvatarManager>();
                     new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>();
                     new GameObject("SocialManager").AddComponent<SocialManager>();
+                    new GameObject("NotificationManager").AddComponent<NotificationManager>();
                     break;
 
                 case Hub:

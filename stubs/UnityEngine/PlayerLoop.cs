@@ -54,6 +54,26 @@ namespace UnityEngine
             return done();
         }
 
+        // What the player sends every live behaviour when the app quits, and when it is left (paused) and comes back.
+        public static void Quit() { SendToLive("OnApplicationQuit", new object[0]); }
+        public static void Pause(bool paused) { SendToLive("OnApplicationPause", new object[] { paused }); }
+
+        static void SendToLive(string message, object[] arguments)
+        {
+            foreach (MonoBehaviour b in MonoBehaviour.s_All.ToArray())
+            {
+                if (!b.m_Live || b.m_Destroyed) continue;
+                for (Type t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                {
+                    System.Reflection.MethodInfo m = t.GetMethod(message, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                    if (m == null || m.GetParameters().Length != arguments.Length) continue;
+                    try { m.Invoke(b, System.Reflection.BindingFlags.DoNotWrapExceptions, null, arguments, null); }
+                    catch (Exception e) { Debug.LogException(e); }
+                    break;
+                }
+            }
+        }
+
         static void CallOnLive(string message)
         {
             foreach (MonoBehaviour b in MonoBehaviour.s_All.ToArray())

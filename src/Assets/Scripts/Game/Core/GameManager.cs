@@ -112,11 +112,20 @@ public class GameController : MonoBehaviour
     {
         if (SceneManager.GetActiveScene().name == "Game Hub")
         {
+            NotificationManager.Instance.SetUpReturnNotifications();
         }
     }
 
     void OnApplicationPause(bool pause)
     {
+        if (pause)
+        {
+            NotificationManager.Instance.SetUpReturnNotifications();
+        }
+        else
+        {
+            NotificationManager.Instance.CheckNotificationPrompts();
+        }
     }
 
     public void Advance()
