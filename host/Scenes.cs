@@ -40,7 +40,8 @@ namespace Host
 
                 case Hub:
                 case Unemployment:
-                    new GameObject("PanelManager").AddComponent<PanelManager>();
+                    // the scene wires the manager's own screens and pop-ups
+                    Screens.Fill(new GameObject("PanelManager").AddComponent<PanelManager>());
                     // on its own object: MoraleManager keeps its object across scenes
                     new GameObject("MoraleManager").AddComponent<MoraleManager>();
                     break;
