@@ -109,6 +109,69 @@ public class CompetitionTests
         Assert.Contains(MyClub().GetCurrentLeague().Name(), shown);
     }
 
+
+    [Fact]
+    public void TheSquadListShowsTheClubsPlayers()
+    {
+        HostGame.Run("new Sallormar Rovers", "open SquadList_Panel");
+        string shown = HostGame.Run("show SquadList_Panel");
+
+        Assert.All(MyClub()._squadController.GetPlayers(), p => Assert.Contains(p.PlayerName, shown));
+    }
+
+    [Fact]
+    public void TheLeagueStatisticsListTheLeaguesPlayers()
+    {
+        HostGame.Run("new Sallormar Rovers", "open PlayerStatsPanel");
+        string shown = HostGame.Run("show PlayerStatsPanel");
+
+        // rows of the top league's players: name, then club
+        List<Player> players = CompetitionManager.GetLeague(Country.England, 1).GetLeaguePlayers();
+        Assert.Contains(players, p => shown.Contains(p.PlayerName + "\n" + p.GetClub().ClubName + "\n"));
+    }
+
+    [Fact]
+    public void AFreeFriendlyIsAddedOnTheFirstSaturdayAndOneTheUserCannotPayForIsNot()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        FriendlyTeam row = new UnityEngine.GameObject("FriendlyTeam").AddComponent<FriendlyTeam>();
+        Host.Screens.Fill(row);
+        Club opponent = CompetitionManager.GetLeague(Country.England, 2).GetLeagueTable()[0];
+
+        row.SetTeam(opponent, DataManager.Instance.CurrentUser.GetCoinBalance() + 1, null);
+        row.OnSelectTeam();
+        Assert.DoesNotContain(FixtureManager.GetAllFixturesForClub(MyClub()), f => f._awayTeam == opponent);
+
+        row.SetTeam(opponent, 0, null);
+        row.OnSelectTeam();
+        Fixture friendly = FixtureManager.GetAllFixturesForClub(MyClub()).Single(f => f._awayTeam == opponent);
+        Assert.Equal("F", friendly.CompetitionID);
+        Assert.Equal(MyClub(), friendly._homeTeam);
+        Assert.Equal(FixtureGenerator.GetGameDateFromTargetDate(new FixtureGenerator.TargetDate(1, DayOfWeek.Saturday, 1, 0)), friendly._matchDate);
+    }
+
+    [Fact]
+    public void ForcedTacticsAreTakenByAnAgreeableManagerOnly()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Staff manager = MyClub().GetStaffMember(StaffType.Manager);
+        ForceTacticsPopUp popUp = (ForceTacticsPopUp)Host.Screens.GetScreen(typeof(ForceTacticsPopUp));
+        popUp.SetStaff(manager, null);
+        HostGame.Run("open ForceTacticsPopUp");
+        popUp.inPosMentality.value = 2;
+        popUp.outPosMentality.value = 2;
+
+        manager.Personality = 5;
+        sbyte mentality = manager.Mentality;
+        HostGame.Run("press ForceTacticsPopUp OnAccept");
+        Assert.Equal(mentality, manager.Mentality);
+
+        manager.Personality = 1;
+        HostGame.Run("open ForceTacticsPopUp", "press ForceTacticsPopUp OnAccept");
+        Assert.Equal(2, manager.Mentality);
+        Assert.Equal(2, manager.Tactic);
+    }
+
     #endregion
 
     #region rules
