@@ -172,6 +172,25 @@ public class CompetitionTests
         Assert.Equal(2, manager.Tactic);
     }
 
+
+    [Fact]
+    public void ARenamedCompetitionKeepsItsOwnNameApartFromTheOthers()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        string cupName = CompetitionManager.GetCompetitionName("E_1C");
+
+        CompetitionManager.SetCompetitionName("E_2", "Second Flight");
+        CompetitionManager.SetCompetitionName("UEFA_2", "Euro Trophy");
+
+        Assert.Equal("Second Flight", CompetitionManager.GetLeagueByID("E_2").Name());
+        Assert.Equal("Second Flight", CompetitionManager.GetCompetitionName("E_2_P"));
+        Assert.Equal("Euro Trophy", CompetitionManager.GetCompetitionName("UEFA_2"));
+        Assert.Equal(cupName, CompetitionManager.GetCompetitionName("E_1C"));
+        Assert.NotEqual("Second Flight", CompetitionManager.GetCompetitionName("E_1"));
+        CompetitionManager.SetCompetitionName("E_2", string.Empty);
+        CompetitionManager.SetCompetitionName("UEFA_2", string.Empty);
+    }
+
     #endregion
 
     #region rules
@@ -348,6 +367,40 @@ public class CompetitionTests
         Assert.Equal(3, league.GetPromotionCount(false));
         Assert.Equal(new[] { table[0], table[1], table[4] }, table.Where(c => c.GetTier(false) == 1));
         Assert.Equal(table.Skip(21), table.Where(c => c.GetTier(false) == 3));
+    }
+
+    [Fact]
+    public void ARelegationPlayOffSendsTheLowerLeaguesWinnerUpAndTheTopLeaguesClubDown()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        League top = CompetitionManager.GetLeagueByID("G_1");
+        League second = CompetitionManager.GetLeagueByID("G_2");
+        foreach (string id in new[] { "G_1", "G_2" })
+        {
+            foreach (Fixture f in FixtureManager.GetAllFixturesForCompetition(id).ToList())
+            {
+                Play(f, (byte)(f._homeTeam.ClubID % 3), (byte)(f._awayTeam.ClubID % 2));
+            }
+        }
+        List<Club> topTable = top.GetLeagueTable();
+        List<Club> secondTable = second.GetLeagueTable();
+
+        // third of the second tier against sixteenth of the top tier, over two legs
+        List<Fixture> playoff = FixtureManager.GetAllFixturesForCompetition("G_1_P").OrderBy(f => f._matchDate).ToList();
+        Assert.Equal(secondTable[2], playoff[0]._homeTeam);
+        Assert.Equal(topTable[15], playoff[0]._awayTeam);
+        Assert.Equal(playoff[0].GameID, playoff[1].Replay);
+        Play(playoff[0], 2, 1);
+        playoff[1]._homeScore = 1;
+        Assert.True(CompetitionManager.GoToExtraTime(playoff[1]));
+        Play(playoff[1], 0, 0);
+        Assert.Equal(topTable[15], top.RelegationPlayoffLoser());
+
+        top.HandlePromotionRelegation();
+
+        Assert.Equal(3, top.GetRelegationCount(false));
+        Assert.Equal(1, secondTable[2].GetTier(false));
+        Assert.Equal(new[] { topTable[15], topTable[16], topTable[17] }, topTable.Where(c => c.GetTier(false) == 2));
     }
 
     #endregion
