@@ -98,6 +98,23 @@ public class CompetitionTests
     }
 
     [Fact]
+    public void TheEuropaLeagueGroupsAreShownOnceDrawn()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        PlayRound("UEFA_1", 1);
+        PlayRound("UEFA_1", 2);
+        HostGame.Run("open CompetitionDisplay_Panel");
+        CompetitionDisplay_Panel panel = (CompetitionDisplay_Panel)Host.Screens.GetScreen(typeof(CompetitionDisplay_Panel));
+        // the countries, then the Champions League and the Europa League
+        Dropdown countries = panel.transform.Find("_countryDropdown").GetComponent<Dropdown>();
+        countries.value = countries.options.Count - 1;
+        HostGame.Run("press CompetitionDisplay_Panel OnCountryChanged");
+        string shown = HostGame.Run("show CompetitionDisplay_Panel");
+
+        Assert.All(Enumerable.Range(0, 12).SelectMany(g => CompetitionManager.GetEuropaLeagueGroup(g)), e => Assert.Contains(e._club.ClubName, shown));
+    }
+
+    [Fact]
     public void TheHubShowsTheNextMatchAndThePosition()
     {
         HostGame.Run("new Sallormar Rovers", "open HomeScreen_Panel");
