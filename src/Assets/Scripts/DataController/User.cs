@@ -56,8 +56,8 @@ public class User
     [JsonIgnore] public Action BalanceChanged;
     [JsonIgnore] public Action BadgeChanged;
 
-    [JsonProperty] public string firstName { get; set; }
-    [JsonProperty] public string lastName { get; set; }
+    [JsonProperty] public string firstName { get; set; } = string.Empty;
+    [JsonProperty] public string lastName { get; set; } = string.Empty;
     [JsonProperty] public string nationality { get; set; }
     [JsonProperty] public string gameDate { get; set; }
     [JsonProperty] public int avatar { get; set; }
