@@ -21,6 +21,7 @@ namespace Host
             Register("load", LoadGame);
             Register("save", SaveGame);
             Register("advance", Advance);
+            Register("wait", Wait);
             Register("quit", Quit);
             Register("open", Screens.Open);
             Register("press", Screens.Press);
@@ -306,6 +307,19 @@ namespace Host
         }
 
         #endregion
+
+        // the user waiting while the screens play on (a live match's clock, a delayed screen)
+        static string Wait(string argument)
+        {
+            float seconds;
+            if (!float.TryParse(argument, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds) || seconds <= 0.0f)
+            {
+                return "usage: wait <seconds>";
+            }
+            float end = Time.time + seconds;
+            Frames.RunUntil(() => Time.time >= end);
+            return null;
+        }
 
         static string Quit(string argument)
         {

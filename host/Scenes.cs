@@ -49,11 +49,16 @@ namespace Host
                     break;
 
                 case MatchDay:
-                    new GameObject("MatchDay_Controller").AddComponent<MatchDay_Controller>();
+                    // the scene's pre-match panel is the team selection
+                    new GameObject("MatchDay_Controller").AddComponent<MatchDay_Controller>().PrematchPanel = Screens.GetScreen(typeof(TeamSelection_Panel));
                     break;
 
                 case PostMatch:
-                    new GameObject("PMResults_Panel").AddComponent<PMResults_Panel>();
+                    // the scene's root screen: awake once its references are set
+                    GameObject results = new GameObject("PMResults_Panel", typeof(RectTransform));
+                    results.SetActive(false);
+                    Screens.Fill(results.AddComponent<PMResults_Panel>());
+                    results.SetActive(true);
                     break;
 
                 case Restart:
