@@ -756,6 +756,7 @@ public class MatchEngine : MonoBehaviour
 
     public void ResetMatchData()
     {
+        subCount = 3;
         _hGoals = 0;
         _aGoals = 0;
         _freekickGiven = false;

@@ -529,7 +529,7 @@ public class TeamSelection_Panel : BasePanel
 
 	public void PreviousFormation()
 	{
-		_matchSquad.SetFormationAndUpdateGamePlan((FormationID)(((int)_matchSquad.GetFormation(true) + 7) % 16),true);
+		_matchSquad.SetFormationAndUpdateGamePlan((FormationID)(((int)_matchSquad.GetFormation(true) + 15) % 16),true);
 		_formationText.text = _matchSquad.GetFormation(true).ToString();
 
         RepositionActiveEleven();

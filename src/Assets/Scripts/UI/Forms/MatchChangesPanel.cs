@@ -404,7 +404,7 @@ public class MatchChangesPanel : BasePanel
     /// </summary>
     public void PreviousFormation()
     {
-        showFormation = (FormationID)(((int)(_matchSquad.GetFormation() + 7) % 16));
+        showFormation = (FormationID)(((int)(_matchSquad.GetFormation() + 15) % 16));
         _formationText.text = _matchSquad.GetFormation().ToString();
         RepositionActiveEleven();
     }
