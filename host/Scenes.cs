@@ -49,7 +49,13 @@ namespace Host
                     break;
 
                 case MatchDay:
-                    // the scene's pre-match panel is the team selection
+                    // the scene's pre-match panel is the team selection; the match screen's half-time panel shows the ratings,
+                    // and its changes panel takes its place while open (one group: bringing the match back in resumes it)
+                    ActiveMatch_Panel match = (ActiveMatch_Panel)Screens.GetScreen(typeof(ActiveMatch_Panel));
+                    match._halfTimePanel = Screens.GetScreen(typeof(HalfTime_Panel));
+                    PanelGroup matchGroup = new PanelGroup { m_groupID = "Match", m_panels = new BasePanel[] { match, match._changesPanel } };
+                    match.SetParentGroup(matchGroup, 0);
+                    match._changesPanel.SetParentGroup(matchGroup, 1);
                     new GameObject("MatchDay_Controller").AddComponent<MatchDay_Controller>().PrematchPanel = Screens.GetScreen(typeof(TeamSelection_Panel));
                     break;
 
