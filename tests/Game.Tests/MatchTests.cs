@@ -32,28 +32,79 @@ public class MatchTests
         return status;
     }
 
+    // the scene's rows of a half-time team (the host makes none: the scene sets how many)
+    static HTPlayerDisplay[] Rows(Component parent, int count)
+    {
+        return Enumerable.Range(0, count).Select(i =>
+        {
+            GameObject row = new GameObject("HTPlayerDisplay", typeof(RectTransform));
+            row.transform.SetParent(parent.transform, false);
+            row.SetActive(false);
+            HTPlayerDisplay display = row.AddComponent<HTPlayerDisplay>();
+            Host.Screens.Fill(display);
+            row.SetActive(true);
+            return display;
+        }).ToArray();
+    }
+
+    // the changes panel's tokens of that selection state, as dragged onto one another
+    static PlayerChangeMarker[] Markers(SelectionState state)
+    {
+        return Object.FindObjectsOfType<PlayerChangeMarker>().Where(m => m.GetSelectionState() == state && m.GetPlayer() != null).ToArray();
+    }
+
     [Fact]
     public void AMatchIsPlayedFromTeamSelectionToTheRoundUpAndRecorded()
     {
         HostGame.Run("new Sallormar Rovers");
         Assert.Contains("match day", ToMatchDay());
 
-        // match day: the team selection with the opponent scouted
+        // match day: the team selection with the opponent scouted; the formation steps forward and back one
         Assert.Contains("Match Day", HostGame.Run("advance"));
         Fixture fixture = GameController.Instance.GetTodaysFixture();
-        Club opponent = fixture._homeTeam == GameController.Instance.GetMyClub() ? fixture._awayTeam : fixture._homeTeam;
-        string selection = HostGame.Run("show TeamSelection_Panel");
-        Assert.Contains("Next up is " + opponent.ClubName, selection);
+        Club myClub = GameController.Instance.GetMyClub();
+        Club opponent = fixture._homeTeam == myClub ? fixture._awayTeam : fixture._homeTeam;
+        Assert.Contains("Next up is " + opponent.ClubName, HostGame.Run("show TeamSelection_Panel"));
+        HostGame.Run("press TeamSelection_Panel NextFormation");
+        int formation = (int)myClub._squadController.GetMatchDaySquad().GetFormation(true);
+        string previous = HostGame.Run("press TeamSelection_Panel PreviousFormation", "show TeamSelection_Panel");
+        Assert.Contains("\n" + (FormationID)((formation + 15) % 16) + "\n", previous.Replace("\r", ""));
 
-        // the live match: the clock runs, changes are offered within the friendly's 3 substitutions
-        HostGame.Run("press TeamSelection_Panel Confirm", "wait 5");
-        Assert.DoesNotContain("0:00", HostGame.Run("show ActiveMatch_Panel"));
+        // the live match, fast, to half-time: the ratings of both teams' players
+        HostGame.Run("press TeamSelection_Panel Confirm");
+        HalfTime_Panel halfTime = (HalfTime_Panel)Host.Screens.GetScreen(typeof(HalfTime_Panel));
+        halfTime._homePlayers = Rows(halfTime, 14);
+        halfTime._awayPlayers = Rows(halfTime, 14);
+        HostGame.Run("press ActiveMatch_Panel SpeedToggle_Pressed");
+        for (int i = 0; i < 20 && HostGame.Run("show HalfTime_Panel").Contains("not showing"); i++)
+        {
+            HostGame.Run("wait 10");
+        }
+        string ratings = HostGame.Run("show HalfTime_Panel");
+        Assert.Contains(fixture._homeTeam._squadController.GetLastStartingEleven()[0].PlayerName, ratings);
+        Assert.Contains(fixture._awayTeam._squadController.GetLastStartingEleven()[10].PlayerName, ratings);
+        Assert.Contains("45:00", HostGame.Run("show ActiveMatch_Panel"));
+
+        // changes: a friendly allows 3 substitutions; 4 are refused, 1 is made
         HostGame.Run("press ActiveMatch_Panel MakeChanges_Pressed");
         Assert.Contains("Substitutions left: 3", HostGame.Run("show MatchChangesPanel"));
-        HostGame.Run("press MatchChangesPanel Cancel");
+        MatchChangesPanel changes = Object.FindObjectOfType<MatchChangesPanel>();
+        PlayerChangeMarker[] starters = Markers(SelectionState.StartingEleven);
+        PlayerChangeMarker[] bench = Markers(SelectionState.Substitute);
+        for (int i = 0; i < 4; i++)
+        {
+            changes.SwitchMarkers(starters[10 - i], bench[i]);
+        }
+        Assert.Contains("Substitutions left: -1", HostGame.Run("press MatchChangesPanel Confirm", "show MatchChangesPanel"));
+        HostGame.Run("press MatchChangesPanel Cancel", "press ActiveMatch_Panel MakeChanges_Pressed");
+        Player on = Markers(SelectionState.Substitute)[0].GetPlayer();
+        changes.SwitchMarkers(Markers(SelectionState.StartingEleven)[10], Markers(SelectionState.Substitute)[0]);
+        HostGame.Run("press MatchChangesPanel Confirm");
+        Assert.Equal(1, myClub._squadController.GetMatchDaySquad()._stats._subsMade);
+        Assert.Contains(on, myClub._squadController.GetMatchDaySquad()._activePlayers);
 
-        // skip to full time: the result is on the full-time screen and recorded
-        HostGame.Run("press ActiveMatch_Panel Skip_Pressed", "wait 2");
+        // resume, then skip to full time: the result is on the full-time screen and recorded
+        HostGame.Run("press ActiveMatch_Panel Skip_Pressed", "press ActiveMatch_Panel Skip_Pressed", "wait 2");
         Assert.True(fixture._played);
         string fullTime = HostGame.Run("show EndMatchPanel");
         Assert.Contains(fixture._homeTeam.ClubName.ToUpper() + "\n" + fixture._homeScore + "\n" + fixture._awayTeam.ClubName.ToUpper() + "\n" + fixture._awayScore, fullTime.Replace("\r", ""));
