@@ -85,23 +85,25 @@ public class MatchTests
         Assert.Contains(fixture._awayTeam._squadController.GetLastStartingEleven()[10].PlayerName, ratings);
         Assert.Contains("45:00", HostGame.Run("show ActiveMatch_Panel"));
 
-        // changes: a friendly allows 3 substitutions; 4 are refused, 1 is made
+        // changes: a friendly allows 3 substitutions (less any made for an injury); one more is refused, one is made
+        MatchSquad squad = myClub._squadController.GetMatchDaySquad();
+        int made = squad._stats._subsMade;
         HostGame.Run("press ActiveMatch_Panel MakeChanges_Pressed");
-        Assert.Contains("Substitutions left: 3", HostGame.Run("show MatchChangesPanel"));
+        Assert.Contains("Substitutions left: " + (3 - made), HostGame.Run("show MatchChangesPanel"));
         MatchChangesPanel changes = Object.FindObjectOfType<MatchChangesPanel>();
         PlayerChangeMarker[] starters = Markers(SelectionState.StartingEleven);
         PlayerChangeMarker[] bench = Markers(SelectionState.Substitute);
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < 4 - made; i++)
         {
-            changes.SwitchMarkers(starters[10 - i], bench[i]);
+            changes.SwitchMarkers(starters[starters.Length - 1 - i], bench[i]);
         }
         Assert.Contains("Substitutions left: -1", HostGame.Run("press MatchChangesPanel Confirm", "show MatchChangesPanel"));
         HostGame.Run("press MatchChangesPanel Cancel", "press ActiveMatch_Panel MakeChanges_Pressed");
         Player on = Markers(SelectionState.Substitute)[0].GetPlayer();
-        changes.SwitchMarkers(Markers(SelectionState.StartingEleven)[10], Markers(SelectionState.Substitute)[0]);
+        changes.SwitchMarkers(Markers(SelectionState.StartingEleven).Last(), Markers(SelectionState.Substitute)[0]);
         HostGame.Run("press MatchChangesPanel Confirm");
-        Assert.Equal(1, myClub._squadController.GetMatchDaySquad()._stats._subsMade);
-        Assert.Contains(on, myClub._squadController.GetMatchDaySquad()._activePlayers);
+        Assert.Equal(made + 1, squad._stats._subsMade);
+        Assert.Contains(on, squad._activePlayers);
 
         // resume, then skip to full time: the result is on the full-time screen and recorded
         HostGame.Run("press ActiveMatch_Panel Skip_Pressed", "press ActiveMatch_Panel Skip_Pressed", "wait 2");
