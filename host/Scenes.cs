@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 using UnityEngine;
 
 namespace Host
@@ -23,6 +25,12 @@ namespace Host
             return sceneName.EndsWith(portrait) ? sceneName.Substring(0, sceneName.Length - portrait.Length) : sceneName;
         }
 
+        static Sponsor[] Sponsors()
+        {
+            string[] names = File.ReadAllLines(Path.Combine(Application.streamingAssetsPath, "Sponsors.txt"));
+            return names.Where(name => name.Trim().Length > 0).Select(name => new Sponsor { name = name.Trim() }).ToArray();
+        }
+
         public static void Build(string sceneName)
         {
             switch (Landscape(sceneName))
@@ -33,7 +41,8 @@ namespace Host
                     new GameObject("AchievementManager").AddComponent<AchievementManager>();
                     new GameObject("StoreManager").AddComponent<StoreManager>();
                     new GameObject("AvatarManager").AddComponent<AvatarManager>();
-                    new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>();
+                    // the sponsors are scene data: their names ship as a plain file (logos blank)
+                    new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>().sponsors = Sponsors();
                     new GameObject("SocialManager").AddComponent<SocialManager>();
                     break;
 
