@@ -1004,7 +1004,7 @@ public class GameController : MonoBehaviour
 
         if (_myClub != null)
         {
-            _myClub.SetupNewClubMessage(playerHadAJob);
+            _myClub.SetupNewClubMessage(playerHadAJob, _currentUser.GetRemainingContractYears());
         }
         TransferMarket.ClearTransferHistory();
 
