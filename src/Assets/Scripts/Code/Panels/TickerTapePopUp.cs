@@ -904,6 +904,11 @@ public class TickerTapePopUp : BasePanel
 					PanelManager.Instance.ShowTickerTapeMessage(manager, TickerTapeEntry.TickerTapePanelType.ManagerWontAdoptPlaystyle, null, ScriptLocalization.ButtonOkay, 3);
 				}
 			}
+			Staff coach = myClub.GetStaffMember(StaffType.Coach);
+			if (coach != null && coach.StaffID != -1 && DataManager.Instance.CurrentUser.PreferredPlaystyle != coach.PreferredPlaystyle)
+			{
+				PanelManager.Instance.ShowTickerTapeMessage(coach, TickerTapeEntry.TickerTapePanelType.CoachAdoptPlaystyle, ScriptLocalization.BtnNo, ScriptLocalization.BtnYes, 3);
+			}
 			break;
 		}
 		case TickerTapeEntry.TickerTapePanelType.ManagerTargetsToHard:

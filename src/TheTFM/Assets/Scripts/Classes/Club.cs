@@ -3785,6 +3785,10 @@ public class Club
                 PanelManager.Instance.ShowTickerTapeMessage(manager, TickerTapeEntry.TickerTapePanelType.ManagerIntroduction, I2.Loc.ScriptLocalization.ButtonOkay, I2.Loc.ScriptLocalization.ManagerProfile, 3);
             }
         }
+        if (scout != null && scout.StaffID != -1)
+        {
+            PanelManager.Instance.ShowTickerTapeMessage(scout, TickerTapeEntry.TickerTapePanelType.ScoutIntroduction, I2.Loc.ScriptLocalization.ButtonOkay, I2.Loc.ScriptLocalization.ViewProfile, 3);
+        }
         if (this.GetClubRating() > DataManager.Instance.CurrentUser.GetRating() + 14)
         {
             Staff assistantManager = this.GetStaffMember(StaffType.AssistantManager);
