@@ -160,6 +160,23 @@ public class OfficeTests
         Assert.Contains(Utils.GetFormattedCurrency(club._financeController.GetSponsorshipRevenue(SponsorshipType.Kit, true)), shown);
     }
 
+    [Fact]
+    public void ASponsorshipOfferByMailIsSignedByAcceptingIt()
+    {
+        Club club = NewGame();
+        MailManager.ClearMail();
+        club._financeController.CreateSponsorOffer(SponsorshipType.Partner2, 9, 3, false, 0);
+        Mail offer = MailManager.GetMail(false).Find(m => m._mailType == Mail.MailType.SponsorOfferGood || m._mailType == Mail.MailType.SponsorOfferNotGood);
+
+        string shown = HostGame.Run("open MailBox_Panel", "press EmailEntry#1 Pressed", "show MailDisplay_Panel");
+        Assert.Contains(Utils.GetFormattedCurrency(offer._value3 * 52), shown);
+        HostGame.Run("press MailDisplay_Panel OnAccept");
+
+        Assert.Equal(9, club._financeController.GetSponsor(SponsorshipType.Partner2));
+        Assert.Equal(offer._value3, club._financeController.GetSponsorshipRevenue(SponsorshipType.Partner2, false));
+        Assert.True(MailManager.DoesMailExist(Mail.MailType.SponsorshipDealAgreed));
+    }
+
     #endregion
 
     #region the rules
