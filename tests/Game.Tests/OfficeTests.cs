@@ -65,6 +65,18 @@ public class OfficeTests
     }
 
     [Fact]
+    public void SackedByTheBoardTheManagerIsOutOfWork()
+    {
+        Club club = NewGame(throughSave: true);
+        // as the board does when its confidence in the manager falls too low (MoraleManager)
+        PanelManager.Instance.ShowTickerTapeMessage(club, TickerTapeEntry.TickerTapePanelType.BoardSacksYou, null, "OK", -1);
+        string status = HostGame.Run("press Newspaper OnDismiss", "press TickerTapePopUp OnAccept 0");
+
+        Assert.Contains("Unemployment", status);
+        Assert.Null(GameController.Instance.GetMyClub());
+    }
+
+    [Fact]
     public void ClubHealthCheckRatesTheClub()
     {
         NewGame();
