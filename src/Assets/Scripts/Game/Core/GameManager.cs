@@ -1013,7 +1013,7 @@ public class GameController : MonoBehaviour
 
         if (_myClub != null)
         {
-            _myClub.SetupNewClubMessage(playerHadAJob);
+            _myClub.SetupNewClubMessage(playerHadAJob, _currentUser.GetRemainingContractYears());
         }
         TransferMarket.ClearTransferHistory();
 
