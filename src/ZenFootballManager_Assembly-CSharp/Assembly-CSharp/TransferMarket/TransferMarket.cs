@@ -642,6 +642,7 @@ public static class TransferMarket
         List<Player> candidates = null;
         switch (filter._status)
         {
+            case PlayerFilterStatus.any:
             case PlayerFilterStatus.All:
                 candidates = DataManager.Instance.Players.FindAll((Player p) => p.ClubID == 159);
                 candidates.AddRange(s_transferList);
