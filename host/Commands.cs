@@ -24,6 +24,7 @@ namespace Host
             Register("quit", Quit);
             Register("open", Screens.Open);
             Register("press", Screens.Press);
+            Register("set", Screens.Set);
             Register("show", Screens.Show);
         }
 

@@ -42,6 +42,7 @@ namespace Host
                     new GameObject("PanelManager").AddComponent<PanelManager>();
                     // on its own object: MoraleManager keeps its object across scenes
                     new GameObject("MoraleManager").AddComponent<MoraleManager>();
+                    Screens.AddCodeGroups(PanelManager.Instance);
                     break;
 
                 case Loading:
