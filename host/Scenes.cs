@@ -39,7 +39,8 @@ namespace Host
 
                 case Hub:
                 case Unemployment:
-                    new GameObject("PanelManager").AddComponent<PanelManager>();
+                    // the screens the scene wires into the PanelManager's fields (its pop-ups and the home screen)
+                    Screens.Fill(new GameObject("PanelManager").AddComponent<PanelManager>());
                     // on its own object: MoraleManager keeps its object across scenes
                     new GameObject("MoraleManager").AddComponent<MoraleManager>();
                     Screens.AddCodeGroups(PanelManager.Instance);

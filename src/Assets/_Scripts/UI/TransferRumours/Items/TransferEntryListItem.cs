@@ -117,7 +117,9 @@ public class TransferEntryListItem : ManagedScrollItem
 
     public void Pressed()
     {
-        OnSelectPlayerCard(player);
+        BasePanel card = OnSelectPlayerCard(player);
+        if (card != null)
+            card.BringIn();
     }
 
     BasePanel OnSelectPlayerCard(Player player)
