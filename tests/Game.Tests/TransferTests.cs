@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+// Transfers from the host: the hub and its history, the market and its filters, the shortlist, bids, terms and signings.
+public class TransferTests
+{
+    static Club MyClub => GameController.Instance.GetMyClub();
+
+    static Player Named(string name) => DataManager.Instance.Players.First(p => p.PlayerName == name);
+
+    // the player's card as the user reaches it: a new search by name in the market, then his row
+    static string OpenCard(Player player, params string[] then)
+    {
+        return HostGame.Run(new[] { "press TransferMarket_Panel Dismiss", "open PlayerSearchPanel", "set PlayerSearchPanel inputField " + player.PlayerName,
+            "press PlayerSearchPanel OnSubmitPlayerSearch", "press TransferMarketListItem#1 Pressed" }.Concat(then).ToArray());
+    }
+
+    // a player at another club who would come and whose club takes less than his value (the starting world has no
+    // squad statuses, so the sellers' are allocated first, as the start of a season does)
+    static Player ATarget()
+    {
+        Club my = MyClub;
+        foreach (Player p in DataManager.Instance.Players.Where(p => p.GetClub() != null && p.GetClub() != my && p.IsPlayerAttractedToClub(my)))
+        {
+            if (p._squadStatus == SquadStatus.None)
+            {
+                p.GetClub()._squadController.UpdateSquadStatuses();
+            }
+            int value = p.GetGenericPlayerValuation();
+            if (!p.IsStarPlayer() && value > 0 && p.GetMinFeeThatTheClubWillAccept() <= value && value <= my._financeController.GetRemainingTransferBudget(true)
+                && DataManager.Instance.Players.Count(q => q.PlayerName.Contains(p.PlayerName)) == 1)
+            {
+                return p;
+            }
+        }
+        return null;
+    }
+
+    static Player AFreeAgent()
+    {
+        Club my = MyClub;
+        return DataManager.Instance.Players.First(p => p.ClubID == 159 && p.IsPlayerAttractedToClub(my) && !p.IsRetiring()
+            && DataManager.Instance.Players.Count(q => q.PlayerName.Contains(p.PlayerName)) == 1);
+    }
+
+    static T Screen<T>() where T : BasePanel => (T)Host.Screens.GetScreen(typeof(T));
+
+    static int Money(string shown) => int.Parse(new string(shown.Where(char.IsDigit).ToArray()));
+
+    // personal terms: the user raises the wage to the agent's demand, then submits
+    static void AgreeTerms(Player player)
+    {
+        player.GetNewMinimumAndAgentDemands(MyClub, out int least, out int demand);
+        StaffRenewContractPopUp popup = Screen<StaffRenewContractPopUp>();
+        for (int i = 0; i < 20 && Money(popup.wageOffer.text) < demand; i++)
+        {
+            HostGame.Run("press StaffRenewContractPopUp IncreaseWage");
+        }
+        HostGame.Run("press StaffRenewContractPopUp OnAccept");
+    }
+
+    [Fact]
+    public void TheMarketsFirstSearchListsPlayersAndItsFiltersNarrowIt()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        string shown = HostGame.Run("open TransferMarket_Panel", "show TransferMarketListItem");
+        Assert.Contains("== TransferMarketListItem #1", shown);
+
+        HostGame.Run("press TransferMarket_Panel BringInFilters", "set TransferFilter_Panel _playerPosition 3", "set TransferFilter_Panel _playerAge 3",
+            "set TransferFilter_Panel _contractStatus 1", "set TransferFilter_Panel _interestedInClub 1", "set TransferFilter_Panel _playStyle 2",
+            "press TransferFilter_Panel UpdateSearch_Pressed");
+        List<Player> found = TransferMarket.GetAvailablePlayers(TransferMarket_Panel._filter);
+        Assert.NotEmpty(found);
+        Assert.All(found, p =>
+        {
+            Assert.Equal(PlayingPosition.CB, p.Position);
+            Assert.InRange(p.GetAge(), 21, 25);
+            Assert.Null(p.GetClub());
+            Assert.Equal((int)PlayStyle.Direct, p.PreferredPlaystyle);
+        });
+    }
+
+    [Fact]
+    public void APlayerIsFoundByName()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Player wanted = DataManager.Instance.Players.First(p => p.GetClub() != null && p.GetClub() != MyClub);
+        string shown = HostGame.Run("open PlayerSearchPanel", "set PlayerSearchPanel inputField " + wanted.PlayerName,
+            "press PlayerSearchPanel OnSubmitPlayerSearch", "show TransferMarket_Panel");
+        Assert.Contains(wanted.PlayerName, shown);
+        Assert.Contains(wanted.PlayerName, HostGame.Run("show TransferMarketListItem"));
+    }
+
+    [Fact]
+    public void TheShortlistTakesPlayersFiltersThemAndDropsThem()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Player keeper = DataManager.Instance.Players.First(p => p.GetClub() != null && p.GetClub() != MyClub && p.Position == PlayingPosition.GK);
+        Player striker = DataManager.Instance.Players.First(p => p.GetClub() != null && p.GetClub() != MyClub && p.Position == PlayingPosition.CF);
+        OpenCard(keeper, "press PlayerInfo_Panel OnShortlist");
+        OpenCard(striker, "press PlayerInfo_Panel OnShortlist");
+        Assert.True(TransferMarket.IsShortlisted(keeper));
+        Assert.Equal(StaffType.Max, TransferMarket.GetShortlistedBy(striker));
+
+        HostGame.Run("press TransferMarket_Panel Dismiss", "open TransferMarketShortlist_Panel", "press TransferMarketShortlist_Panel BringInFilters",
+            "set TransferFilter_Panel _playerPosition 1", "set TransferFilter_Panel _interestedInClub 1", "press TransferFilter_Panel RefineShortlistedPressed");
+        Assert.Contains(keeper.PlayerName, HostGame.Run("show TransferMarketListItem"));
+
+        OpenCard(keeper, "press PlayerInfo_Panel OnShortlist");
+        Assert.False(TransferMarket.IsShortlisted(keeper));
+        Assert.True(TransferMarket.IsShortlisted(striker));
+    }
+
+    [Fact]
+    public void ABidIsAcceptedAndTheSigningMovesThePlayerTheFeeAndTheWage()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Player target = ATarget();
+        Club seller = target.GetClub();
+        int budget = MyClub._financeController.GetRemainingTransferBudget(true);
+        int sellerIncome = seller._financeController.GetTransferProfitLoss();
+        int wageBill = MyClub._financeController.GetTotalWageBill();
+
+        OpenCard(target, "press PlayerInfo_Panel OnClickMakeApproach", "press TransfersMakeOfferPopUp OnAccept", "press TransfersMakeOfferPopUp OnClickThrough");
+        Assert.True(TransferMarket.HasHadBidAccepted(target));
+        int fee = TransferMarket.GetLastPlayerBidAmount(target);
+        Assert.Contains(MailManager.GetMail(), m => m._mailType == Mail.MailType.ContractOfferInterested && m.GetPlayer() == target);
+
+        // the agent's mail opens the card; the approach goes on to personal terms
+        HostGame.Run("open MailBox_Panel", "press EmailEntry#1 Pressed", "press MailDisplay_Panel OnAccept", "press PlayerInfo_Panel OnClickMakeApproach");
+        AgreeTerms(target);
+
+        Assert.Same(MyClub, target.GetClub());
+        Assert.DoesNotContain(target, seller._squadController.GetPlayers());
+        Assert.True(fee > 0);
+        Assert.True(MyClub._financeController.GetRemainingTransferBudget(true) <= budget - fee);
+        Assert.True(seller._financeController.GetTransferProfitLoss() > sellerIncome);
+        Assert.Equal(wageBill + target.Wage, MyClub._financeController.GetTotalWageBill());
+    }
+
+    [Fact]
+    public void TheHubListsTheClubsSigningsAndARowOpensHisCard()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Player free = AFreeAgent();
+        OpenCard(free, "press PlayerInfo_Panel OnClickMakeApproach");
+        AgreeTerms(free);
+        Assert.Same(MyClub, free.GetClub());
+
+        string shown = HostGame.Run("open TransferMarketMain_Panel", "show TransferEntryListItem");
+        Assert.Contains(free.PlayerName, shown);
+        HostGame.Run("press PlayerInfo_Panel Dismiss", "press TransferEntryListItem#1 Pressed");
+        Assert.Same(free, Screen<PlayerInfo_Panel>()._player);
+        Assert.Contains(free.PlayerName, HostGame.Run("show PlayerInfo_Panel"));
+    }
+
+    [Fact]
+    public void ABidUnderTheSellersPriceIsRefusedAndCounted()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Player target = ATarget();
+        OpenCard(target, "press PlayerInfo_Panel OnClickMakeApproach");
+        for (int i = 0; i < 12; i++)
+        {
+            HostGame.Run("press TransfersMakeOfferPopUp DecreaseOffer");
+        }
+        HostGame.Run("press TransfersMakeOfferPopUp OnAccept");
+        Assert.False(TransferMarket.HasHadBidAccepted(target));
+        Assert.Equal(1, TransferMarket.GetNumPlayerBids(target));
+        Assert.NotSame(MyClub, target.GetClub());
+    }
+}
