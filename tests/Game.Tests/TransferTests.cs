@@ -171,4 +171,74 @@ public class TransferTests
         Assert.Equal(1, TransferMarket.GetNumPlayerBids(target));
         Assert.NotSame(MyClub, target.GetClub());
     }
+
+    // the user's own player, found as any other (the market's search, then his row opens the own-player card)
+    static Player OwnPlayer(Func<Player, bool> suits)
+    {
+        return MyClub._squadController.GetPlayers().First(p => suits(p) && DataManager.Instance.Players.Count(q => q.PlayerName.Contains(p.PlayerName)) == 1);
+    }
+
+    [Fact]
+    public void APlayerIsTransferListedAndTakenOffTheList()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Player listed = OwnPlayer(p => !p.IsTransferLocked());
+        OpenCard(listed, "press PlayerInfo_Panel OnClickTransferListPlayer", "press TransferListPlayerPopUp OnAccept");
+        Assert.True(listed.IsTransferListed());
+
+        HostGame.Run("press PlayerInfo_Panel OnClickTransferListPlayer");
+        Assert.False(listed.IsTransferListed());
+    }
+
+    [Fact]
+    public void AContractIsRenewedOnTheAgentsTerms()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Player renewed = OwnPlayer(p => p.GetRemainingContractMonths() <= 18 && p.IsPlayerAttractedToNewContract() && !p.GetWontRenewContract()
+            && p.GetRemainingContractDays() >= p.GetDaysToContractDeadline());
+        int before = renewed.GetRemainingContractDays();
+
+        OpenCard(renewed, "press PlayerInfo_Panel OnClickRenewContract");
+        AgreeTerms(renewed);
+
+        Assert.True(renewed.GetRemainingContractDays() > before);
+        Assert.Contains(MailManager.GetMail(), m => m._mailType == Mail.MailType.ContractRenewalAccepted && m.GetPlayer() == renewed);
+    }
+
+    [Fact]
+    public void ATerminatedPlayerLeavesWithHisSeveranceButAFirstStringerIsKept()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        MyClub._squadController.UpdateSquadStatuses();
+        Player starter = OwnPlayer(p => p._squadStatus == SquadStatus.FirstString);
+        OpenCard(starter, "press PlayerInfo_Panel OnClickTerminateContract", "press StaffTerminateContractPopUp OnAccept");
+        Assert.Same(MyClub, starter.GetClub());
+        Assert.Contains(MailManager.GetMail(), m => m._mailType == Mail.MailType.TerminateContractBoardRefusal1 && m.GetPlayer() == starter);
+
+        Player released = OwnPlayer(p => p._squadStatus == SquadStatus.Surplus || p._squadStatus == SquadStatus.Reserves);
+        int severance = MyClub._squadController.GetDefaultSeverence(released);
+        int budget = MyClub._financeController.GetRemainingTransferBudget(true);
+        OpenCard(released, "press PlayerInfo_Panel OnClickTerminateContract", "press StaffTerminateContractPopUp OnAccept");
+        Assert.Null(released.GetClub());
+        Assert.Equal(budget - severance, MyClub._financeController.GetRemainingTransferBudget(true));
+    }
+
+    [Fact]
+    public void NoMoreThanThreePlayersComeOnLoan()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Player[] loanees = DataManager.Instance.Players.Where(p => p.GetClub() != null && p.GetClub() != MyClub && !p.IsOnLoan() && p.Wage <= 600
+            && DataManager.Instance.Players.Count(q => q.PlayerName.Contains(p.PlayerName)) == 1).Take(4).ToArray();
+        for (int i = 0; i < 3; i++)
+        {
+            OpenCard(loanees[i], "press PlayerInfo_Panel OnClickLoanPlayer");
+            string shown = HostGame.Run("show LoanAgreement_Popup") + HostGame.Run("press LoanAgreement_Popup OnAgreeClick") + HostGame.Run("show WarningsPopUp");
+            Assert.True(loanees[i].IsOnLoan(), shown);
+        }
+        Assert.Equal(0, MyClub._squadController.GetAvailableLoanCount());
+
+        OpenCard(loanees[3], "press PlayerInfo_Panel OnClickLoanPlayer");
+        Assert.False(loanees[3].IsOnLoan());
+        Assert.Contains("three", HostGame.Run("show WarningsPopUp"));
+    }
 }
