@@ -241,4 +241,17 @@ public class TransferTests
         Assert.False(loanees[3].IsOnLoan());
         Assert.Contains("three", HostGame.Run("show WarningsPopUp"));
     }
+
+    [Fact]
+    public void AScoutSearchStartsOnceForAPosition()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        int active = TransferMarket.GetActiveScoutSearchCount();
+        HostGame.Run("open ScoutSearch_Panel", "set ScoutSearch_Panel _posDD 3", "press ScoutSearch_Panel SearchClicked");
+        Assert.True(TransferMarket.DoesScoutSearchAlreadyExist((PlayingPosition)3));
+        Assert.Equal(active + 1, TransferMarket.GetActiveScoutSearchCount());
+
+        HostGame.Run("open ScoutSearch_Panel", "press ScoutSearch_Panel SearchClicked");
+        Assert.Equal(active + 1, TransferMarket.GetActiveScoutSearchCount());
+    }
 }
