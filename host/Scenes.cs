@@ -53,6 +53,7 @@ namespace Host
                     Screens.Fill(new GameObject("PanelManager").AddComponent<PanelManager>());
                     // on its own object: MoraleManager keeps its object across scenes
                     new GameObject("MoraleManager").AddComponent<MoraleManager>();
+                    Screens.AddCodeGroups(PanelManager.Instance);
                     break;
 
                 case Loading:
