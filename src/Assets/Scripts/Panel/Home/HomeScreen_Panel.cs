@@ -110,12 +110,13 @@ public class HomeScreen_Panel : BasePanel
 
     void OnEnable()
     {
+        MailManager.MailBoxUpdated += MailUpdated;
         GameController.AdvanceFinished += AdvanceStopped;
         DateManager.DateChanged += AdvanceDay;
     }
     void OnDisable()
     {
-
+        MailManager.MailBoxUpdated -= MailUpdated;
 
         GameController.AdvanceFinished -= AdvanceStopped;
         DateManager.DateChanged -= AdvanceDay;
