@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using Newtonsoft.Json;
 
 /// <summary>
@@ -8,10 +9,10 @@ using Newtonsoft.Json;
 public class PlayerTransferOffer
 {
     public PlayerSearchRequest _linkedRequest;
-    [JsonProperty]
+    [JsonProperty, DefaultValue(-1)]
     public int _linkedRequestID = -1;
     public Club _club;
-    [JsonProperty]
+    [JsonProperty, DefaultValue(-1)]
     public int _clubID = -1;
     [JsonProperty]
     public int _wageAmount;
