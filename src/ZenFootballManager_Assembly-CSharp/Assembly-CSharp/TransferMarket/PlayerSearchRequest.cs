@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using System.ComponentModel;
 
 /// <summary>
 /// A club's search for a player (AI clubs' transfer searches and the user's scout searches).
@@ -7,12 +8,12 @@ using Newtonsoft.Json;
 [JsonObject(MemberSerialization.OptIn)]
 public class PlayerSearchRequest
 {
-    [JsonProperty]
+    [JsonProperty, DefaultValue(-1)]
     public int _requestID = -1;
-    [JsonProperty]
+    [JsonProperty, DefaultValue(PlayingPosition.None)]
     public PlayingPosition _position = PlayingPosition.None;
     // second choice position (scout searches use it to carry the age type)
-    [JsonProperty]
+    [JsonProperty, DefaultValue(PlayingPosition.None)]
     public PlayingPosition _backupPosition = PlayingPosition.None;
     [JsonProperty]
     public TransferPrio _requestPriority;
@@ -24,9 +25,9 @@ public class PlayerSearchRequest
     public int _maxPrice;
     [JsonProperty]
     public int _searchDuration;
-    [JsonProperty]
+    [JsonProperty, DefaultValue(true)]
     public bool _active = true;
-    [JsonProperty]
+    [JsonProperty, DefaultValue(-1)]
     public int _requesteeID = -1;
     public Club _requestee;
 

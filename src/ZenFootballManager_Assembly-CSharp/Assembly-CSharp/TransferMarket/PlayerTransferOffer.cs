@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using System.ComponentModel;
 
 /// <summary>
 /// One club's offer for a player, waiting in TransferMarket until ProcessOffers resolves it.
@@ -8,10 +9,10 @@ using Newtonsoft.Json;
 public class PlayerTransferOffer
 {
     public PlayerSearchRequest _linkedRequest;
-    [JsonProperty]
+    [JsonProperty, DefaultValue(-1)]
     public int _linkedRequestID = -1;
     public Club _club;
-    [JsonProperty]
+    [JsonProperty, DefaultValue(-1)]
     public int _clubID = -1;
     [JsonProperty]
     public int _wageAmount;
