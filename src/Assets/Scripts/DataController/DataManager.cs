@@ -501,6 +501,7 @@ public class DataManager : MonoBehaviour
             Fixture fixture = FixtureManager.GetAllFixturesForClub(myClub).FirstOrDefault(f => !f._played && f._matchDate.Date == today && f._homeTeam != null && f._awayTeam != null);
             if (fixture != null)
             {
+                GameController.Instance.SetTodaysFixture(fixture);
                 MatchEngine matchEngine = new GameObject().AddComponent<MatchEngine>();
                 matchEngine.QuickSimFixture(fixture, true);
                 Destroy(matchEngine.gameObject);

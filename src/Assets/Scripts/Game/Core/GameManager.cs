@@ -98,6 +98,11 @@ public class GameController : MonoBehaviour
         return _todaysFixture;
     }
 
+    public void SetTodaysFixture(Fixture fixture)
+    {
+        _todaysFixture = fixture;
+    }
+
     void OnDestroy()
     {
         if (Instance == this)
