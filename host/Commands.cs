@@ -177,6 +177,12 @@ namespace Host
                 return "no local save";
             }
 
+            // the load screen is in the first scene
+            if (Frames.ActiveScene() != Scenes.Startup)
+            {
+                UnityEngine.SceneManagement.SceneManager.LoadScene(Scenes.Startup);
+                Frames.SettleIn(Scenes.Startup);
+            }
             DataManager.Instance.PostLogin(true, DataManager.Instance.GetSaveVersion());
 
             if (!Frames.SettleIn(Scenes.Hub, Scenes.Unemployment, Scenes.UserCreation))

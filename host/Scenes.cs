@@ -35,6 +35,8 @@ namespace Host
                     new GameObject("AvatarManager").AddComponent<AvatarManager>();
                     new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>();
                     new GameObject("SocialManager").AddComponent<SocialManager>();
+                    // the scene's panels the data root refers to (the corrupt data panel)
+                    Screens.Fill(DataManager.Instance);
                     break;
 
                 case Hub:
