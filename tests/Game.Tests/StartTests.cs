@@ -1,8 +1,16 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
-// The start: a new game from the starting world, as the host's "new" does it.
+// The start: a new game from the starting world, the day loop, save and load, restart, unemployment,
+// a corrupt save, as the host's commands (and the screens they open) do them.
 public class StartTests
 {
+    static readonly string[] SaveFiles = { "UserBinary.csd", "StaffBinary.csd", "ClubsBinary.csd", "PlayerBinary.csd", "FixturesBinary.csd",
+        "PlayerTransfers.txt", "StaffTransfers.txt", "Mailbox.txt", "TickerMessage.txt" };
+
     [Fact]
     public void NewGameTakesTheClubOnTheSeventhOfJune()
     {
@@ -18,5 +26,185 @@ public class StartTests
         string status = HostGame.Run("new Nowhere Athletic");
         Assert.Contains("no club named 'Nowhere Athletic'", status);
         Assert.Equal("Sallormar Rovers", GameController.Instance.GetMyClub().ClubName);
+    }
+
+    [Fact]
+    public void NewGameFillsEveryLeagueDrawsTheCupsAndTheQualifyingAndSetsBudgets()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Assert.Equal(38, CompetitionManager.Leagues.Count);
+        Assert.Equal(728, CompetitionManager.Leagues.Sum(l => l.GetTeamCount()));
+        Assert.All(CompetitionManager.Leagues, l => Assert.True(FixtureManager.GetAllFixturesForClubInCompetition(l.GetLeagueTable()[0].ClubID, l._compID).Count >= l.GetTeamCount() - 1, l._compID));
+        Assert.All(CompetitionManager.Cups, c => Assert.Contains(FixtureManager.GetFixturesFromDate(new DateTime(2018, 6, 7)), f => f.CompetitionID == c._compID && f._homeTeam != null && f._awayTeam != null));
+        Assert.Equal(8, FixtureManager.GetFixturesFromDate(new DateTime(2018, 6, 7)).Count(f => f.CompetitionID == "UEFA_1" && f._homeTeam != null));
+        Assert.All(CompetitionManager.Leagues.SelectMany(l => l.GetLeagueTable()), c => Assert.True(c._financeController.GetWeeklyWageBudget() > 0 && c._financeController.GetRemainingTransferBudget() > 0, c.ClubName));
+        Assert.DoesNotContain(DataManager.Instance.Players, p => p.ClubID > 0 && p.ClubID != 159 && p.Wage <= 0);
+    }
+
+    [Fact]
+    public void AdvanceStopsOnMailsAndOnTheMatchDayAndGoesOnOnceTheMatchIsSettled()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        string status = HostGame.Run("advance 40");
+        Assert.Contains("mail needs an answer: Friendlies from The Board", status);
+        Assert.Equal(new DateTime(2018, 6, 7), DateManager.GetDate());
+
+        Fixture match = AdvanceToMatchDay("E_6");
+        Assert.Contains(CompetitionManager.Leagues.SelectMany(l => l.GetLeagueTable()), c => c.GetLeagueInfo().played > 0);
+        Assert.NotEmpty(TransferMarket.GetGlobalTransferHistory());
+
+        // to the match, then the app is left: the next load settles the match as lost
+        Assert.Contains("to the match", HostGame.Run("advance"));
+        HostGame.Run("load");
+        match = FixtureManager.GetFixture(match.GameID);
+        Assert.True(match._played);
+        Assert.True(match._homeTeam == GameController.Instance.GetMyClub() ? match._homeScore < match._awayScore : match._awayScore < match._homeScore);
+        Assert.Equal(1, GameController.Instance.GetMyClub().GetLeagueInfo().played);
+        Assert.DoesNotContain("match day", HostGame.Run("advance"));
+    }
+
+    [Fact]
+    public void AForcedLossIsALossAtHomeAndAway()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Club myClub = GameController.Instance.GetMyClub();
+        foreach (bool home in new[] { true, false })
+        {
+            Fixture fixture = FixtureManager.GetAllFixturesForClub(myClub).First(f => f.CompetitionID == "E_6" && (f._homeTeam == myClub) == home);
+            GameController.Instance.SetTodaysFixture(fixture);
+            new GameObject().AddComponent<MatchEngine>().QuickSimFixture(fixture, true);
+            Assert.True(home ? fixture._homeScore < fixture._awayScore : fixture._awayScore < fixture._homeScore, home ? "at home" : "away");
+        }
+    }
+
+    [Fact]
+    public void SaveThenLoadGivesTheSameState()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        AdvanceToMatchDay("F");
+        string before = Tables();
+        Assert.Contains("saved", HostGame.Run("save"));
+        byte[][] saved = SaveFiles.Select(f => File.ReadAllBytes(SavePath(f))).ToArray();
+
+        Assert.StartsWith("[" + DateManager.GetDate().ToString("ddd d MMM yyyy", DataManager.DateCulture) + "] Game Hub | Sallormar Rovers", HostGame.Run("load"));
+        Assert.Equal(before, Tables());
+        // saved again, the loaded game gives the same files (the user's file aside: loading gives a user
+        // who never chose a playing style the balanced one)
+        DataManager.Instance.SaveGame();
+        // (the fixtures in any order: loading sorts them by date)
+        for (int i = 1; i < SaveFiles.Length; i++)
+        {
+            byte[] again = File.ReadAllBytes(SavePath(SaveFiles[i]));
+            Assert.True(SaveFiles[i] == "FixturesBinary.csd" ? Fixtures(saved[i]) == Fixtures(again) : saved[i].SequenceEqual(again), SaveFiles[i]);
+        }
+    }
+
+    static string Fixtures(byte[] data)
+    {
+        var records = new System.Collections.Generic.List<string>();
+        for (int index = 0; index < data.Length;)
+        {
+            Fixture fixture = new Fixture();
+            index = fixture.Deserialize(data, index);
+            records.Add(BitConverter.ToString(fixture.Serialize()));
+        }
+        return string.Join(";", records.OrderBy(r => r));
+    }
+
+    [Theory]
+    [InlineData("OnOkay1", false)]
+    [InlineData("OnOkay2", true)]
+    public void RestartEndsTheGameAndKeepsTheCoinsAndOnASoftRestartTheReputation(string button, bool keepsReputation)
+    {
+        HostGame.Run("new Sallormar Rovers");
+        DataManager.Instance.CurrentUser.reputation = 42.0f;
+        int coins = DataManager.Instance.CurrentUser.GetCoinBalance();
+
+        HostGame.Run("open SimpleQuestionPopUp");
+        string status = HostGame.Run("press SimpleQuestionPopUp " + button);
+        Assert.StartsWith("[no game] Startup", status);
+        Assert.False(File.Exists(SavePath("UserBinary.csd")));
+        Assert.Equal("no local save", HostGame.Run("load").Split(" | ").Last());
+
+        HostGame.Run("new Sallormar Rovers");
+        Assert.Equal(coins, DataManager.Instance.CurrentUser.GetCoinBalance());
+        Assert.Equal(keepsReputation, DataManager.Instance.CurrentUser.reputation == 42.0f);
+    }
+
+    [Fact]
+    public void AnUnemployedManagerGoesToTheUnemploymentHubAndTheDaysStillAdvance()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        HostGame.Run("open ResignPopup");
+        Assert.Contains("] Unemployment", HostGame.Run("press ResignPopup ResignPressed"));
+        Assert.Null(GameController.Instance.GetMyClub());
+
+        DateTime unemployed = DateManager.GetDate();
+        HostGame.Run("advance 3");
+        Assert.True(DateManager.GetDate() > unemployed);
+    }
+
+    [Fact]
+    public void ACorruptSaveShowsTheCorruptDataPanelWhoseButtonGoesBackToTheStart()
+    {
+        HostGame.Run("new Sallormar Rovers", "save");
+        File.WriteAllBytes(SavePath("ClubsBinary.csd"), new byte[] { 1, 2, 3 });
+
+        Assert.Contains("the save did not load", HostGame.Run("load"));
+        // the panel is showing: its button takes the press
+        Assert.Equal("[no game] Startup", HostGame.Run("press CorruptData RestartPressed"));
+    }
+
+    [Fact]
+    public void ARetiredPlayerIsReusedAfterFourSeasonsOfRecycling()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Player player = DataManager.Instance.Players.First(p => p.ClubID == 159);
+        player.Retire();
+        for (int season = 1; season <= 3; season++)
+        {
+            DataManager.Instance.StaffAndPlayerRecycling();
+            Assert.NotSame(player, DataManager.Instance.GetEmptyPlayer());
+        }
+        DataManager.Instance.StaffAndPlayerRecycling();
+        Assert.Same(player, DataManager.Instance.GetEmptyPlayer());
+    }
+
+    // advances from the hub, answering each mail that stops the loop through the mail screen and leaving
+    // each other match of the user (a forced loss on load), until the loop stops on a match day of the competition
+    static Fixture AdvanceToMatchDay(string competition)
+    {
+        for (int i = 0; i < 200; i++)
+        {
+            string status = HostGame.Run("advance 40");
+            if (status.Contains("mail needs an answer"))
+            {
+                Mail mail = MailManager.GetMail(false).First(m => m._requiresAction == -1 || m._requiresAction == 0);
+                HostGame.Run("open MailBox_Panel");
+                MailDisplay_Panel display = UnityEngine.Object.FindObjectOfType<MailBox_Panel>().mailDisplay;
+                display.SetMail(mail);
+                display.OnBack();
+            }
+            else if (GameController.Instance.IsMatchDay())
+            {
+                Fixture fixture = GameController.Instance.GetTodaysFixture();
+                if (fixture.CompetitionID == competition)
+                {
+                    return fixture;
+                }
+                HostGame.Run("advance", "load");
+            }
+        }
+        throw new Exception("no match day of " + competition);
+    }
+
+    static string Tables()
+    {
+        return string.Join("\n", CompetitionManager.Leagues.Select(l => l._compID + ": " + string.Join(" ", l.GetLeagueTable().Select(c => c.ClubID + "/" + c.GetLeagueInfo().played + "/" + c.GetLeagueInfo().points))));
+    }
+
+    static string SavePath(string file)
+    {
+        return Path.Combine(Application.persistentDataPath, file);
     }
 }
