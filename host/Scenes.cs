@@ -45,6 +45,8 @@ namespace Host
                     new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>().sponsors = Sponsors();
                     new GameObject("SocialManager").AddComponent<SocialManager>();
                     new GameObject("NotificationManager").AddComponent<NotificationManager>();
+                    // the scene's panels the data root refers to (the corrupt data panel)
+                    Screens.Fill(DataManager.Instance);
                     break;
 
                 case Hub:
