@@ -146,11 +146,21 @@ static class Program
             {
                 squad.Add(Outfield[rng.Next(Outfield.Length)]);
             }
+            List<Player> clubPlayers = new List<Player>();
             for (int i = 0; i < squad.Count; i++)
             {
                 float rating = plan.rating + Normal(0, 4.5f) - (i % 8 == 7 ? 6 : 0);
-                players.Add(MakePlayer(plan.id, plan.country, squad[i], rating, true));
+                clubPlayers.Add(MakePlayer(plan.id, plan.country, squad[i], rating, true));
             }
+
+            //the squad's places, which the game sorts only at a season's start: the best thirteen first string,
+            //the next eight reserves, the rest prospects while young, else surplus
+            List<Player> byRating = clubPlayers.OrderByDescending(p => p.Overall).ToList();
+            for (int i = 0; i < byRating.Count; i++)
+            {
+                byRating[i].SetSquadStatus(i < 13 ? SquadStatus.FirstString : i < 21 ? SquadStatus.Reserves : byRating[i].GetAge() <= 21 ? SquadStatus.Prospects : SquadStatus.Surplus);
+            }
+            players.AddRange(clubPlayers);
 
             List<StaffType> roles = new List<StaffType>(ClubRoles);
             if (plan.tier <= 2)
