@@ -61,7 +61,8 @@ public class AccountTests
     [Fact]
     public void ACloudSaveIsUploadedAndLoadedBackWhole()
     {
-        HostGame.Run("new " + Club, "save");
+        Assert.Contains("Game Hub | " + Club, HostGame.Run("new " + Club));
+        HostGame.Run("save");
         SignedOut();
         HostGame.Run("open LoginPanel", "press LoginPanel LoginWFacebookPressed", "open LoadSaveGamePanel",
             "press LoadSaveGamePanel OnSaveLocalSaveToCloud");

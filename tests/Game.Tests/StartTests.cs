@@ -126,6 +126,8 @@ public class StartTests
         Assert.False(File.Exists(SavePath("UserBinary.csd")));
         Assert.Equal("no local save", HostGame.Run("load").Split(" | ").Last());
 
+        // at the start the load screen goes straight on to a new game
+        Assert.Contains("User Creation", HostGame.Run("open LoadSaveGamePanel"));
         HostGame.Run("new Sallormar Rovers");
         Assert.Equal(coins, DataManager.Instance.CurrentUser.GetCoinBalance());
         Assert.Equal(keepsReputation, DataManager.Instance.CurrentUser.reputation == 42.0f);
