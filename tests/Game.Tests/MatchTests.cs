@@ -6,7 +6,7 @@ using Xunit;
 public class MatchTests
 {
     // advances to the first match day, answering each mail that stops the day loop (accepting every mail shown)
-    static string ToMatchDay()
+    internal static string ToMatchDay()
     {
         string status = string.Empty;
         for (int i = 0; i < 30; i++)

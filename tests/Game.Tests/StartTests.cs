@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // The start: a new game from the starting world, as the host's "new" does it.
@@ -18,5 +19,25 @@ public class StartTests
         string status = HostGame.Run("new Nowhere Athletic");
         Assert.Contains("no club named 'Nowhere Athletic'", status);
         Assert.Equal("Sallormar Rovers", GameController.Instance.GetMyClub().ClubName);
+    }
+
+    [Fact]
+    public void ALeagueMatchLeftOnTheWayInIsLostAndTheGameLoads()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Fixture first = FixtureManager.GetAllFixturesForClub(GameController.Instance.GetMyClub())
+            .Where(f => f._fixtureType == FixtureType.League).OrderBy(f => f._matchDate).First();
+        DateManager.SetDate(first._matchDate);
+        Assert.Contains("match day", MatchTests.ToMatchDay());
+        Assert.Contains("Match Day", HostGame.Run("advance"));
+
+        // the app is closed on the way into the match and started again: the save loads, the day's advance settles the match as lost
+        Assert.Contains("Game Hub", HostGame.Run("load"));
+        HostGame.Run("advance 1");
+        Club myClub = GameController.Instance.GetMyClub();
+        Fixture lost = FixtureManager.GetAllFixturesForClub(myClub).Single(f => f._fixtureType == FixtureType.League && f._matchDate == first._matchDate);
+        Assert.True(lost._played);
+        Assert.NotEqual(myClub, lost.GetWinner());
+        Assert.NotNull(lost.GetWinner());
     }
 }

@@ -466,8 +466,6 @@ public class DataManager : MonoBehaviour
 
         GameController.Create();
 
-        SettleForcedLoss();
-
         if (GameController.Instance.GetMyClub() != null)
         {
             LoadingScene.s_nextScene = SceneID.Hub;
@@ -482,33 +480,6 @@ public class DataManager : MonoBehaviour
             LoadingScene.s_nextScene = SceneID.Unemployment;
         }
         SceneManager.LoadScene("Loading");
-    }
-
-    /// <summary>
-    /// The game was left on the way into a match: the user's match of the day is lost
-    /// </summary>
-    private void SettleForcedLoss()
-    {
-        if (PlayerPrefs.GetInt("ForceLoss", 0) != 1)
-        {
-            return;
-        }
-
-        Club myClub = GameController.Instance.GetMyClub();
-        if (myClub != null)
-        {
-            DateTime today = DateManager.GetDate().Date;
-            Fixture fixture = FixtureManager.GetAllFixturesForClub(myClub).FirstOrDefault(f => !f._played && f._matchDate.Date == today && f._homeTeam != null && f._awayTeam != null);
-            if (fixture != null)
-            {
-                MatchEngine matchEngine = new GameObject().AddComponent<MatchEngine>();
-                matchEngine.QuickSimFixture(fixture, true);
-                Destroy(matchEngine.gameObject);
-            }
-        }
-
-        PlayerPrefs.SetInt("ForceLoss", 0);
-        PlayerPrefs.Save();
     }
 
     public static List<Club> ReadClubs(byte[] data)

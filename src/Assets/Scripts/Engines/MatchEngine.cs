@@ -601,6 +601,7 @@ public class MatchEngine : MonoBehaviour
             {
                 if(_teams[1]._activePlayers[10] != null)
                 {
+                    _teamOnBall = 1;
                     GoalScored(_teams[1]._activePlayers[10], ShotType.Penalty);
                 }
             }

@@ -765,8 +765,15 @@ public class GameController : MonoBehaviour
                 {
                     if (fixtures[i]._homeTeam == _myClub || fixtures[i]._awayTeam == _myClub)
                     {
-                        _matchDay = true;
                         _todaysFixture = fixtures[i];
+                        //the game was left on the way into this match (LoadingScene): it is lost
+                        if (PlayerPrefs.GetInt("ForceLoss", 0) == 1)
+                        {
+                            matchEngine.QuickSimFixture(fixtures[i], true);
+                            PlayerPrefs.SetInt("ForceLoss", 0);
+                            continue;
+                        }
+                        _matchDay = true;
                     }
                     else
                     {
