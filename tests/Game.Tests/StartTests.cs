@@ -40,4 +40,19 @@ public class StartTests
         Assert.NotEqual(myClub, lost.GetWinner());
         Assert.NotNull(lost.GetWinner());
     }
+
+    [Fact]
+    public void TheSeasonsTvMoneyMailNamesTheClubsShareAndWhatFirstAndLastEarn()
+    {
+        HostGame.Run("new Sallormar Rovers", "advance");
+        Club myClub = GameController.Instance.GetMyClub();
+        int share = (int)myClub._financeController._tvMoney;
+        string mail = string.Empty;
+        for (int k = 1; k <= 10 && !mail.Contains("TV money"); k++)
+        {
+            mail = HostGame.Run("open MailBox_Panel", "press EmailEntry#" + k + " Pressed", "show MailDisplay_Panel");
+        }
+        Assert.Contains("The league shares " + Utils.GetFormattedCurrency(share * myClub.GetCurrentLeague().GetTeamCount()) + ", our share is " + Utils.GetFormattedCurrency(share), mail);
+        Assert.Contains("finishing first earns " + Utils.GetFormattedCurrency(share), mail);
+    }
 }
