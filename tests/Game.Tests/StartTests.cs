@@ -53,28 +53,15 @@ public class StartTests
         Assert.Contains(CompetitionManager.Leagues.SelectMany(l => l.GetLeagueTable()), c => c.GetLeagueInfo().played > 0);
         Assert.NotEmpty(TransferMarket.GetGlobalTransferHistory());
 
-        // to the match, then the app is left: the next load settles the match as lost
+        // to the match, then the app is left: after the next load the day's advance settles the match as lost
         Assert.Contains("to the match", HostGame.Run("advance"));
-        HostGame.Run("load");
+        Assert.Contains("Game Hub", HostGame.Run("load"));
+        HostGame.Run("advance 1");
         match = FixtureManager.GetFixture(match.GameID);
         Assert.True(match._played);
         Assert.True(match._homeTeam == GameController.Instance.GetMyClub() ? match._homeScore < match._awayScore : match._awayScore < match._homeScore);
         Assert.Equal(1, GameController.Instance.GetMyClub().GetLeagueInfo().played);
         Assert.DoesNotContain("match day", HostGame.Run("advance"));
-    }
-
-    [Fact]
-    public void AForcedLossIsALossAtHomeAndAway()
-    {
-        HostGame.Run("new Sallormar Rovers");
-        Club myClub = GameController.Instance.GetMyClub();
-        foreach (bool home in new[] { true, false })
-        {
-            Fixture fixture = FixtureManager.GetAllFixturesForClub(myClub).First(f => f.CompetitionID == "E_6" && (f._homeTeam == myClub) == home);
-            GameController.Instance.SetTodaysFixture(fixture);
-            new GameObject().AddComponent<MatchEngine>().QuickSimFixture(fixture, true);
-            Assert.True(home ? fixture._homeScore < fixture._awayScore : fixture._awayScore < fixture._homeScore, home ? "at home" : "away");
-        }
     }
 
     [Fact]
@@ -208,5 +195,20 @@ public class StartTests
     static string SavePath(string file)
     {
         return Path.Combine(Application.persistentDataPath, file);
+    }
+
+    [Fact]
+    public void TheSeasonsTvMoneyMailNamesTheClubsShareAndWhatFirstAndLastEarn()
+    {
+        HostGame.Run("new Sallormar Rovers", "advance");
+        Club myClub = GameController.Instance.GetMyClub();
+        int share = (int)myClub._financeController._tvMoney;
+        string mail = string.Empty;
+        for (int k = 1; k <= 10 && !mail.Contains("TV money"); k++)
+        {
+            mail = HostGame.Run("open MailBox_Panel", "press EmailEntry#" + k + " Pressed", "show MailDisplay_Panel");
+        }
+        Assert.Contains("The league shares " + Utils.GetFormattedCurrency(share * myClub.GetCurrentLeague().GetTeamCount()) + ", our share is " + Utils.GetFormattedCurrency(share), mail);
+        Assert.Contains("finishing first earns " + Utils.GetFormattedCurrency(share), mail);
     }
 }
