@@ -49,4 +49,10 @@ public class SquadDisplayPanel_Entry : MonoBehaviour
         panel.SetPlayer(_player);
         panel.BringIn();
     }
+
+    //###################################################################################################################
+    public void OnEditName()
+    {
+        PanelManager.Instance.ShowTextEntryPopUp(_player);
+    }
 }

@@ -17,8 +17,11 @@ public class LeagueEntry : MonoBehaviour
     public Text _goalDiff;
     public Text _points;
 
+    private Club _club;
+
     public void SetEntryInfo(Club club, LeagueInfo info, int position)
     {
+        _club = club;
         _position.text = position.ToString();
         _badge.SetBadge(club);
         _clubName.text = club.ClubName;
@@ -36,5 +39,13 @@ public class LeagueEntry : MonoBehaviour
     public void SetTint(Color color)
     {
         _background.color = color;
+    }
+
+    /// <summary>
+    /// Rename button (the names editor's table): the text entry pop-up stores the club's new name
+    /// </summary>
+    public void OnEditName()
+    {
+        PanelManager.Instance.ShowTextEntryPopUp(_club);
     }
 }
