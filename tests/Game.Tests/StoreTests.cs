@@ -116,4 +116,22 @@ public class StoreTests
         Assert.Equal(coins, Me.GetCoinBalance());
         Assert.False(Me.achievementAwardGiven[(int)AchievementManager.Achievement.SignPlayer50Mil]);
     }
+
+    [Fact]
+    public void ACoinPackPaidForInPlayIsCreditedAtOnce()
+    {
+        HostGame.Run("new " + Club);
+        int coins = Me.GetCoinBalance();
+
+        AppStore.AnswerPaidForTests(true);
+        try
+        {
+            HostGame.Run("open NotEnoughFundsPopUp", "press NotEnoughFundsPopUp OnGlobalInvestment");
+        }
+        finally
+        {
+            AppStore.AnswerPaidForTests(false);
+        }
+        Assert.Equal(coins + 100000, Me.GetCoinBalance());
+    }
 }
