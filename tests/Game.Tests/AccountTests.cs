@@ -176,4 +176,64 @@ public class AccountTests
         HostGame.Run("press ImportEntry OnImport");
         Assert.Equal(renamed, GameController.Instance.GetMyClub().ClubName);
     }
+
+    [Fact]
+    public void ACustomClubIsNamedColouredAndTaken()
+    {
+        HostGame.Run("new " + Club, "open LoadSaveGamePanel", "press LoadSaveGamePanel OnStartNewGame", "press StartNewGameWarning OnStartNewGame",
+            "open ClubCreation_Panel", "set ClubCreation_Panel _clubName Foo Town", "set ClubCreation_Panel _stadiumName Foo Park", "press ClubCreation_Panel Apply",
+            "press ClubCreation_Panel SetBadge 3", "press ClubCreation_Panel SetCountry 2", "set ClubCreation_Panel _primaryGreen 1", "press ClubCreation_Panel UpdatePrimary",
+            "press ClubCreation_Panel Apply");
+
+        Assert.Contains("Game Hub | Foo Town", HostGame.Run("press OrientationSelectPanel OnLandscape"));
+        Club club = GameController.Instance.GetMyClub();
+        Assert.True(club.IsCustomClub());
+        Assert.Equal(Country.France, club.Country);
+        Assert.Equal("Foo Park", club.Ground);
+        Assert.Equal(Utils.ColorToHex(new Color(1, 1, 0)), club.Color1);
+        Assert.Equal(3, DataManager.Instance.CurrentUser.clubBadge);
+    }
+
+    [Fact]
+    public void TheEditorRenamesACompetitionAClubAndAPlayer()
+    {
+        HostGame.Run("new " + Club, "open EditorMain", "press CompetitionEntry#1 OnEditName", "set TextEntryPopUp inputField Super League", "press TextEntryPopUp OnEndEdit");
+        Assert.Contains("Super League", HostGame.Run("show CompetitionEntry"));
+
+        HostGame.Run("press CompetitionEntry#1 OnViewLeague", "press LeagueEntry#3 OnEditName", "set TextEntryPopUp inputField Renamed Town", "press TextEntryPopUp OnEndEdit");
+        Assert.Contains("Renamed Town", HostGame.Run("show CompetitionDisplay_Panel"));
+
+        HostGame.Run("open SquadList_Panel", "press SquadDisplayPanel_Entry#1 OnEditName", "set TextEntryPopUp inputField A. Newname", "press TextEntryPopUp OnEndEdit",
+            "open SquadList_Panel");
+        Assert.Contains("A. Newname", HostGame.Run("show SquadDisplayPanel_Entry"));
+    }
+
+    [Fact]
+    public void TheOrientationButtonReloadsTheHubTheOtherWayRound()
+    {
+        HostGame.Run("new " + Club);
+        CommonButtonFunctions button = new GameObject("Orientation").AddComponent<CommonButtonFunctions>();   // the button as the hub carries it
+
+        button.ChangeOrientation();
+        Assert.Contains("Game Hub Port | " + Club, HostGame.Run("show"));
+        Assert.False(DataManager.IsLandscape());
+
+        button.ChangeOrientation();
+        Assert.Contains("Game Hub | " + Club, HostGame.Run("show"));
+    }
+
+    [Fact]
+    public void TheDailyBonusIsPaidOnTheFirstVisitOfANewDay()
+    {
+        HostGame.Run("new " + Club);
+        User me = DataManager.Instance.CurrentUser;
+        me.DailyBonusStarted = true;   // the first day's bonus came as a ticker message
+        PlayerPrefs.SetString("LastLogOn", System.DateTime.Now.AddDays(-1).ToString());
+        int coins = me.GetCoinBalance();
+
+        HostGame.Run("open HomeScreen_Panel", "press Newspaper OnDismiss");   // the new manager's headline comes first
+        Assert.Contains("Daily reward", HostGame.Run("show RewardsPopUp"));
+        HostGame.Run("press RewardsPopUp OnClaimReward");
+        Assert.Equal(coins + Reward.GetRewardAmount(Reward.RewardType.Daily), me.GetCoinBalance());
+    }
 }
