@@ -421,4 +421,21 @@ public class CompetitionTests
     }
 
     #endregion
+
+    [Fact]
+    public void TheFixturesListShowsACupsTiesUnderTheirRound()
+    {
+        HostGame.Run("new Sallormar Rovers", "open FixturesResultsDisplay_Panel");
+        Fixture mine = FixtureManager.GetAllFixturesForClub(GameController.Instance.GetMyClub()).OrderBy(f => f._matchDate).First();
+        Assert.Contains(mine._awayTeam.ClubName, HostGame.Run("show FixturesResultsDisplay_Panel"));
+
+        // a country's cup: a divider with the round's name, then its ties
+        HostGame.Run("set FixturesResultsDisplay_Panel countryDropdown 1", "press FixturesResultsDisplay_Panel CountryChanged");
+        FixturesResultsDisplay_Panel panel = UnityEngine.Object.FindObjectOfType<FixturesResultsDisplay_Panel>();
+        Country country = panel.GetSelectedCountry();
+        HostGame.Run("set FixturesResultsDisplay_Panel competitionDropdown " + CompetitionManager.GetLeagueCountForCountry(country), "press FixturesResultsDisplay_Panel CompetitionChanged");
+        Fixture tie = FixtureManager.GetAllFixturesForCompetition(CompetitionManager.GetCupID(country, 1)).OrderBy(f => f._matchDate).ThenBy(f => f.GameID).First();
+        string shown = HostGame.Run("show FixturesResultsDisplay_Panel").Replace("\r", "");
+        Assert.Contains(CompetitionManager.GetRoundName(tie.CompetitionID, tie.Round) + "\n" + tie._homeTeam.ClubName + "\n" + tie._awayTeam.ClubName, shown);
+    }
 }

@@ -160,4 +160,40 @@ public class MatchTests
         Assert.NotEqual(shootout._homePenalties, shootout._awayPenalties);
         Assert.Equal(shootout._homePenalties > shootout._awayPenalties ? shootout._homeTeam : shootout._awayTeam, shootout.GetWinner());
     }
+
+    [Fact]
+    public void ALeagueMatchDayShowsTodaysFixturesHoldsThePressConferenceAndRecordsTheResult()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        // the pre-season friendlies, then the first league match day
+        while (ToMatchDay().Contains("(F)"))
+        {
+            HostGame.Run("advance", "press TeamSelection_Panel Confirm", "press ActiveMatch_Panel Skip_Pressed", "press ActiveMatch_Panel Skip_Pressed",
+                "press ActiveMatch_Panel Skip_Pressed", "wait 2", "press EndMatchPanel Continue", "wait 2", "press PMResults_Panel ContinuePressed");
+        }
+        HostGame.Run("advance", "press TeamSelection_Panel Confirm");
+        Fixture fixture = GameController.Instance.GetTodaysFixture();
+        Club myClub = GameController.Instance.GetMyClub();
+        User user = DataManager.Instance.CurrentUser;
+        Fixture other = FixtureManager.GetFixturesForCompetitionForDate(fixture.CompetitionID, DateManager.GetDate()).First(f => f != fixture);
+        Assert.Contains(other._homeTeam.ClubName, HostGame.Run("show TodaysFixturesPanel"));
+
+        // a question queued for the conference (as after a window with no signings); a negative answer costs the board's and fans' confidence
+        MatchDayPrePressConference.SetPendingPreMatchQuestion(MatchDayPrePressConference.PreConferenceType.NoMajorAdditions);
+        float board = user.BoardConfidenceInYou, fans = user.FansConfidenceInYou;
+        HostGame.Run("press TodaysFixturesPanel Continue", "press SquadPreviewPanel OnBeginMatch", "wait 10");
+        Assert.Contains(I2.Loc.ScriptLocalization.PressConfNoMajorAdditionsQtn, HostGame.Run("show MatchDayPrePressConference"));
+        HostGame.Run("press MatchDayPrePressConference OnNegativeResponse", "wait 10");
+        Assert.True(user.BoardConfidenceInYou < board && user.FansConfidenceInYou < fans);
+
+        // the match, skipped to full time: the result in the table, the user's records and reputation, the players' stats
+        float reputation = user.GetReputation();
+        int played = user._currentClubRecords == null ? 0 : user._currentClubRecords._played;
+        HostGame.Run("press ActiveMatch_Panel Skip_Pressed", "press ActiveMatch_Panel Skip_Pressed", "press ActiveMatch_Panel Skip_Pressed", "wait 2");
+        Assert.True(fixture._played);
+        Assert.Equal(1, myClub.GetLeagueInfo().played);
+        Assert.Equal(played + 1, user._currentClubRecords._played);
+        Assert.NotEqual(reputation, user.GetReputation());
+        Assert.Contains(myClub._squadController.GetLastStartingEleven(), p => p.GetSeasonStats()._matchesPlayed > 0);
+    }
 }
