@@ -77,7 +77,9 @@ namespace Host
                     // the scene's root screen: awake once its references are set
                     GameObject results = new GameObject("PMResults_Panel", typeof(RectTransform));
                     results.SetActive(false);
-                    Screens.Fill(results.AddComponent<PMResults_Panel>());
+                    PMResults_Panel resultsPanel = results.AddComponent<PMResults_Panel>();
+                    Screens.Register(resultsPanel);
+                    Screens.Fill(resultsPanel);
                     results.SetActive(true);
                     break;
 
