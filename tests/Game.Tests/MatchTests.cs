@@ -195,5 +195,9 @@ public class MatchTests
         Assert.Equal(played + 1, user._currentClubRecords._played);
         Assert.NotEqual(reputation, user.GetReputation());
         Assert.Contains(myClub._squadController.GetLastStartingEleven(), p => p.GetSeasonStats()._matchesPlayed > 0);
+
+        // the round-up, each manager's comments, then the hub
+        HostGame.Run("press EndMatchPanel Continue", "wait 2", "press PMResults_Panel ContinuePressed", "wait 3", "press PMPressConference_Panel OnAdvance", "wait 3");
+        Assert.Contains("Game Hub", HostGame.Run("press PMPressConference_Panel OnAdvance", "wait 2"));
     }
 }
