@@ -200,4 +200,12 @@ public class MatchTests
         HostGame.Run("press EndMatchPanel Continue", "wait 2", "press PMResults_Panel ContinuePressed", "wait 3", "press PMPressConference_Panel OnAdvance", "wait 3");
         Assert.Contains("Game Hub", HostGame.Run("press PMPressConference_Panel OnAdvance", "wait 2"));
     }
+
+    [Fact]
+    public void TheManagerAdvisesOnTheSquad()
+    {
+        string shown = HostGame.Run("new Sallormar Rovers", "open ManagerAdvice_Panel", "wait 5", "show ManagerAdvice_Panel");
+        Assert.True(GameController.Instance.GetMyClub()._squadController.GetPlayers().Count(p => shown.Contains(p.PlayerName)) >= 11);
+        Assert.Contains(ManagerAdvice_Panel.GetManagersThoughts1(), shown);
+    }
 }
