@@ -77,9 +77,7 @@ namespace Host
                     // the scene's root screen: awake once its references are set
                     GameObject results = new GameObject("PMResults_Panel", typeof(RectTransform));
                     results.SetActive(false);
-                    PMResults_Panel resultsPanel = results.AddComponent<PMResults_Panel>();
-                    Screens.Register(resultsPanel);
-                    Screens.Fill(resultsPanel);
+                    Screens.Fill(results.AddComponent<PMResults_Panel>());
                     results.SetActive(true);
                     break;
 

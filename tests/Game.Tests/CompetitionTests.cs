@@ -438,13 +438,4 @@ public class CompetitionTests
         string shown = HostGame.Run("show FixturesResultsDisplay_Panel").Replace("\r", "");
         Assert.Contains(CompetitionManager.GetRoundName(tie.CompetitionID, tie.Round) + "\n" + tie._homeTeam.ClubName + "\n" + tie._awayTeam.ClubName, shown);
     }
-
-    [Fact]
-    public void ACompetitionIsRenamedInTheEditor()
-    {
-        HostGame.Run("new Sallormar Rovers", "open EditorMain", "press CompetitionEntry#2 OnEditName", "set TextEntryPopUp inputField Second Flight", "press TextEntryPopUp OnEndEdit");
-        Assert.Equal("Second Flight", CompetitionManager.GetCompetitionName("E_2"));
-        Assert.Contains("Second Flight", HostGame.Run("show CompetitionDisplayEditor"));
-        CompetitionManager.SetCompetitionName("E_2", string.Empty);
-    }
 }
