@@ -1217,7 +1217,7 @@ public static class TransferMarket
     {
         float loanWage = player.Wage * 0.6f;
         List<Club> list = new List<Club>();
-        for (int i = 0; i < s_searchRequests[player.Position].Count; i++)
+        for (int i = 0; s_searchRequests.ContainsKey(player.Position) && i < s_searchRequests[player.Position].Count; i++)
         {
             if (Mathf.Abs(s_searchRequests[player.Position][i]._requestee.GetClubRating() - player.GetRoundedOverallRating()) <= 5f && s_searchRequests[player.Position][i]._requestee._financeController.GetRemainingWageBudget() >= loanWage)
             {
