@@ -1169,7 +1169,7 @@ public static class TransferMarket
     public static void FindImmediateBuyersForPlayer(Player player)
     {
         int offersSent = 0;
-        for (int i = 0; i < s_searchRequests[player.Position].Count; i++)
+        for (int i = 0; s_searchRequests.ContainsKey(player.Position) && i < s_searchRequests[player.Position].Count; i++)
         {
             if (!(Mathf.Abs(s_searchRequests[player.Position][i]._requestee.GetClubRating() - player.GetRoundedOverallRating()) > 2f))
             {
