@@ -156,4 +156,89 @@ public class StaffTests
         Assert.Equal(10, YouthManager._youthPlayers.Count(p => p != null));
         Assert.All(YouthManager._youthPlayers, p => Assert.Equal(-10, p.ClubID));
     }
+
+    // the own staff card of that role
+    static void Card(StaffType role)
+    {
+        HostGame.Run("open StaffDataCard");
+        Screen<StaffDataCard>()._staffType = role;
+    }
+
+    [Fact]
+    public void AnotherClubIsGrantedAnApproachForOurCoachAndPaysHisCompensation()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Staff coach = MyClub.GetStaffMember(StaffType.Coach);
+        Club buyer = DataManager.Instance.Clubs.First(c => c != MyClub && c.Country == MyClub.Country && c.GetClubRating() > MyClub.GetClubRating());
+        int fee = coach.GetCompensationValue(buyer);
+        // the approach as StaffTransferMarket.ProcessSearches sends it when the club's search lands on our coach
+        MailManager.AddMail(Mail.MailType.StaffApproachRequest, Mail.GetManagerAtClubAddressLine(buyer), 14, 0, -1, null, coach, buyer, fee, null, StaffController.GetWageEstimateForClub(coach, buyer));
+        Mail approach = MailManager.GetMail(false).Single(m => m._mailType == Mail.MailType.StaffApproachRequest);
+        int budget = MyClub._financeController.TransferBudget;
+
+        HostGame.Run("open MailBox_Panel");
+        int row = UnityEngine.Object.FindObjectsOfType<EmailEntry>().Where(e => e.gameObject.activeInHierarchy).ToList().FindIndex(e => e.GetMail() == approach) + 1;
+        HostGame.Run("press EmailEntry#" + row + " Pressed", "press MailDisplay_Panel OnAccept");
+
+        Assert.Same(buyer, coach.GetClub());
+        Assert.True(MyClub._financeController.TransferBudget > budget);
+    }
+
+    [Fact]
+    public void ATrainingCourseIsPaidInCoinsAndTheCourseRuns()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Staff physio = MyClub.GetStaffMember(StaffType.Physiotherapist);
+        User me = DataManager.Instance.CurrentUser;
+        int coins = me.GetCoinBalance();
+        Card(StaffType.Physiotherapist);
+        HostGame.Run("press StaffDataCard OnClickTraining");
+        Assert.Contains(Staff.GetNextQualification(physio), HostGame.Run("show StaffTrainingPopUp"));
+        HostGame.Run("press StaffTrainingPopUp PurchasePressed");
+
+        Assert.Equal(coins - StoreManager.GetStaffTrainingPrice(physio), me.GetCoinBalance());
+        Assert.True(TickerTapeList.IsStaffTrainingInProgress(physio));
+    }
+
+    [Fact]
+    public void ThePhysiosRehabHalvesAnInjuredPlayersTimeOut()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Player injured = MyClub._squadController.GetPlayers()[3];
+        injured.InjurePlayer(5);
+        int days = injured.GetEstimatedDaysLeftUntilRecovery();
+        int coins = DataManager.Instance.CurrentUser.GetCoinBalance();
+        // the physio card's row of the injured player (InjuredPlayerBtn.OnClick)
+        HostGame.Run("open PhysioPopUp");
+        Screen<PhysioPopUp>().ShowInjuredPlayer(injured);
+        HostGame.Run("press PhysioPopUp PurchasePressed");
+
+        Assert.Equal(days / 2, injured.GetEstimatedDaysLeftUntilRecovery());
+        Assert.Equal(coins - StoreManager.GetPlayerRehabPrice(injured), DataManager.Instance.CurrentUser.GetCoinBalance());
+    }
+
+    [Fact]
+    public void TheManagerIsToldHowToPlay()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Staff manager = MyClub.GetStaffMember(StaffType.Manager);
+        Assert.True(manager.Personality <= 3);
+        Card(StaffType.Manager);
+        HostGame.Run("press StaffDataCard OnClickForceTactics", "set ForceTacticsPopUp inPosMentality 2", "set ForceTacticsPopUp outPosMentality 0", "press ForceTacticsPopUp OnAccept");
+
+        Assert.Equal(2, manager.Mentality);
+        Assert.Equal(0, manager.Tactic);
+        Assert.True(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.ManagerForceTacticsAgree));
+    }
+
+    [Fact]
+    public void ACareerAgentIsHiredForCoins()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        User me = DataManager.Instance.CurrentUser;
+        int coins = me.GetCoinBalance();
+        HostGame.Run("open HireAgentPopUp", "press HireAgentPopUp OnAgentSelected 1");
+        Assert.Equal(1, me.GetAgent());
+        Assert.Equal(coins - Utils.GetAgentCost(1), me.GetCoinBalance());
+    }
 }

@@ -254,4 +254,146 @@ public class TransferTests
         HostGame.Run("open ScoutSearch_Panel", "press ScoutSearch_Panel SearchClicked");
         Assert.Equal(active + 1, TransferMarket.GetActiveScoutSearchCount());
     }
+
+    // answers each mail in the box (accepting each that asks), as the mail screens do
+    static void AnswerMail()
+    {
+        HostGame.Run("open MailBox_Panel");
+        for (int k = 14; k >= 1; k--)
+        {
+            if (!HostGame.Run("press EmailEntry#" + k + " Pressed").Contains("showing"))
+            {
+                HostGame.Run("press MailDisplay_Panel OnAccept", "press MailBox_Panel Dismiss", "open MailBox_Panel");
+            }
+        }
+        HostGame.Run("press MailBox_Panel Dismiss");
+    }
+
+    static void AnswerMail(Mail mail, string handler)
+    {
+        HostGame.Run("open MailBox_Panel");
+        int row = UnityEngine.Object.FindObjectsOfType<EmailEntry>().Where(e => e.gameObject.activeInHierarchy).ToList().FindIndex(e => e.GetMail() == mail) + 1;
+        HostGame.Run("press EmailEntry#" + row + " Pressed", "press MailDisplay_Panel " + handler);
+    }
+
+    // the hub shows the next ticker (the new job's tickers cleared first, the headline put away)
+    static string HubTicker()
+    {
+        return HostGame.Run("open HomeScreen_Panel", "press Newspaper OnDismiss", "open HomeScreen_Panel", "show TickerTapePopUp");
+    }
+
+    [Fact]
+    public void APlayerIsLoanedOutFromTheMailAndRecalled()
+    {
+        HostGame.Run("new Sallormar Rovers", "advance");
+        AnswerMail();
+        MyClub._squadController.UpdateSquadStatuses();
+        Player loanee = OwnPlayer(p => p._squadStatus == SquadStatus.Reserves && p.GetRoundedOverallRating() < 60);
+        UnityEngine.Random.InitState(1);
+        OpenCard(loanee, "press PlayerInfo_Panel OnClickLoanOutPlayer", "press WarningsPopUp Dismiss", "press PlayerInfo_Panel Dismiss");
+
+        Assert.Contains("LoanEnquiryPlayer", HostGame.Run("advance"));
+        Mail enquiry = MailManager.GetMail(false).First(m => m._mailType == Mail.MailType.LoanEnquiryPlayer && m.GetPlayer() == loanee);
+        AnswerMail(enquiry, "OnAccept");
+        Assert.Same(enquiry.GetClub(), loanee.GetClub());
+        Assert.True(loanee.IsOnLoan());
+
+        OpenCard(loanee, "press PlayerInfo_Panel OnClickLoanOutPlayer");
+        Assert.Same(MyClub, loanee.GetClub());
+        Assert.False(loanee.IsOnLoan());
+    }
+
+    [Fact]
+    public void AListedPlayerOfferedToClubsDrawsBidsAndAcceptingOneSellsHim()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        MyClub._squadController.UpdateSquadStatuses();
+        Player sold = OwnPlayer(p => p._squadStatus != SquadStatus.FirstString && !p.IsTransferLocked());
+        Club buyer = DataManager.Instance.Clubs.First(c => c != MyClub && Math.Abs(c.GetClubRating() - sold.GetRoundedOverallRating()) <= 2
+            && c._financeController.GetRemainingWageBudget() >= sold.GetWageEstimateForClub(c));
+        // before the window no club searches for his position: no bid
+        Assert.DoesNotContain("failed", OpenCard(sold, "press PlayerInfo_Panel OnClickTransferListPlayer", "press TransferListPlayerPopUp OnOfferToClubs"));
+        Assert.DoesNotContain(MailManager.GetMail(false), m => m._mailType == Mail.MailType.TransferOfferReceived1);
+
+        // the buyer's search for his position, as its squad makes it in the window (SquadController.TransferWindowUpdate)
+        TransferMarket.AddSearchRequest(new PlayerSearchRequest(buyer, sold.Position, sold.Position, TransferPrio.Reserve, 0, 99, int.MaxValue));
+        UnityEngine.Random.InitState(3);
+
+        OpenCard(sold, "press PlayerInfo_Panel OnClickTransferListPlayer", "press TransferListPlayerPopUp OnOfferToClubs");
+        Mail bid = MailManager.GetMail(false).Single(m => m._mailType == Mail.MailType.TransferOfferReceived1 && m.GetPlayer() == sold);
+        int budget = MyClub._financeController.TransferBudget;
+        AnswerMail(bid, "OnAccept");
+
+        Assert.Same(buyer, sold.GetClub());
+        Assert.True(bid._value1 > 0);
+        Assert.True(MyClub._financeController.TransferBudget > budget);
+    }
+
+    [Fact]
+    public void TheAgentsBribeBuysAnApproachToAPlayerWhoWouldNotCome()
+    {
+        HostGame.Run("new Sallormar Rovers", "press Newspaper OnDismiss");
+        TickerTapeList.ClearAllMessages();
+        Player wanted = DataManager.Instance.Players.First(p => p.ClubID == 159 && !p.IsPlayerAttractedToClub(MyClub) && p.CanPlayerBePersuadedToJoinClub(MyClub)
+            && !p.IsRetiring() && DataManager.Instance.Players.Count(q => q.PlayerName.Contains(p.PlayerName)) == 1);
+        User me = DataManager.Instance.CurrentUser;
+        int coins = me.GetCoinBalance();
+
+        OpenCard(wanted, "press PlayerInfo_Panel OnClickMakeApproach", "press WarningsPopUp OnWarningBypass");
+        Assert.Contains("1000 coins", HubTicker());
+        HostGame.Run("press TickerTapePopUp OnAccept 1");
+
+        Assert.Equal(coins - StoreManager.GetBasePrice(StoreManager.PurchaseID.AgentBribe), me.GetCoinBalance());
+        Assert.Contains(wanted.PlayerName, HostGame.Run("show StaffRenewContractPopUp"));
+    }
+
+    [Fact]
+    public void AQuickScoutSearchIsRefusedWithTooFewCoinsAndOtherwiseBringsTheResultsForward()
+    {
+        HostGame.Run("new Sallormar Rovers", "press Newspaper OnDismiss");
+        TickerTapeList.ClearAllMessages();
+        User me = DataManager.Instance.CurrentUser;
+        me.SpendCoins(me.GetCoinBalance());
+        HostGame.Run("open ScoutSearch_Panel", "set ScoutSearch_Panel _posDD 3", "press ScoutSearch_Panel SearchClicked");
+        Assert.Contains("500 coins", HubTicker());
+
+        HostGame.Run("press TickerTapePopUp OnAccept 1");
+        Assert.Contains("NOT ENOUGH COINS", HostGame.Run("show PurchaseCoinsPopUp"));
+        Assert.Equal(0, TransferMarket.s_scoutSearches[PlayingPosition.CDM]._searchDuration);
+
+        me.AddCoins(StoreManager.GetBasePrice(StoreManager.PurchaseID.SpeedUpScout));
+        HostGame.Run("press PurchaseCoinsPopUp Dismiss", "press TickerTapePopUp OnAccept 1");
+        Assert.Equal(0, me.GetCoinBalance());
+        Assert.Equal(TransferMarket.GetSearchDuration() - 1, TransferMarket.s_scoutSearches[PlayingPosition.CDM]._searchDuration);
+    }
+
+    [Fact]
+    public void APotentialReportIsBoughtWithCoins()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Player young = OwnPlayer(p => !p.CanSeePotential());
+        User me = DataManager.Instance.CurrentUser;
+        int coins = me.GetCoinBalance();
+        OpenCard(young, "press PlayerInfo_Panel OnPotentialReport", "press PotentialReportPopUp OnAccept");
+        Assert.True(young.CanSeePotential());
+        Assert.Equal(coins - StoreManager.GetBasePrice(StoreManager.PurchaseID.PotentialReport), me.GetCoinBalance());
+    }
+
+    // the whole pre-season: the day loop to July, each mail answered from the mail screens
+    [Fact]
+    public void InTheWindowTheOtherClubsTradeAndTheRumoursBarTellsOfIt()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        for (int i = 0; i < 40 && DateManager.GetDate() < new DateTime(2018, 7, 5); i++)
+        {
+            if (HostGame.Run("advance 40").Contains("mail needs an answer"))
+            {
+                AnswerMail();
+            }
+        }
+        List<TransferHistory> moves = TransferMarket.GetGlobalTransferHistory();
+        Assert.NotEmpty(moves);
+        string hub = HostGame.Run("open HomeScreen_Panel", "show HomeScreen_Panel");
+        Assert.Contains(moves, m => hub.Contains(m.playerName + " joins " + m.to.ClubName));
+    }
 }
