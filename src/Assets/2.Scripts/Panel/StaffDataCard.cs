@@ -231,6 +231,16 @@ public class StaffDataCard : BasePanel
         }
     }
 
+    // the manager's "talk to" button: the talk's opening ticker (TickerTapePopUp answers its buttons)
+    public void OnClickTalkToManager()
+    {
+        Staff staff = GetStaff();
+        if (staff != null && staff.StaffID != -1 && staff.Position == StaffType.Manager)
+        {
+            PanelManager.Instance.ShowTickerTapeMessage(staff, TickerTapeEntry.TickerTapePanelType.TalkToManagerIntro, null, ScriptLocalization.ButtonOkay);
+        }
+    }
+
     public void OnClickForceTactics()
     {
         Staff staff = GetStaff();
