@@ -241,4 +241,20 @@ public class StaffTests
         Assert.Equal(1, me.GetAgent());
         Assert.Equal(coins - Utils.GetAgentCost(1), me.GetCoinBalance());
     }
+
+    [Fact]
+    public void TalkingToTheManagerHeIsAskedToPlayYourStyle()
+    {
+        HostGame.Run("new Sallormar Rovers", "press Newspaper OnDismiss");
+        TickerTapeList.ClearAllMessages();
+        Staff manager = MyClub.GetStaffMember(StaffType.Manager);
+        DataManager.Instance.CurrentUser.PreferredPlaystyle = (sbyte)(manager.PreferredPlaystyle % 4 + 1);
+        Card(StaffType.Manager);
+        HostGame.Run("press StaffDataCard OnClickTalkToManager", "open HomeScreen_Panel", "press Newspaper OnDismiss", "open HomeScreen_Panel");
+        Assert.Contains("talk to the manager about", HostGame.Run("press TickerTapePopUp OnClickThrough", "show TickerTapePopUp"));
+        Assert.Contains("I will play", HostGame.Run("press TickerTapePopUp OnAccept 1", "press TickerTapePopUp OnClickThrough", "show TickerTapePopUp"));
+
+        HostGame.Run("press TickerTapePopUp OnAccept 1");
+        Assert.Equal(1, DataManager.Instance.CurrentUser.ForceManagerToMatchYourPlayStyle);
+    }
 }

@@ -279,7 +279,7 @@ public class TransferTests
     // the hub shows the next ticker (the new job's tickers cleared first, the headline put away)
     static string HubTicker()
     {
-        return HostGame.Run("open HomeScreen_Panel", "press Newspaper OnDismiss", "open HomeScreen_Panel", "show TickerTapePopUp");
+        return HostGame.Run("open HomeScreen_Panel", "press Newspaper OnDismiss", "open HomeScreen_Panel", "press TickerTapePopUp OnClickThrough", "show TickerTapePopUp");
     }
 
     [Fact]
