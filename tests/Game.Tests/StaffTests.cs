@@ -257,4 +257,23 @@ public class StaffTests
         HostGame.Run("press TickerTapePopUp OnAccept 1");
         Assert.Equal(1, DataManager.Instance.CurrentUser.ForceManagerToMatchYourPlayStyle);
     }
+
+    [Fact]
+    public void AHiredU23ManagerRecommendsAYoungPlayerWhoseCardTheMailOpens()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Search(9, 2, true);
+        Staff u23 = FirstRow();
+        HostGame.Run("press StaffTransferMarket_ListItem#1 Pressed", "press StaffSearchDataCard OnMakeApproach");
+        AgreeTerms(u23);
+        UnityEngine.Random.InitState(1);
+        TransferMarket.FindU23PlayerToRecommend(true); // as the day loop calls it, at the U23 manager's interval
+
+        Mail tip = MailManager.GetMail(false).Single(m => m._mailType == Mail.MailType.U23ManagerSigningReq);
+        Assert.True(tip.GetPlayer().GetAge() < 24);
+        HostGame.Run("open MailBox_Panel");
+        int row = UnityEngine.Object.FindObjectsOfType<EmailEntry>().Where(e => e.gameObject.activeInHierarchy).ToList().FindIndex(e => e.GetMail() == tip) + 1;
+        HostGame.Run("press EmailEntry#" + row + " Pressed", "press MailDisplay_Panel OnAccept");
+        Assert.Contains(tip.GetPlayer().PlayerName, HostGame.Run("show PlayerInfo_Panel"));
+    }
 }
