@@ -419,7 +419,7 @@ public class DataManager : MonoBehaviour
         CompetitionManager.EuroLeague.Clear();
 
         TransferMarket.Reset();
-        JobManager.GenerateVacancies(false);
+        JobManager.GenerateVacancies(true);
 
         LoadingScene.s_nextScene = SceneID.UserCreation;
         SceneManager.LoadScene("Loading");
@@ -462,7 +462,7 @@ public class DataManager : MonoBehaviour
         RewardsList.Load();
         YouthManager.Load();
 
-        JobManager.GenerateVacancies(false);
+        JobManager.GenerateVacancies(true);
 
         GameController.Create();
 
