@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -189,6 +191,161 @@ public class OfficeTests
         Assert.True(MailManager.DoesMailExist(Mail.MailType.SponsorshipDealAgreed));
     }
 
+    // out of work: the resign popup's button
+    static User Unemployed()
+    {
+        NewGame();
+        HostGame.Run("open ResignPopup", "press ResignPopup ResignPressed");
+        return DataManager.Instance.CurrentUser;
+    }
+
+    // the interview's questions answered one after another, then the club overview's apply and the orientation chosen
+    static string Apply(int questions)
+    {
+        for (int i = 0; i < questions; i++)
+        {
+            HostGame.Run("press InterviewPanel OnAccept");
+        }
+        return HostGame.Run("press ClubOverviewPanel ApplyPressed", "press OrientationSelectPanel OnLandscape");
+    }
+
+    [Fact]
+    public void AVacancyPickedOnTheJobsScreenIsTakenAfterTheInterview()
+    {
+        User user = Unemployed();
+        Club[] vacancies = JobManager.GetJobs().Where(j => j != null && j._club.GetCurrentLeague() != null).Select(j => j._club).ToArray();
+        int row = Array.FindIndex(vacancies, c => user.CanApplyForJob(c)) + 1;
+
+        Assert.Contains(vacancies[row - 1].ClubName, HostGame.Run("open JobsScreen_Panel", "show JobsScreen_Panel"));
+        HostGame.Run("set JobButton#" + row + " _toggle true", "press JobButton#" + row + " OnToggle", "press JobsScreen_Panel SeeMore_Pressed");
+        string status = Apply(6);
+
+        Assert.Contains("Game Hub", status);
+        Assert.Same(vacancies[row - 1], GameController.Instance.GetMyClub());
+    }
+
+    [Fact]
+    public void AnyClubChosenFromItsLeagueTableIsTakenForCoins()
+    {
+        User user = Unemployed();
+        int coins = user.GetCoinBalance();
+        Club top = CompetitionManager.GetLeague(user.prefCountry, 1).GetLeagueTable()[0];
+
+        HostGame.Run("open JobsScreen_Panel", "press JobsScreen_Panel OnChooseAnyClub", "open JobsScreen_Panel",
+            "set JobButton#1 _toggle true", "press JobButton#1 OnToggle", "press JobsScreen_Panel SeeMore_Pressed");
+        Apply(6);
+
+        Assert.Same(top, GameController.Instance.GetMyClub());
+        Assert.True(user.playingAnyClubMode);
+        Assert.Equal(coins - (PlayerPrefs.GetInt("BonusReceived", 0) == 1 ? 10000 : 5000), user.GetCoinBalance());
+    }
+
+    [Fact]
+    public void AFoundedClubTakesThePlaceOfTheWeakestClubOfTheBottomLeague()
+    {
+        Unemployed();
+        int clubID = ClubCreation_Panel.GetCustomClubID(Country.England);
+        HostGame.Run("open ClubCreation_Panel", "set ClubCreation_Panel _clubName Hopeful Town", "set ClubCreation_Panel _stadiumName Hope Park",
+            "press ClubCreation_Panel Apply", "press ClubCreation_Panel Apply", "press OrientationSelectPanel OnLandscape");
+
+        Club club = GameController.Instance.GetMyClub();
+        Assert.Equal(clubID, club.ClubID);
+        Assert.Equal("Hope Park", club.Ground);
+        Assert.True(club.IsCustomClub());
+        Assert.Contains("Hopeful Town", HostGame.Run("open ClubOverviewPanel", "show ClubOverviewPanel"));
+    }
+
+    [Fact]
+    public void AnAgentsJobOfferByMailLeadsThroughTheInterviewToTheClub()
+    {
+        NewGame();
+        User user = DataManager.Instance.CurrentUser;
+        user.AddCoins(Utils.GetAgentCost(0));
+        user.managerialRating = 100; // as coaching badges raise it: offers come for clubs up to six above the manager's rating
+        HostGame.Run("open HireAgentPopUp", "press HireAgentPopUp OnAgentSelected 0", "open ResignPopup", "press ResignPopup ResignPressed");
+        Club[] offered = MailManager.GetMail(false).Where(m => m._mailType == Mail.MailType.AgentJobOffer).Select(m => m.GetClub()).ToArray();
+        Assert.NotEmpty(offered);
+
+        HostGame.Run("open MailBox_Panel", "press EmailEntry#1 Pressed", "press MailDisplay_Panel OnAccept");
+        Apply(5);
+
+        Assert.Contains(GameController.Instance.GetMyClub(), offered);
+    }
+
+    [Fact]
+    public void TheNewCareerIntroductionFollowsTheAvatar()
+    {
+        NewGame();
+        string shown = Regex.Replace(HostGame.Run("open UserCreation", "press UserCreation FinishAvatar", "wait 5", "show InterviewPanel"), "<[^>]+>", "");
+        Assert.Contains(I2.Loc.ScriptLocalization.Welcome_to_Club_Soccer_Director_This_is_your_caree_2, shown);
+        for (int i = 0; i < 7; i++)
+        {
+            HostGame.Run("press InterviewPanel OnAccept");
+        }
+        shown = Regex.Replace(HostGame.Run("wait 5", "show InterviewPanel"), "<[^>]+>", "");
+        Assert.Contains(I2.Loc.ScriptLocalization.Remember_managers_can_be_difficult_to_work_with_bu, shown);
+    }
+
+    [Fact]
+    public void TheUnemploymentHubListsTheVacanciesAndTheProfileTheCareer()
+    {
+        Unemployed();
+        Job job = JobManager.GetJobs().First(j => j != null && j._club.GetCurrentLeague() != null);
+        Assert.Contains(job._club.ClubName, HostGame.Run("open UnemploymentHub", "show UnemploymentHub"));
+        string profile = HostGame.Run("open MyProfilePanel", "show CareerHistoryListItem");
+        Assert.Contains("Sallormar Rovers", profile);
+        Assert.Contains("P 0   W 0   D 0   L 0", profile);
+    }
+
+    [Fact]
+    public void TheManagersSquadReportPlacesABestElevenAndItsCover()
+    {
+        Club club = NewGame();
+        string shown = HostGame.Run("open ManagerAdvice_Panel", "show ManagerAdvice_Panel");
+        Assert.Contains(club.GetStaffMember(StaffType.Manager).Name, shown);
+        Assert.True(Regex.Matches(HostGame.Run("show PlayerAdvice_Display"), "== PlayerAdvice_Display").Count >= 22);
+    }
+
+    [Fact]
+    public void TheNextStadiumLevelIsBuiltForCoinsAndExpeditedForMore()
+    {
+        Club club = NewGame();
+        User user = DataManager.Instance.CurrentUser;
+        int price = StoreManager.GetBasePrice(StoreManager.PurchaseID.StadiumUpgrade);
+        user.SpendCoins(user.GetCoinBalance());
+        Assert.Contains("NOT ENOUGH COINS", HostGame.Run("open Stadium_Panel", "open StadiumUpgrade_Popup", "press StadiumUpgrade_Popup PurchasePressed", "show PurchaseCoinsPopUp"));
+        Assert.False(ConstructionController.JobExists(club.ClubID, ConstructionType.stadium));
+
+        user.AddCoins(price + 20000); // as a reward gives coins
+        HostGame.Run("open StadiumUpgrade_Popup", "press StadiumUpgrade_Popup PurchasePressed");
+        ConstructionJob job = ConstructionController.GetActiveJobsForClub(club.ClubID).Find(j => j._jobType == ConstructionType.stadium);
+        Assert.Equal(ConstructionController.GetDefaultJobDuration(ConstructionType.stadium, club.GetStadiumTier() + 1, false, 1, 1), job.GetRemainingJobDuration());
+        Assert.Equal(20000, user.GetCoinBalance());
+
+        HostGame.Run("press Stadium_Panel OnExpediteStadium", "press FacilitiesUpgradePopUp PurchasePressed");
+        Assert.True(job._expedited);
+        Assert.True(user.GetCoinBalance() < 20000);
+    }
+
+    [Fact]
+    public void AConstructionProgressesADayForEachDayAdvanced()
+    {
+        Club club = NewGame();
+        ConstructionJob job = ConstructionController.BeginNewConstructionJob(club, ConstructionType.trainingGround, (sbyte)(club.TrainingLevel + 1), 0);
+        HostGame.Run("advance");
+        // the mails that stop the day loop read
+        for (int row = MailManager.GetMail(false).Count; row >= 1; row--)
+        {
+            HostGame.Run("open MailBox_Panel", "press EmailEntry#" + row + " Pressed");
+        }
+        int left = job.GetRemainingJobDuration();
+        DateTime date = DateManager.GetDate();
+
+        HostGame.Run("advance 3");
+        Assert.Equal(left - (DateManager.GetDate() - date).Days, job.GetRemainingJobDuration());
+        Assert.True(DateManager.GetDate() > date);
+    }
+
     #endregion
 
     #region the rules
@@ -296,6 +453,14 @@ public class OfficeTests
         finances.CreateSponsorOffer(SponsorshipType.Partner2, 8, 3, false, 0);
         Assert.True(MailManager.DoesMailExist(Mail.MailType.SponsorOfferGood) != MailManager.DoesMailExist(Mail.MailType.SponsorOfferNotGood));
         Assert.Equal(finances.GetBaseAmountForNewContract(SponsorshipType.Partner2) * 1.15f, finances.GetBoardExpectations(SponsorshipType.Partner2), 1);
+    }
+
+    [Fact]
+    public void AnotherNewGamesVacanciesAreAtItsOwnClubs()
+    {
+        NewGame();
+        NewGame();
+        Assert.All(JobManager.GetJobs(), j => Assert.Contains(j._club, DataManager.Instance.Clubs));
     }
 
     [Fact]
