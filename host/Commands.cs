@@ -251,32 +251,39 @@ namespace Host
             }
 
             string reason = null;
-            for (int i = 0; i < times; i++)
+            for (int i = 0; i < times && Scenes.Landscape(Frames.ActiveScene()) == scene; i++)
             {
-                reason = WaitingMail();
-                if (reason != null)
-                {
-                    break;
-                }
-
-                if (GameController.Instance.IsMatchDay())
-                {
-                    // on a match day the button takes the user to the match
-                    GameController.Instance.Advance();
-                    Frames.Settle();
-                    reason = "to the match: " + FixtureName(GameController.Instance.GetTodaysFixture());
-                    break;
-                }
-
+                string mail = WaitingMail();
+                bool matchDay = GameController.Instance.IsMatchDay();
                 DateTime before = DateManager.GetDate();
-                GameController.Instance.Advance();
+
+                Type hub = scene == Scenes.Hub ? typeof(HomeScreen_Panel) : typeof(UnemploymentHub);
+                Screens.BackTo(hub);
+                string refused = Screens.Press(hub.Name, "AdvancePressed", null);
+                if (refused != null)
+                {
+                    return refused;
+                }
                 Frames.Settle();
 
+                // the button opens a waiting mail, takes the user to the match, or lets the days go by on the calendar
+                if (mail != null)
+                {
+                    return mail;
+                }
+                if (matchDay)
+                {
+                    return "to the match: " + FixtureName(GameController.Instance.GetTodaysFixture());
+                }
                 reason = StopReason(before);
                 if (GameController.Instance.IsMatchDay() || WaitingMail() != null)
                 {
                     break;
                 }
+            }
+            if (Scenes.Landscape(Frames.ActiveScene()) != scene)
+            {
+                return (reason != null ? reason + ", " : string.Empty) + "now in " + Frames.ActiveScene();
             }
             return reason;
         }

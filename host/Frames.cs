@@ -25,27 +25,28 @@ namespace Host
             return GameController.Instance != null && GameController.Instance.IsAdvancing();
         }
 
+        // the calendar shows the days going by until its exit (a scene change leaves its flag behind)
+        static bool CalendarShowing()
+        {
+            return CalendarDisplay._isActive && UnityEngine.Object.FindObjectOfType<CalendarDisplay>() != null;
+        }
+
         /// <summary>
         /// Nothing is transitioning or advancing
         /// </summary>
         public static bool IsIdle()
         {
-            return !IsAdvancing() && !MainThread.HasPending && Scenes.Landscape(ActiveScene()) != Scenes.Loading;
+            return !IsAdvancing() && !CalendarShowing() && !MainThread.HasPending && Scenes.Landscape(ActiveScene()) != Scenes.Loading;
         }
 
         /// <summary>
-        /// Runs frames until the condition holds; the advance loop is resumed each frame,
-        /// as the calendar does when a day's animation ends
+        /// Runs frames until the condition holds
         /// </summary>
         public static bool RunUntil(Func<bool> done)
         {
             return PlayerLoop.RunUntil(() =>
             {
                 MainThread.RunPending();
-                if (IsAdvancing())
-                {
-                    GameController.Instance.ResumeAdvance();
-                }
                 return done();
             }, MaxFrames);
         }

@@ -36,6 +36,8 @@ namespace Host
             switch (Landscape(sceneName))
             {
                 case Startup:
+                    // the scene's panels get their groups from a PanelManager (its login and load screens, the rewards list's pop-up)
+                    new GameObject("PanelManager").AddComponent<PanelManager>();
                     // the data root and the services kept across scenes (each keeps only its first instance)
                     new GameObject("DataManager").AddComponent<DataManager>();
                     new GameObject("AchievementManager").AddComponent<AchievementManager>();

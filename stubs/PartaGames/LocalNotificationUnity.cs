@@ -25,6 +25,7 @@ namespace PartaGames.Android
         {
             Scheduled.RemoveAll(n => n.id == id);
             Scheduled.Add(new Notification { id = id, title = title, text = text, fireDate = fireDate });
+            UnityEngine.Debug.Log("LocalNotificationUnity: #" + id + " at " + fireDate.ToString("u") + ": " + text);
         }
 
         public static void CancelNotification(int id)

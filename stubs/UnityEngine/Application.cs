@@ -1,10 +1,10 @@
-// Stand-in for Unity's Application, Screen and Input (UnityEngine): paths and platform, recorded OpenURL/Quit, screen orientation, no input unless set.
+// Stand-in for Unity's Application, Screen and Input (UnityEngine): paths, the Android platform, recorded OpenURL/Quit, screen orientation, no input unless set.
 using System;
 using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
@@ -30,7 +30,8 @@ namespace UnityEngine
 
         public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
         public static string dataPath { get { return AppContext.BaseDirectory; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        // the game is built for Android (its notification plug-in is Android's)
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static bool isEditor { get { return false; } }
         public static string version = "1.0";

@@ -1,4 +1,4 @@
-// Stand-in for Unity's player loop (UnityEngine): runs frames (Start, Update, coroutines, LateUpdate, end of frame, destroys, scene loads).
+// Stand-in for Unity's player loop (UnityEngine): runs frames (Start, FixedUpdate, Update, coroutines, LateUpdate, end of frame, destroys, scene loads).
 using System;
 using System.Collections.Generic;
 
@@ -11,6 +11,7 @@ namespace UnityEngine
         internal static readonly List<Behaviour> s_PendingStart = new List<Behaviour>();
         internal static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<Object> s_Destroys = new List<Object>();
+        static float s_FixedTime;
 
         public static int FrameCount { get { return Time.frameCount; } }
 
@@ -25,8 +26,13 @@ namespace UnityEngine
                 if (!b.isActiveAndEnabled || b.m_Started) continue;
                 b.m_Started = true;
                 s_PendingStart.Remove(b);
+                // the player tells each script as it starts that the app is running (not paused)
+                if (b is MonoBehaviour mb) Send(mb, "OnApplicationPause", new object[] { false });
                 Lifecycle.Send(b, "Start");
             }
+
+            // the fixed steps due by this frame's time, before Update
+            for (s_FixedTime += Time.deltaTime; s_FixedTime >= Time.fixedDeltaTime; s_FixedTime -= Time.fixedDeltaTime) CallOnLive("FixedUpdate");
 
             CallOnLive("Update");
             StepCoroutines(false);
@@ -54,23 +60,27 @@ namespace UnityEngine
             return done();
         }
 
-        // What the player sends every live behaviour when the app quits, and when it is left (paused) and comes back.
-        public static void Quit() { SendToLive("OnApplicationQuit", new object[0]); }
+        // What the player sends every live behaviour when the app quits (then it writes the preferences), and when it is left (paused) and comes back.
+        public static void Quit() { SendToLive("OnApplicationQuit", new object[0]); PlayerPrefs.SaveIfLoaded(); }
         public static void Pause(bool paused) { SendToLive("OnApplicationPause", new object[] { paused }); }
 
         static void SendToLive(string message, object[] arguments)
         {
             foreach (MonoBehaviour b in MonoBehaviour.s_All.ToArray())
             {
-                if (!b.m_Live || b.m_Destroyed) continue;
-                for (Type t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                {
-                    System.Reflection.MethodInfo m = t.GetMethod(message, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-                    if (m == null || m.GetParameters().Length != arguments.Length) continue;
-                    try { m.Invoke(b, System.Reflection.BindingFlags.DoNotWrapExceptions, null, arguments, null); }
-                    catch (Exception e) { Debug.LogException(e); }
-                    break;
-                }
+                if (b.m_Live && !b.m_Destroyed) Send(b, message, arguments);
+            }
+        }
+
+        static void Send(MonoBehaviour b, string message, object[] arguments)
+        {
+            for (Type t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                System.Reflection.MethodInfo m = t.GetMethod(message, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                if (m == null || m.GetParameters().Length != arguments.Length) continue;
+                try { m.Invoke(b, System.Reflection.BindingFlags.DoNotWrapExceptions, null, arguments, null); }
+                catch (Exception e) { Debug.LogException(e); }
+                break;
             }
         }
 

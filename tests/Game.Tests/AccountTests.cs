@@ -164,6 +164,33 @@ public class AccountTests
     }
 
     [Fact]
+    public void QuittingTheHubKeepsTheReturnNotificationsAndTheLoginWayAndALaterStartPaysTheBonus()
+    {
+        HostGame.Run("new " + Club);
+        SignedOut();
+        HostGame.Run("open LoginPanel", "press LoginPanel LoginWTwitterPressed");
+        PartaGames.Android.LocalNotificationUnity.Scheduled.Clear();
+        PlayerLoop.Quit();   // the host's quit
+
+        Assert.Equal(15, PartaGames.Android.LocalNotificationUnity.Scheduled.Count);
+        string kept = File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"));
+        Assert.Contains("LastNotificationDate2", kept);
+        Assert.Contains(LoginPanel.LastLoginPref, kept);
+
+        // started again after the bonus notification's date: the game's start pays the bonus
+        PlayerPrefs.SetInt("LastNotificationType0", (int)NotificationManager.CSDNotificationType.ReturnBonus);
+        PlayerPrefs.SetString("LastNotificationDate0", System.DateTime.Now.AddDays(-1).ToString(DataManager.DateCulture));
+        string shown = HostGame.Run("save", "load", "show RewardsPopUp");
+        Reward next = RewardsList.GetNextEntry();
+        Assert.True(shown.Contains(Reward.GetRewardAmount(Reward.RewardType.ReturnBonus).ToString()) || (next != null && next.rewardtype == Reward.RewardType.ReturnBonus), shown);   // shown, or waiting behind another pop-up
+
+        // and signs in the way it did before
+        SignedOut();
+        HostGame.Run("open LoginPanel");
+        Assert.NotNull(FirebaseAuth.DefaultInstance.CurrentUser);
+    }
+
+    [Fact]
     public void TheNamesAreExportedToTheCloudAndImportedBack()
     {
         HostGame.Run("new " + Club, "open LoginPanel", "press LoginPanel LoginWTwitterPressed", "open EditorExport");

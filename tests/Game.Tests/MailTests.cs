@@ -57,9 +57,10 @@ public class MailTests
 
         List<Mail> newestFirst = MailManager.GetMail(false).OrderByDescending(m => m._appearDate).ThenByDescending(m => m._mailID).ToList();
         Assert.Equal(newestFirst, Rows().Select(e => e.GetMail()));
-        Assert.All(Rows(), e => Assert.True(e._unreadIcon.activeSelf));
+        // unread but the one the Advance button opened
+        Assert.All(Rows(), e => Assert.Equal(e.GetMail()._mailType != Mail.MailType.Friendlies, e._unreadIcon.activeSelf));
         Assert.Contains("The Board\nFriendlies\n" + WaitingMail(Mail.MailType.Friendlies)._sendDate, shown.Replace("\r", ""));
-        Assert.Equal(newestFirst.Count.ToString(), HubMailCount());
+        Assert.Equal((newestFirst.Count - 1).ToString(), HubMailCount());
     }
 
     [Fact]
@@ -80,6 +81,7 @@ public class MailTests
         }
         Assert.False(friendlies.IsUnread());
         Assert.False(Rows().Single(e => e.GetMail() == friendlies)._unreadIcon.activeSelf);
+        HostGame.Run("press EmailEntry#" + RowOf(WaitingMail(Mail.MailType.TVMoney)) + " Pressed");
         Assert.Equal((unread - 1).ToString(), HubMailCount());
         Assert.DoesNotContain("Friendlies", HostGame.Run("advance"));
     }

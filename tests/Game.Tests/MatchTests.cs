@@ -64,14 +64,15 @@ public class MatchTests
         Fixture fixture = GameController.Instance.GetTodaysFixture();
         Club myClub = GameController.Instance.GetMyClub();
         Club opponent = fixture._homeTeam == myClub ? fixture._awayTeam : fixture._homeTeam;
-        Assert.Contains("Next up is " + opponent.ClubName, HostGame.Run("show TeamSelection_Panel"));
-        HostGame.Run("press TeamSelection_Panel NextFormation");
-        int formation = (int)myClub._squadController.GetMatchDaySquad().GetFormation(true);
-        string previous = HostGame.Run("press TeamSelection_Panel PreviousFormation", "show TeamSelection_Panel");
-        Assert.Contains("\n" + (FormationID)((formation + 15) % 16) + "\n", previous.Replace("\r", ""));
+        string shown = HostGame.Run("show TeamSelection_Panel").Replace("\r", "");
+        Assert.Contains("Next up is " + opponent.ClubName, shown);
+        FormationID formation = myClub._squadController.GetMatchDaySquad().GetFormation(false);
+        Assert.Contains("\n" + FormationManager.GetFormationString(formation) + "\n", shown);
 
-        // the live match, fast, to half-time: the ratings of both teams' players
-        HostGame.Run("press TeamSelection_Panel Confirm");
+        // the formation picked from the list is the one the eleven plays; the live match, fast, to half-time: the ratings of both teams' players
+        FormationID picked = formation == FormationID._433 ? FormationID._541 : FormationID._433;
+        HostGame.Run("set TeamSelection_Panel _formationDropdown " + (int)picked, "press TeamSelection_Panel Confirm");
+        Assert.Equal(picked, myClub._squadController.GetMatchDaySquad().GetFormation(true));
         HalfTime_Panel halfTime = (HalfTime_Panel)Host.Screens.GetScreen(typeof(HalfTime_Panel));
         halfTime._homePlayers = Rows(halfTime, 14);
         halfTime._awayPlayers = Rows(halfTime, 14);

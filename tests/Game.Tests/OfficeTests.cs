@@ -273,17 +273,29 @@ public class OfficeTests
     }
 
     [Fact]
-    public void TheNewCareerIntroductionFollowsTheAvatar()
+    public void TheNamedManagersAvatarAndIntroductionLeadToAJobWhoseMailNamesHim()
     {
-        NewGame();
-        string shown = Regex.Replace(HostGame.Run("open UserCreation", "press UserCreation FinishAvatar", "wait 5", "show InterviewPanel"), "<[^>]+>", "");
+        HostGame.Run("open LoadSaveGamePanel", "press LoadSaveGamePanel OnStartNewGameWithoutWarning", "open UserCreation",
+            "set UserCreation _firstName Alex", "set UserCreation _lastName Marlow", "press UserCreation Apply");
+        Assert.Contains("Alex Marlow", HostGame.Run("show CreateAvatar_Panel"));
+        HostGame.Run("press CreateAvatar_Panel RandomizeAvatar_Pressed", "press CreateAvatar_Panel SetHairColor 5");
+
+        string shown = Regex.Replace(HostGame.Run("press UserCreation FinishAvatar", "wait 5", "show InterviewPanel"), "<[^>]+>", "");
         Assert.Contains(I2.Loc.ScriptLocalization.Welcome_to_Club_Soccer_Director_This_is_your_caree_2, shown);
+        Assert.Equal(5, DataManager.Instance.CurrentUser.avatar % Avatar.HairColorCount);
         for (int i = 0; i < 7; i++)
         {
             HostGame.Run("press InterviewPanel OnAccept");
         }
         shown = Regex.Replace(HostGame.Run("wait 5", "show InterviewPanel"), "<[^>]+>", "");
         Assert.Contains(I2.Loc.ScriptLocalization.Remember_managers_can_be_difficult_to_work_with_bu, shown);
+
+        HostGame.Run("press InterviewPanel OnAccept", "open JobsScreen_Panel");
+        Club[] vacancies = JobManager.GetJobs().Where(j => j != null && j._club.GetCurrentLeague() != null).Select(j => j._club).ToArray();
+        int row = Array.FindIndex(vacancies, c => DataManager.Instance.CurrentUser.CanApplyForJob(c)) + 1;
+        HostGame.Run("set JobButton#" + row + " _toggle true", "press JobButton#" + row + " OnToggle", "press JobsScreen_Panel SeeMore_Pressed");
+        Assert.Contains("Game Hub", Apply(6));
+        Assert.Contains("Dear Alex", HostGame.Run("advance", "show MailDisplay_Panel"));
     }
 
     [Fact]

@@ -65,6 +65,22 @@ public class StartTests
     }
 
     [Fact]
+    public void TheHubsAdvanceButtonOpensAWaitingMailElseTheCalendarLetsTheDaysGoBy()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Assert.Contains("mail needs an answer", HostGame.Run("advance"));
+        Assert.DoesNotContain("not showing", HostGame.Run("show MailDisplay_Panel"));
+
+        MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
+        HostGame.Run("advance");
+        CalendarDisplay calendar = (CalendarDisplay)Host.Screens.GetScreen(typeof(CalendarDisplay));
+        CalendarEntry[] entries = (CalendarEntry[])typeof(CalendarDisplay).GetField("_entries", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(calendar);
+        Assert.True(DateManager.GetDate() > new DateTime(2018, 6, 7));
+        Assert.Contains(entries, e => e._date == DateManager.GetDate().Date);
+        Assert.False(calendar.IsActive());
+    }
+
+    [Fact]
     public void SaveThenLoadGivesTheSameState()
     {
         HostGame.Run("new Sallormar Rovers");
@@ -166,9 +182,9 @@ public class StartTests
         for (int i = 0; i < 200; i++)
         {
             string status = HostGame.Run("advance 40");
-            if (status.Contains("mail needs an answer"))
+            Mail mail = MailManager.GetMail(false).FirstOrDefault(m => m._requiresAction == -1 || m._requiresAction == 0);
+            if (mail != null)
             {
-                Mail mail = MailManager.GetMail(false).First(m => m._requiresAction == -1 || m._requiresAction == 0);
                 HostGame.Run("open MailBox_Panel");
                 MailDisplay_Panel display = UnityEngine.Object.FindObjectOfType<MailBox_Panel>().mailDisplay;
                 display.SetMail(mail);

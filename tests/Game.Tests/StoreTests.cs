@@ -91,6 +91,15 @@ public class StoreTests
     }
 
     [Fact]
+    public void NoCommandReachesTheUpgradeThatOnlyTheStoresPaidAnswerMakes()
+    {
+        HostGame.Run("new " + Club, "open UpgradeCoachingBadgePopUp");
+        int level = Me.GetCoachingLevel();
+        Assert.Contains("only on the store's paid answer", HostGame.Run("press UpgradeCoachingBadgePopUp OnDoUpgrade 6"));
+        Assert.Equal(level, Me.GetCoachingLevel());
+    }
+
+    [Fact]
     public void AnAchievementUnlockedInPlayPaysItsRewardOnceAndNamesItself()
     {
         HostGame.Run("new " + Club, "open Stadium_Panel", "press Stadium_Panel OnUpgradeAcademy", "press FacilitiesUpgradePopUp PurchasePressed");

@@ -243,16 +243,20 @@ public class TransferTests
     }
 
     [Fact]
-    public void AScoutSearchStartsOnceForAPosition()
+    public void AScoutSearchStartsOnceForAPositionFromTheScoutScreensSlot()
     {
         HostGame.Run("new Sallormar Rovers");
         int active = TransferMarket.GetActiveScoutSearchCount();
-        HostGame.Run("open ScoutSearch_Panel", "set ScoutSearch_Panel _posDD 3", "press ScoutSearch_Panel SearchClicked");
+        HostGame.Run("open ScoutPanel", "press ScoutPanel SearchPressed " + active, "set ScoutSearch_Panel _posDD 3", "press ScoutSearch_Panel SearchClicked");
         Assert.True(TransferMarket.DoesScoutSearchAlreadyExist((PlayingPosition)3));
         Assert.Equal(active + 1, TransferMarket.GetActiveScoutSearchCount());
 
         HostGame.Run("open ScoutSearch_Panel", "press ScoutSearch_Panel SearchClicked");
         Assert.Equal(active + 1, TransferMarket.GetActiveScoutSearchCount());
+
+        // the active search's slot shows it and leads to the shortlist
+        Assert.Contains("\n" + PlayingPosition.CDM + "\n", HostGame.Run("open ScoutPanel", "show ScoutPanel").Replace("\r", ""));
+        Assert.DoesNotContain("not showing", HostGame.Run("press ScoutPanel SearchPressed 0", "show TransferMarketShortlist_Panel"));
     }
 
     // answers each mail in the box (accepting each that asks), as the mail screens do
