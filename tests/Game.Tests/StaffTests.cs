@@ -125,6 +125,32 @@ public class StaffTests
         Assert.Contains(MailManager.GetMail(), m => m._mailType == Mail.MailType.StaffOfferAccepted && m.GetStaff() == target);
     }
 
+    [Fact]
+    public void OnceHisClubAgreesTheCompensationApproachingAgainSignsHimOnTerms()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Sack(StaffType.Manager);
+        int wages = MyClub._staffController.GetTotalStaffWage();
+        Search(0, 1, true);
+        // the lowest rated first, whom his club lets go (one rated above the club's rating + 10 is refused)
+        HostGame.Run("open StaffTransferFilter_Panel", "set StaffTransferFilter_Panel _sortValues 1", "press StaffTransferFilter_Panel UpdateSearch_Pressed");
+        Staff target = FirstRow();
+        Club oldClub = target.GetClub();
+        HostGame.Run("press StaffTransferMarket_ListItem#1 Pressed", "press StaffSearchDataCard OnMakeApproach", "press StaffAgreeCompensationPopUp OnAccept");
+        int fee = StaffTransferMarket.GetLastPlayerBidAmount(target);
+        int received = oldClub._financeController._twTransferFeesIncome;
+        // a second bid for the role is still refused
+        Assert.Contains("already made an offer for a Manager", HostGame.Run("press StaffTransferMarket_ListItem#2 Pressed", "press StaffSearchDataCard OnMakeApproach", "show WarningsPopUp"));
+
+        HostGame.Run("press StaffTransferMarket_ListItem#1 Pressed", "press StaffSearchDataCard OnMakeApproach");
+        AgreeTerms(target);
+
+        Assert.Same(MyClub, target.GetClub());
+        Assert.Same(target, MyClub.GetStaffMember(StaffType.Manager));
+        Assert.Equal(received + fee, oldClub._financeController._twTransferFeesIncome);
+        Assert.Equal(wages + target.Wage, MyClub._staffController.GetTotalStaffWage());
+    }
+
     // youth academy
 
     [Fact]

@@ -134,6 +134,89 @@ public class StartTests
     }
 
     [Fact]
+    public void RelegatedOutOfTheBottomLeagueTheManagerIsOutOfWorkAndTheNewSeasonIsPrepared()
+    {
+        // a save shortly before the season's end: every game before 30 May played (the home side winning, our club
+        // losing each), our club bottom of National North (E_6, a bottom league above E_7), the job taken a month ago
+        HostGame.Run("new Sallormar Rovers");
+        Club club = GameController.Instance.GetMyClub();
+        DateTime date = new DateTime(2019, 5, 30);
+        for (var due = Due(date); due.Count > 0; due = Due(date))
+        {
+            foreach (Fixture f in due)
+            {
+                f._homeScore = (byte)(f._homeTeam != club && f.Replay < 0 ? 1 : 0);
+                f._awayScore = (byte)(f._homeTeam == club ? 1 : 0);
+                f._played = true;
+                CompetitionManager.ReportMatchResult(f);
+            }
+        }
+        DateManager.SetDate(date);
+        DataManager.Instance.CurrentUser._currentClubRecords.startDate = date.AddDays(-30).ToString("M/d/yyyy");
+        AnswerMail();
+        TickerTapeList.ClearAllMessages();
+        HostGame.Run("save", "load");
+        club = GameController.Instance.GetMyClub();
+        Assert.Equal("E_6", club.GetCurrentLeague()._compID);
+        Assert.Equal(22, club.GetCurrentRank());
+
+        // advancing through the season's end, answering each mail, newspaper and ticker
+        string status = string.Empty;
+        string tickers = string.Empty;
+        for (int i = 0; i < 20 && DateManager.GetDate() <= new DateTime(2019, 6, 7); i++)
+        {
+            status = HostGame.Run("advance");
+            AnswerMail();
+            if (status.Contains("Game Hub"))
+            {
+                HostGame.Run("open HomeScreen_Panel");
+            }
+            for (int k = 0; k < 20; k++)
+            {
+                HostGame.Run("press Newspaper OnDismiss");
+                if (HostGame.Run("press TickerTapePopUp OnClickThrough").Contains("is not showing"))
+                {
+                    break;
+                }
+                tickers += HostGame.Run("show TickerTapePopUp");
+                status = HostGame.Run("press TickerTapePopUp OnAccept 1");
+            }
+        }
+
+        Assert.Contains("Your contract has expired and the board will not renew it.", tickers);
+        Assert.Contains("] Unemployment", status);
+        Assert.Null(GameController.Instance.GetMyClub());
+        // the new season prepared whole: saved and loaded, the club out of the leagues, E_6's new table and fixtures, the vacancies
+        Assert.Contains("] Unemployment", HostGame.Run("save", "load"));
+        Assert.Null(DataManager.Instance.Clubs.Single(c => c.ClubName == "Sallormar Rovers").GetCurrentLeague());
+        League league = CompetitionManager.GetLeagueByID("E_6");
+        Assert.Equal(22, league.GetLeagueTable().Count);
+        Assert.All(league.GetLeagueTable(), c => Assert.Equal(0, c.GetLeagueInfo().played));
+        Assert.Equal(22 * 21, FixtureManager.GetAllFixturesForCompetition("E_6").Count(f => f._matchDate > date && !f._played));
+        Assert.NotEmpty(JobManager.GetJobs());
+        DateTime before = DateManager.GetDate();
+        Assert.Contains("] Unemployment", HostGame.Run("advance 3"));
+        Assert.True(DateManager.GetDate() > before);
+    }
+
+    static System.Collections.Generic.List<Fixture> Due(DateTime date)
+    {
+        return FixtureManager.GetAllFixtures().Where(f => !f._played && f._matchDate < date && f._homeTeam != null && f._awayTeam != null).OrderBy(f => f._matchDate).ToList();
+    }
+
+    // answers each mail that stops the advance through the mail screen
+    static void AnswerMail()
+    {
+        foreach (Mail mail in MailManager.GetMail(false).Where(m => m._requiresAction == -1 || m._requiresAction == 0).ToList())
+        {
+            HostGame.Run("open MailBox_Panel");
+            MailDisplay_Panel display = UnityEngine.Object.FindObjectOfType<MailBox_Panel>().mailDisplay;
+            display.SetMail(mail);
+            display.OnBack();
+        }
+    }
+
+    [Fact]
     public void ACorruptSaveShowsTheCorruptDataPanelWhoseButtonGoesBackToTheStart()
     {
         HostGame.Run("new Sallormar Rovers", "save");

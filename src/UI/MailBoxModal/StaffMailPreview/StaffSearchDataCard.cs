@@ -406,7 +406,7 @@ public class StaffSearchDataCard : BasePanel
         Staff staff = clubObject.GetStaffMember(staffMember.Position);
 
         //Open Bid for this Role
-        if (StaffTransferMarket.OpenOffersForStaffInThisRole(staffMember.Position))
+        if (StaffTransferMarket.OpenOffersForStaffInThisRole(staffMember.Position, staffMember))
         {
             PanelManager.Instance.ShowWarning(string.Format(ScriptLocalization.The_Board), string.Format(ScriptLocalization.MadeOfferForThisRoleAlready, StaffController.GetStaffRoleString(staffMember.Position)), Avatar.GetSeedForBoard(GameController.Instance.GetMyClub()), false);
         }

@@ -409,9 +409,9 @@ public static class StaffTransferMarket
     }
 
     /// <summary>
-    /// Has the user an offer or a running bid for someone in this role?
+    /// Has the user an offer for someone in this role, or a running bid for someone else in it?
     /// </summary>
-    public static bool OpenOffersForStaffInThisRole(StaffType role)
+    public static bool OpenOffersForStaffInThisRole(StaffType role, Staff approached)
     {
         Club myClub = GameController.Instance.GetMyClub();
 
@@ -427,7 +427,7 @@ public static class StaffTransferMarket
         {
             int staffID = s_openBids[i];
             Staff staff = DataManager.Instance.Staff.Find(s => s.StaffID == staffID);
-            if (staff != null && staff.Position == role)
+            if (staff != null && staff != approached && staff.Position == role)
             {
                 return true;
             }

@@ -791,7 +791,7 @@ public class Club
         {
             // End of season review for my club
             if (DataManager.Instance.CurrentUser.GetTimeInCurrentJob() > 90 ||
-               this.Tier == CompetitionManager.GetLeagueCountForCountry(this.Country) && CheckForRelegation())
+               this._currentLeague.IsBottomLeague() && CheckForRelegation())
             {
                 EndOfSeasonReview();
             }
@@ -951,7 +951,7 @@ public class Club
             {
                 PanelManager.Instance.ShowTickerTapeMessage(this, TickerTapeEntry.TickerTapePanelType.EndSeasonReviewTarget3, null, I2.Loc.ScriptLocalization.ButtonOkay, daysTOJuneLock);
             }
-            if (this.Tier == CompetitionManager.GetLeagueCountForCountry(GameController.Instance.GetMyClub().Country) && CheckForRelegation())
+            if (this._currentLeague.IsBottomLeague() && CheckForRelegation())
             {
                 PanelManager.Instance.ShowTickerTapeMessage(this, TickerTapeEntry.TickerTapePanelType.EndSeasonExpireDismiss, null, I2.Loc.ScriptLocalization.ButtonOkay, daysTOJuneLock);
             }
