@@ -267,7 +267,7 @@ namespace Host
                 Frames.Settle();
 
                 // the button opens a waiting mail, takes the user to the match, or lets the days go by on the calendar
-                if (mail != null)
+                if (mail != null && Scenes.Landscape(Frames.ActiveScene()) == scene)
                 {
                     return mail;
                 }

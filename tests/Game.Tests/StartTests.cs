@@ -152,29 +152,7 @@ public class StartTests
     [Fact]
     public void RelegatedOutOfTheBottomLeagueTheManagerIsOutOfWorkAndTheNewSeasonIsPrepared()
     {
-        // a save shortly before the season's end: every game before 30 May played (the home side winning, our club
-        // losing each), our club bottom of National North (E_6, a bottom league above E_7), the job taken a month ago
-        HostGame.Run("new Sallormar Rovers");
-        Club club = GameController.Instance.GetMyClub();
-        DateTime date = new DateTime(2019, 5, 30);
-        for (var due = Due(date); due.Count > 0; due = Due(date))
-        {
-            foreach (Fixture f in due)
-            {
-                f._homeScore = (byte)(f._homeTeam != club && f.Replay < 0 ? 1 : 0);
-                f._awayScore = (byte)(f._homeTeam == club ? 1 : 0);
-                f._played = true;
-                CompetitionManager.ReportMatchResult(f);
-            }
-        }
-        DateManager.SetDate(date);
-        DataManager.Instance.CurrentUser._currentClubRecords.startDate = date.AddDays(-30).ToString("M/d/yyyy");
-        AnswerMail();
-        TickerTapeList.ClearAllMessages();
-        HostGame.Run("save", "load");
-        club = GameController.Instance.GetMyClub();
-        Assert.Equal("E_6", club.GetCurrentLeague()._compID);
-        Assert.Equal(22, club.GetCurrentRank());
+        DateTime date = LastOfNationalNorthOn30May(true);
 
         // advancing through the season's end, answering each mail, newspaper and ticker
         string status = string.Empty;
@@ -213,6 +191,58 @@ public class StartTests
         DateTime before = DateManager.GetDate();
         Assert.Contains("] Unemployment", HostGame.Run("advance 3"));
         Assert.True(DateManager.GetDate() > before);
+    }
+
+    [Fact]
+    public void AdvancedOnTheSeventhOfJuneWithTheReviewUnansweredTheSeasonIsPreparedAndTheNextAdvanceEndsTheJob()
+    {
+        LastOfNationalNorthOn30May(false);
+        for (int i = 0; i < 20 && DateManager.GetDate() < new DateTime(2019, 6, 7); i++)
+        {
+            HostGame.Run("advance");
+            AnswerMail();
+        }
+        Assert.Equal(new DateTime(2019, 6, 7), DateManager.GetDate());
+
+        // the board's review tickers left showing, the club already out of the leagues
+        HostGame.Run("advance");
+        Assert.Null(GameController.Instance.GetMyClub().GetCurrentLeague());
+        // each player's NewSeason, late in PrepareNewSeason, ran
+        Assert.All(DataManager.Instance.Players, p => Assert.Equal(40, p.Fitness));
+        Assert.Contains("] Unemployment", HostGame.Run("advance"));
+        Assert.Null(GameController.Instance.GetMyClub());
+    }
+
+    // a save shortly before the season's end: every game before 30 May played (the home side winning, our club
+    // losing each), our club bottom of National North (E_6, a bottom league above E_7), the job taken a month ago
+    // or kept since the new game
+    static DateTime LastOfNationalNorthOn30May(bool jobTakenAMonthAgo)
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Club club = GameController.Instance.GetMyClub();
+        DateTime date = new DateTime(2019, 5, 30);
+        for (var due = Due(date); due.Count > 0; due = Due(date))
+        {
+            foreach (Fixture f in due)
+            {
+                f._homeScore = (byte)(f._homeTeam != club && f.Replay < 0 ? 1 : 0);
+                f._awayScore = (byte)(f._homeTeam == club ? 1 : 0);
+                f._played = true;
+                CompetitionManager.ReportMatchResult(f);
+            }
+        }
+        DateManager.SetDate(date);
+        if (jobTakenAMonthAgo)
+        {
+            DataManager.Instance.CurrentUser._currentClubRecords.startDate = date.AddDays(-30).ToString("M/d/yyyy");
+        }
+        AnswerMail();
+        TickerTapeList.ClearAllMessages();
+        HostGame.Run("save", "load");
+        club = GameController.Instance.GetMyClub();
+        Assert.Equal("E_6", club.GetCurrentLeague()._compID);
+        Assert.Equal(22, club.GetCurrentRank());
+        return date;
     }
 
     static System.Collections.Generic.List<Fixture> Due(DateTime date)

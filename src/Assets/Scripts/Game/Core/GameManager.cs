@@ -625,7 +625,7 @@ public class GameController : MonoBehaviour
         }
 
         //at the start of the season award the previous years tv money
-        if (_myClub != null) { _myClub.SendTVMoneyEmail(); }
+        if (_myClub != null && _myClub.GetCurrentLeague() != null) { _myClub.SendTVMoneyEmail(); }
 
         DataManager.Instance.CurrentUser.BudgetChangedRequested = 0;
         DataManager.Instance.CurrentUser.BudgetChangedPreviously = 0;
