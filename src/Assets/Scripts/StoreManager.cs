@@ -12,8 +12,6 @@ public class StoreManager : MonoBehaviour
 
     const string CoinPackPrefix = "CoinPack";
     const float ExpediteMinimumPrice = 250f;
-    // the coins of "CoinPack1..5", as User.Initialise grants them
-    static readonly int[] s_coinPackCoins = { 5000, 8000, 15000, 40000, 100000 };
 
     public enum PurchaseID
     {
@@ -522,7 +520,7 @@ public class StoreManager : MonoBehaviour
             // a coin pack bought in play is credited at once (one answered before a game is loaded waits for User.Initialise)
             if (productId.StartsWith(CoinPackPrefix) && DataManager.Instance.CurrentUser != null)
             {
-                DataManager.Instance.CurrentUser.AddCoins(s_coinPackCoins[int.Parse(productId.Substring(CoinPackPrefix.Length)) - 1]);
+                DataManager.Instance.CurrentUser.AwardPurchase(productId);
                 return;
             }
             User.AddUnawardedPurchase(productId);

@@ -207,53 +207,7 @@ public class User
         Debug.Log("Initialising: "+ _unawardedPurchases.Count);
         for (int i = 0; i < _unawardedPurchases.Count; i++)
         {
-            switch (_unawardedPurchases[i])
-            {
-
-                case "CoinPack1":
-                     DataManager.Instance.CurrentUser.AddCoins(5000);
-                    break;
-
-                case "CoinPack2":
-                    DataManager.Instance.CurrentUser.AddCoins(8000);
-                    break;
-
-                case "CoinPack3":
-                    DataManager.Instance.CurrentUser.AddCoins(15000);
-                     break;
-
-
-                case "CoinPack4":
-                    DataManager.Instance.CurrentUser.AddCoins(40000);
-                    break;
-
-                case "CoinPack5":
-                    DataManager.Instance.CurrentUser.AddCoins(100000);
-                    break;
-
-                case "Uefa2":
-                    DataManager.Instance.CurrentUser.UpgradeToLevel(2);
-                    break;
-
-                case "UEfaB":
-                    DataManager.Instance.CurrentUser.UpgradeToLevel(3);
-                    break;
-
-                case "UefaA":
-                case "UefaAD":
-                    DataManager.Instance.CurrentUser.UpgradeToLevel(4);
-                    break;
-
-                case "UefaPro":
-                case "UefaProD":
-                    DataManager.Instance.CurrentUser.UpgradeToLevel(5);
-                    break;
-
-                case "UefaProCon":
-                case "UefaProConD":
-                    DataManager.Instance.CurrentUser.UpgradeToLevel(6);
-                    break;
-            }
+            AwardPurchase(_unawardedPurchases[i]);
         }
         
         _unawardedPurchases.Clear();
@@ -264,6 +218,58 @@ public class User
         domCupWinners.Add("S_1", 45); //Benefica 45
         if ( managerialRating > 100)
             managerialRating = 100;
+    }
+
+    // what a paid product gives the user
+    public void AwardPurchase(string id)
+    {
+        switch (id)
+        {
+
+            case "CoinPack1":
+                 DataManager.Instance.CurrentUser.AddCoins(5000);
+                break;
+
+            case "CoinPack2":
+                DataManager.Instance.CurrentUser.AddCoins(8000);
+                break;
+
+            case "CoinPack3":
+                DataManager.Instance.CurrentUser.AddCoins(15000);
+                 break;
+
+
+            case "CoinPack4":
+                DataManager.Instance.CurrentUser.AddCoins(40000);
+                break;
+
+            case "CoinPack5":
+                DataManager.Instance.CurrentUser.AddCoins(100000);
+                break;
+
+            case "Uefa2":
+                DataManager.Instance.CurrentUser.UpgradeToLevel(2);
+                break;
+
+            case "UEfaB":
+                DataManager.Instance.CurrentUser.UpgradeToLevel(3);
+                break;
+
+            case "UefaA":
+            case "UefaAD":
+                DataManager.Instance.CurrentUser.UpgradeToLevel(4);
+                break;
+
+            case "UefaPro":
+            case "UefaProD":
+                DataManager.Instance.CurrentUser.UpgradeToLevel(5);
+                break;
+
+            case "UefaProCon":
+            case "UefaProConD":
+                DataManager.Instance.CurrentUser.UpgradeToLevel(6);
+                break;
+        }
     }
 
     public float GetRating()
