@@ -745,7 +745,7 @@ public class Mail
             case MailType.FansSatisfiedTicketPrices:
                 return ScriptLocalization.EH_TicketPrices;
             case MailType.TopScorers:
-                return string.Format(ScriptLocalization.EH_TopGoalscorers__0_, GetClub() != null && GetClub().GetCurrentLeague() != null ? GetClub().GetCurrentLeague().Name() : string.Empty);
+                return string.Format(ScriptLocalization.EH_TopGoalscorers__0_, GetClub() != null && CompetitionManager.GetLeague(GetClub().Country, _value1) != null ? CompetitionManager.GetLeague(GetClub().Country, _value1).Name() : string.Empty);
             case MailType.ManagerTrainingGroundPoor:
                 return ScriptLocalization.EH_TrainingGround;
             case MailType.UpgradeTrainingGCompleted:

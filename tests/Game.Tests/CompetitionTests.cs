@@ -155,13 +155,16 @@ public class CompetitionTests
         Host.Screens.Fill(row);
         Club opponent = CompetitionManager.GetLeague(Country.England, 2).GetLeagueTable()[0];
 
+        List<Fixture> before = FixtureManager.GetAllFixturesForClub(MyClub());
+
         row.SetTeam(opponent, DataManager.Instance.CurrentUser.GetCoinBalance() + 1, null);
         row.OnSelectTeam();
-        Assert.DoesNotContain(FixtureManager.GetAllFixturesForClub(MyClub()), f => f._awayTeam == opponent);
+        Assert.Equal(before, FixtureManager.GetAllFixturesForClub(MyClub()));
 
         row.SetTeam(opponent, 0, null);
         row.OnSelectTeam();
-        Fixture friendly = FixtureManager.GetAllFixturesForClub(MyClub()).Single(f => f._awayTeam == opponent);
+        Fixture friendly = Assert.Single(FixtureManager.GetAllFixturesForClub(MyClub()).Except(before));
+        Assert.Equal(opponent, friendly._awayTeam);
         Assert.Equal("F", friendly.CompetitionID);
         Assert.Equal(MyClub(), friendly._homeTeam);
         Assert.Equal(FixtureGenerator.GetGameDateFromTargetDate(new FixtureGenerator.TargetDate(1, DayOfWeek.Saturday, 1, 0)), friendly._matchDate);
