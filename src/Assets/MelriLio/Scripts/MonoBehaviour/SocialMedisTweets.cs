@@ -86,6 +86,7 @@ public class SocialMedisTweets : MonoBehaviour
         numLikes.text = likes.ToString();
 
         this.transform.localScale = new Vector3(0, 0, 1);
+        scale = 0;
         lerpStarted = false;
     }
 
