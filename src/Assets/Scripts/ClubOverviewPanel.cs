@@ -203,11 +203,11 @@ public class ClubOverviewPanel : BasePanel
             {
                 fanbase.text = club.Fanbase.ToString();
             }
-            if (managerAvatar)
+            if (managerAvatar && club._staffController.GetStaffMember(StaffType.Manager) != null)
             {
                 managerAvatar.SetFromSeed(club._staffController.GetStaffMember(StaffType.Manager)._avatarID);
             }
-            if (managerName)
+            if (managerName && club._staffController.GetStaffMember(StaffType.Manager) != null)
             {
                 managerName.text = club._staffController.GetStaffMember(StaffType.Manager).Name;
             }
