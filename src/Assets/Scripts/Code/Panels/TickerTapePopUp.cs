@@ -698,7 +698,7 @@ public class TickerTapePopUp : BasePanel
 		case TickerTapeEntry.TickerTapePanelType.ManagerWantsImprovedDeal:
 			if (thisEntry.staff != null && thisEntry.staff.GetClub() != null)
 			{
-				if (UnityEngine.Random.Range(0, 50) < 50)
+				if (UnityEngine.Random.Range(0, 100) < 50)
 				{
 					thisEntry.staff.GetClub()._staffController.Fire(thisEntry.staff, terminateNow: false, allowFine: false, fromTickerTape: false);
 					MoraleManager.AdjustBoardConfidenceInYouByPercentage(-40f);
