@@ -54,11 +54,12 @@ public class ConstructionController
 		{
 			if(activeJobs[i].Advance())
 			{
-				Club club = GameController.Instance.GetMyClub();
+				Club managedClub = GameController.Instance.GetMyClub();
+				Club club = managedClub ?? DataManager.Instance.Clubs.Find(c => c.ClubID == activeJobs[i]._clubID);
 				bool myClub = false;
 				if(club != null)
 				{
-					if(activeJobs[i]._clubID != club.ClubID)
+					if(managedClub == null || activeJobs[i]._clubID != club.ClubID)
 					{
 						club = DataManager.Instance.Clubs.Find(c => c.ClubID == activeJobs[i]._clubID);
 					}
