@@ -811,6 +811,7 @@ public class DataManager : MonoBehaviour
             return;
         }
 
+        string path = GetSavePath(fileName);
         folder.Child(fileName).GetBytesAsync(maxDownloadSize).ContinueWith((Task<byte[]> task) =>
         {
             if (task.IsFaulted || task.IsCanceled)
@@ -820,7 +821,7 @@ public class DataManager : MonoBehaviour
             }
             else
             {
-                File.WriteAllBytes(GetSavePath(fileName), task.Result);
+                File.WriteAllBytes(path, task.Result);
                 if (onDone != null) onDone();
             }
         });
