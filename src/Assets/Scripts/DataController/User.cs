@@ -501,7 +501,7 @@ public class User
     {
         var myClub = GameController.Instance.GetMyClub();
 
-        if (useModifiers)
+        if (useModifiers && myClub != null)
         {
             //Reps lose less important when we are at same or close to same level as the club we are at, otherwise more significant
             float modifier = 1.0f;
@@ -519,9 +519,9 @@ public class User
 
         if (amount > 0)
         {
-            myClub.UpdateClubRating();
             if (myClub != null)
             {
+                myClub.UpdateClubRating();
                 if (reputation > myClub.GetClubRating() + 10)
                 {
                     return;
