@@ -763,6 +763,10 @@ public class ChampionsLeague : Competition
                                 aPots[potIndex].Add(clubs[tierIndex]);
                                 tierIndex++;
                                 potIndex++;
+                                if (potIndex == 4)
+                                {
+                                    potIndex = 0;
+                                }
                             }
                         }
                     }
