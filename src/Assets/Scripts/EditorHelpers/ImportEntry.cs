@@ -102,6 +102,9 @@ public class ImportEntry : MonoBehaviour
             }
             else
             {
+                PanelManager.Instance.DismissProcessingMessage();
+                if( importBtn != null )
+                { importBtn.interactable = true; }
                 yield break;
             }
         }
@@ -125,6 +128,9 @@ public class ImportEntry : MonoBehaviour
             }
             else
             {
+                PanelManager.Instance.DismissProcessingMessage();
+                if( importBtn != null )
+                { importBtn.interactable = true; }
                 yield break;
             }
         }
@@ -148,6 +154,9 @@ public class ImportEntry : MonoBehaviour
             }
             else
             {
+                PanelManager.Instance.DismissProcessingMessage();
+                if( importBtn != null )
+                { importBtn.interactable = true; }
                 yield break;
             }
         }
@@ -210,7 +219,7 @@ public class ImportEntry : MonoBehaviour
                 if( OnDownloadFinished != null )
                 { OnDownloadFinished( downloadData ); }
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
     }
 
     public void CloudFileExists()
