@@ -283,8 +283,47 @@ public class MatchEngine : MonoBehaviour
         int homeShots = (totalShots * chancePercentage) / 100;
         int awayShots = totalShots - homeShots;
         int teamShots = 0;
-        int homeGoals = _hGoals;
-        int awayGoals = _aGoals;
+        if(_activeFixture._homeTeam.GetClubRating() > _activeFixture._awayTeam.GetClubRating())
+        {
+            if(UnityEngine.Random.Range(0, 6 + _activeFixture._homeTeam.GetClubRating() - _activeFixture._awayTeam.GetClubRating()) < 3)
+            {
+                _activeFixture._homeScore = (byte)UnityEngine.Random.Range(0, 2);
+                _activeFixture._awayScore = (byte)UnityEngine.Random.Range(0, 5);
+            }
+            else
+            {
+                _activeFixture._homeScore = (byte)UnityEngine.Random.Range(0, 5);
+                _activeFixture._awayScore = (byte)UnityEngine.Random.Range(0, 2);
+            }
+        }
+        else
+        {
+            if (UnityEngine.Random.Range(0, 6 + _activeFixture._awayTeam.GetClubRating() - _activeFixture._homeTeam.GetClubRating()) < 3)
+            {
+                _activeFixture._homeScore = (byte)UnityEngine.Random.Range(0, 5);
+                _activeFixture._awayScore = (byte)UnityEngine.Random.Range(0, 2);
+            }
+            else
+            {
+                _activeFixture._homeScore = (byte)UnityEngine.Random.Range(0, 2);
+                _activeFixture._awayScore = (byte)UnityEngine.Random.Range(0, 5);
+            }
+        }
+
+        if(CompetitionManager.GoToExtraTime(_activeFixture))
+        {
+            if(UnityEngine.Random.Range(0,2) == 1)
+            {
+                _activeFixture._homeScore++;
+            }
+            else
+            {
+                _activeFixture._awayScore++;
+            }
+        }
+
+        int homeGoals = _activeFixture._homeScore;
+        int awayGoals = _activeFixture._awayScore;
         int randResBin = 0;
 
         for (int i = 10; i >= 0; i--)
@@ -510,45 +549,6 @@ public class MatchEngine : MonoBehaviour
                 }
 
                 _teams[1]._activePlayers[i].DecrementFitness(UnityEngine.Random.Range(90, 110));
-            }
-        }
-
-        if(_activeFixture._homeTeam.GetClubRating() > _activeFixture._awayTeam.GetClubRating())
-        {
-            if(UnityEngine.Random.Range(0, 6 + _activeFixture._homeTeam.GetClubRating() - _activeFixture._awayTeam.GetClubRating()) < 3)
-            {
-                _activeFixture._homeScore = (byte)UnityEngine.Random.Range(0, 2);
-                _activeFixture._awayScore = (byte)UnityEngine.Random.Range(0, 5);
-            }
-            else
-            {
-                _activeFixture._homeScore = (byte)UnityEngine.Random.Range(0, 5);
-                _activeFixture._awayScore = (byte)UnityEngine.Random.Range(0, 2);
-            }
-        }
-        else
-        {
-            if (UnityEngine.Random.Range(0, 6 + _activeFixture._awayTeam.GetClubRating() - _activeFixture._homeTeam.GetClubRating()) < 3)
-            {
-                _activeFixture._homeScore = (byte)UnityEngine.Random.Range(0, 5);
-                _activeFixture._awayScore = (byte)UnityEngine.Random.Range(0, 2);
-            }
-            else
-            {
-                _activeFixture._homeScore = (byte)UnityEngine.Random.Range(0, 2);
-                _activeFixture._awayScore = (byte)UnityEngine.Random.Range(0, 5);
-            }
-        }
-
-        if(CompetitionManager.GoToExtraTime(_activeFixture))
-        {
-            if(UnityEngine.Random.Range(0,2) == 1)
-            {
-                _activeFixture._homeScore++;
-            }
-            else
-            {
-                _activeFixture._awayScore++;
             }
         }
 
@@ -1965,6 +1965,7 @@ public class MatchEngine : MonoBehaviour
                 ShotMade_Event(_currentPlayer, true, ShotType.Penalty);
             }
             KeeperSave(true);
+            _teamOnBall = _stateIndex % 2;
             return;
         }
         else
