@@ -93,6 +93,7 @@ public class LoginPanel : BasePanel
             {
                 // skip the login process automaically since you already sign in to firebase.
                 PostLogin();
+                return;
             }
             // not sign in and last time they use the auto sign in then auto sign in again.
             else if (!firebaseSignedIn && PlayerPrefs.GetInt(LastLoginPref, 0) != 0)
@@ -102,15 +103,15 @@ public class LoginPanel : BasePanel
                     case SignInType.Facebook:
                         Dismiss();
                         LoginWFacebookPressed();
-                        break;
+                        return;
                     case SignInType.Twitter:
                         Dismiss();
                         LoginWTwitterPressed();
-                        break;
+                        return;
                     case SignInType.Google:
                         Dismiss();
                         LoginWGooglePressed();
-                        break;
+                        return;
                 }
             }
             checkForLogin = true;
