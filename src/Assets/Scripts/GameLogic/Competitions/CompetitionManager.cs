@@ -640,7 +640,7 @@ public static class CompetitionManager
             loser = fixture.GetLoser();
 
             //Upsets can swap fanbase rankings, by 10% is equal enough to not swap
-            if (winner.Fanbase > loser.Fanbase + (loser.Fanbase / 10))
+            if (loser.Fanbase > winner.Fanbase + (winner.Fanbase / 10))
             {
                 int fanmovement = Mathf.Min(loser.Fanbase / 300, winner.Fanbase / 150);
                 winner.AdjustFanbase(fanmovement);
