@@ -350,6 +350,7 @@ public class TeamSelection_Panel : BasePanel
         {
             PlayerSelectMarker current;
 
+            if (_oppStartingEleven[i] != null) Destroy(_oppStartingEleven[i].gameObject);
             current = Instantiate(_playerPrefab);
 
             current.SetPlayer(_oppMatchSquad._activePlayers[i], this);
@@ -376,6 +377,13 @@ public class TeamSelection_Panel : BasePanel
 
 	void CreateYourMarkers()
     {
+        for (int i = 0; i < _allMarkers.Count; i++)
+        {
+            if (_allMarkers[i] != null) Destroy(_allMarkers[i].gameObject);
+        }
+        _allMarkers.Clear();
+        _unselected.Clear();
+
 		float yScale = _pitchDisplay.rect.height / 23;
 		float xScale = _pitchDisplay.rect.width / 21;
 
@@ -505,7 +513,7 @@ public class TeamSelection_Panel : BasePanel
             }
         }
 
-        activeOverallTotal /= count;
+        if (count > 0) activeOverallTotal /= count;
 
 		_activeSquadOverall.text = activeOverallTotal.ToString();
 
