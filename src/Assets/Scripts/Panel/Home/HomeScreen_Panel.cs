@@ -323,18 +323,18 @@ public class HomeScreen_Panel : BasePanel
                         RewardsList.NewReward(Reward.RewardType.Daily);
                     }
 
-                    PlayerPrefs.SetString("LastLogOn", DateTime.Now.ToString());
+                    PlayerPrefs.SetString("LastLogOn", DateTime.Now.ToString(DataManager.DateCulture));
                 }
             }
             else
             {
-                PlayerPrefs.SetString("LastLogOn", DateTime.Now.ToString());
+                PlayerPrefs.SetString("LastLogOn", DateTime.Now.ToString(DataManager.DateCulture));
                 DataManager.Instance.CurrentUser.ConsecutiveDaysPlayed = 1;
             }
         }
         else
         {
-            PlayerPrefs.SetString("LastLogOn", DateTime.Now.ToString());
+            PlayerPrefs.SetString("LastLogOn", DateTime.Now.ToString(DataManager.DateCulture));
             DataManager.Instance.CurrentUser.ConsecutiveDaysPlayed = 1;
         }
     }
