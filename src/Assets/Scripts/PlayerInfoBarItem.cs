@@ -33,6 +33,7 @@ public class PlayerInfoBarItem : MonoBehaviour {
         _textName.text = name;
         _textPositionLabel.text = positionLabel;
         _textPositionDescription.text = positionDescription;
+        _textWage.text = wage;
         _textContractExpiry.text = ScriptLocalization.Contract_Exp + " " + contractExpiry;
         _textRating.text = rating;
         _textAge.text = ScriptLocalization.Aged + " " + age;
@@ -94,14 +95,18 @@ public class PlayerInfoBarItem : MonoBehaviour {
     public void OnPlayerDetailsButtonClick() {
         Debugger.Print("Showing details for player id :"+PlayerId);
         PlayerDetailsBasePanel.BringIn();
-        PlayerDetailsBasePanel.BringInComplete += () => {
-            if(Type == PlayerType.FirstTeam) {
-               Messenger.Broadcast<string>("PopulatePlayerDetailsFields", PlayerId);
-            }
-            else if(Type == PlayerType.Youth) {
-               Messenger.Broadcast<string>("PopulateYouthPlayerDetailsFields", PlayerId); 
-            }
-        };
+        PlayerDetailsBasePanel.BringInComplete -= OnPlayerDetailsBringInComplete;
+        PlayerDetailsBasePanel.BringInComplete += OnPlayerDetailsBringInComplete;
+    }
+
+    private void OnPlayerDetailsBringInComplete() {
+        PlayerDetailsBasePanel.BringInComplete -= OnPlayerDetailsBringInComplete;
+        if(Type == PlayerType.FirstTeam) {
+           Messenger.Broadcast<string>("PopulatePlayerDetailsFields", PlayerId);
+        }
+        else if(Type == PlayerType.Youth) {
+           Messenger.Broadcast<string>("PopulateYouthPlayerDetailsFields", PlayerId); 
+        }
     }
 
 }
