@@ -60,6 +60,7 @@ public class EditorImport : BasePanel {
 	public void DoesDataSetExist(StorageReference dataSetRef, Callback<string,StorageReference> FileExists, Callback FileNotFound, string filename)
 	{
 		StorageReference saveGameRef = dataSetRef.Child(filename);
+		TaskScheduler mainScheduler = TaskScheduler.FromCurrentSynchronizationContext();
 		saveGameRef.GetDownloadUrlAsync().ContinueWith( (Task task) => {
 			if(task.IsFaulted ||task.IsCanceled)
 			{
@@ -77,7 +78,7 @@ public class EditorImport : BasePanel {
 						StorageMetadata meta = metaTask.Result;
 						FileExists(meta.GetCustomMetadata(DataManager.descriptionMetaName), dataSetRef);
 					}
-				});
+				}, mainScheduler);
 			}
 		});
 	}
