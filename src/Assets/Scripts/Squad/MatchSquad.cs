@@ -636,11 +636,14 @@ public class MatchSquad
 		{
 			float staffScore = 0;
 			float teamAverage = 0;
-			float styleScore = GetStyleRating();
+			float styleScore = (_manager != null && _assManager != null && _coach != null) ? GetStyleRating() : 0f;
 
 			for(int j = 0; j < 11; j++)
 			{
-				teamAverage += _activePlayers[j].Overall;
+				if(_activePlayers[j] != null)
+				{
+					teamAverage += _activePlayers[j].Overall;
+				}
 			}
 
 			teamAverage /= 11;
@@ -672,7 +675,7 @@ public class MatchSquad
 				//12 bonus points to the player's team, tailing off by half a point per game played down to 0.
 				if(DateManager.GetDate().Year == 2018)
 				{
-					var club = _manager.GetClub();
+					var club = _manager != null ? _manager.GetClub() : null;
 					if(club != null)
 					{
 						if(GameController.Instance.GetMyClub() == club)
