@@ -56,6 +56,6 @@ public class StatsChangeManager : MonoBehaviour {
 	}
 		
 	public static void GetAllStatChanges(Action<List<StatChange>> callback) {
-		callback(JsonConvert.DeserializeObject<List<StatChange>>(DataManager.Instance.ReadTextFile("Staff.txt")));
+		callback(JsonConvert.DeserializeObject<List<StatChange>>(DataManager.Instance.ReadTextFile("StatChange.txt")));
 	}
 }
