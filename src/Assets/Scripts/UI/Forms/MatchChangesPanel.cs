@@ -394,8 +394,9 @@ public class MatchChangesPanel : BasePanel
     /// </summary>
     public void NextFormation()
     {
-        showFormation = (FormationID)(((int)(_matchSquad.GetFormation() + 1) % 16));
-        _formationText.text = _matchSquad.GetFormation().ToString();
+        showFormation = (FormationID)(((int)showFormation + 1) % 16);
+        _formationText.text = showFormation.ToString();
+        _formationDropdown.value = (int)showFormation;
         RepositionActiveEleven();
     }
 
@@ -404,8 +405,9 @@ public class MatchChangesPanel : BasePanel
     /// </summary>
     public void PreviousFormation()
     {
-        showFormation = (FormationID)(((int)(_matchSquad.GetFormation() + 15) % 16));
-        _formationText.text = _matchSquad.GetFormation().ToString();
+        showFormation = (FormationID)(((int)showFormation + 15) % 16);
+        _formationText.text = showFormation.ToString();
+        _formationDropdown.value = (int)showFormation;
         RepositionActiveEleven();
     }
 
