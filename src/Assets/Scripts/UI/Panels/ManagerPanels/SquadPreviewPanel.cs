@@ -49,6 +49,14 @@ public class SquadPreviewPanel : BasePanel
 
         float yInc = _pitchDisplay.rect.height / 23;
         float xInc = _pitchDisplay.rect.width / 21;
+        foreach (PlayerPreview oldPlayer in _pitchDisplay.GetComponentsInChildren<PlayerPreview>(true))
+        {
+            Destroy(oldPlayer.gameObject);
+        }
+        foreach (SubPreview oldSub in _subContainer.GetComponentsInChildren<SubPreview>(true))
+        {
+            Destroy(oldSub.gameObject);
+        }
         for (int i = 0; i < 11; i++)
         {
             PlayerPreview player = Instantiate(_playerPrefab);
