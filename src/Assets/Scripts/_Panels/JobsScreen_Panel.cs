@@ -152,13 +152,17 @@ public class JobsScreen_Panel : BasePanel, JobsPanel
 		    
 			boardStyleText.text = club.GetBoardStyleString();
 
-			financialHealthText.text = club._financeController.GetFinancialHealthString();
+			if (financialHealthText != null)
+				financialHealthText.text = club._financeController.GetFinancialHealthString();
 	    
-			wageBudgetText.text = Utils.GetFormattedCurrency(club._financeController.GetWeeklyWageBudget() );
+			if (wageBudgetText != null)
+				wageBudgetText.text = Utils.GetFormattedCurrency(club._financeController.GetWeeklyWageBudget() );
 
-			wageBillText.text = Utils.GetFormattedCurrency(club._financeController.GetTotalWageBill(true));
+			if (wageBillText != null)
+				wageBillText.text = Utils.GetFormattedCurrency(club._financeController.GetTotalWageBill(true));
 
-			availableFunds.text = Utils.GetFormattedCurrency(club._financeController.GetRemainingTransferBudget(false));
+			if (availableFunds != null)
+				availableFunds.text = Utils.GetFormattedCurrency(club._financeController.GetRemainingTransferBudget(false));
 
 			squadRating.text = club.GetClubRating().ToString();
 			staffRating.text = club.GetStaffRating().ToString();
