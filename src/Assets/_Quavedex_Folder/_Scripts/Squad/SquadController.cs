@@ -551,7 +551,12 @@ public class SquadController
         if (possible.Count == 0)
         {
             Player youthPlayer = PromoteYouthPlayer(PlayerRole.GoalKeeper);
-            possible = allPlayersBeforeInjured;
+            if (youthPlayer != null)
+            {
+                youthPlayer._squadRef = _matchSquad;
+                youthPlayer.UpdateMatchModifiers();
+            }
+            possible = youthPlayer != null ? new List<Player> { youthPlayer } : allPlayersBeforeInjured;
 
             if (youthPlayer != null && _parentClub == GameController.Instance.GetMyClub())
             {
@@ -1317,7 +1322,7 @@ public class SquadController
 
         if (otherU21Players != null && otherU21Players.Count > 1)
         {
-            otherU21Players.Sort((p1, p2) => p1.Potential.CompareTo(p2.Potential));
+            otherU21Players.Sort((p1, p2) => p2.Potential.CompareTo(p1.Potential));
         }
 
         int remainingTransferBudget = _parentClub._financeController.GetAverageWage();
