@@ -14,6 +14,7 @@ namespace Host
     sealed class MainThread : TaskScheduler
     {
         static readonly MainThread s_scheduler = new MainThread();
+        static readonly SynchronizationContext s_context = new Context();
 
         readonly ConcurrentQueue<Task> _queue = new ConcurrentQueue<Task>();
 
@@ -27,9 +28,18 @@ namespace Host
         /// </summary>
         public static T Run<T>(Func<T> action)
         {
-            Task<T> task = Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.None, s_scheduler);
-            RunPending();
-            return task.GetAwaiter().GetResult();
+            SynchronizationContext previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(s_context);
+            try
+            {
+                Task<T> task = Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.None, s_scheduler);
+                RunPending();
+                return task.GetAwaiter().GetResult();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
         }
 
         /// <summary>
@@ -45,6 +55,17 @@ namespace Host
                 {
                     Console.Error.WriteLine(task.Exception.GetBaseException());
                 }
+            }
+        }
+
+        /// <summary>
+        /// The player's main-thread context, as Unity's: what the game continues on it (TaskScheduler.FromCurrentSynchronizationContext) runs on this scheduler
+        /// </summary>
+        sealed class Context : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback callback, object state)
+            {
+                Task.Factory.StartNew(() => callback(state), CancellationToken.None, TaskCreationOptions.None, s_scheduler);
             }
         }
 

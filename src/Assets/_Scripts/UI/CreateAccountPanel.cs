@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using System.Threading.Tasks;
 
 public class CreateAccountPanel : BasePanel {
 
@@ -70,7 +71,7 @@ public class CreateAccountPanel : BasePanel {
             Debug.LogFormat("Firebase user created successfully: {0} ({1})",
                 newUser.DisplayName, newUser.UserId);
             PostLogin();
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
         // [END create_user_with_email]
     }
 
