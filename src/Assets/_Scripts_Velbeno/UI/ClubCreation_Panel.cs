@@ -49,6 +49,7 @@ public class ClubCreation_Panel : BasePanel
 
         if(calledByManager)
         {
+            _currentPage = 1;
             club = new ClubCreationData();
             club.clubName = string.Empty;
             club.country = Country.England;
