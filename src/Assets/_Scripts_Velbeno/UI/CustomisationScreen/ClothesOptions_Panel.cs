@@ -26,6 +26,8 @@ public class ClothesOptions_Panel : AvatarOptions_Panel
             if (clothesCount != _clothes.Count)
             {
                 //Spawn in new cards
+                foreach (ClothesPreview oldCard in _clothes) Destroy(oldCard.gameObject);
+                _clothes.Clear();
                 for (int i = 0; i < clothesCount; i++)
                 {
                     ClothesPreview currentFace = Instantiate(_clothesPrefab);
