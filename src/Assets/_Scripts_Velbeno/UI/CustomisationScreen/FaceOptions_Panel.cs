@@ -25,8 +25,12 @@ public class FaceOptions_Panel : AvatarOptions_Panel
             int faceCount = AvatarManager.Instance.GetFaceCount(genderID);
             if (faceCount > _faces.Count)
             {
+                for (int i = 0; i < _faces.Count; i++)
+                {
+                    _faces[i].UpdateDisplay(_creationPanel._avatarPreview);
+                }
                 //Spawn in new cards
-                for (int i = 0; i < faceCount; i++)
+                for (int i = _faces.Count; i < faceCount; i++)
                 {
                     FacePreview currentFace = Instantiate(_facePrefab);
                     currentFace.Initialise(i, this, _toggleGroup);
