@@ -42,7 +42,7 @@ public class FacePreview : MonoBehaviour
 
         if (avatar._genderID == 0)
         {
-            if (_faceIndex > 16)
+            if (_faceIndex >= 16)
             {
                 AvatarManager.Instance.SetFace(_faceImage, _faceIndex - 16, avatar._genderID, 1);
             }
@@ -63,7 +63,7 @@ public class FacePreview : MonoBehaviour
         }
         else
         {
-            if (_faceIndex > 8)
+            if (_faceIndex >= 8)
             {
                 AvatarManager.Instance.SetFace(_faceImage, _faceIndex - 8, avatar._genderID, 1);
             }

@@ -110,7 +110,7 @@ public class CreateAvatar_Panel : BasePanel {
     public void SetFace(int index)
     {
         //this keeps 0-15 for adult and 16-31 for kids
-        if (index > 15)
+        if (index >= (_avatarPreview._genderID == 0 ? 16 : 8))
             _avatarPreview.SetAge(1);
         else
             _avatarPreview.SetAge(0);
