@@ -569,7 +569,7 @@ public class CarouselList : MonoBehaviour {
 			//What's the target angle
 			//How fast are we getting there?
 			float temp = m_targetAngle  - m_startAngle;
-			if(temp >= 360)
+			if(Mathf.Abs(temp) >= 360)
 			{
 				temp = temp % 360;
 			}
