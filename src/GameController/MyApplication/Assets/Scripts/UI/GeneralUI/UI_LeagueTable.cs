@@ -121,6 +121,11 @@ public class LeagueTable_Display : MonoBehaviour
             //Expand the list if needed
             while (_leagueDisplay.Count < _leagueTable.Count)
             {
+                if (_entryPrefab == null)
+                {
+                    return;
+                }
+
                 if (_entryPrefab != null)
                 {
                     LeagueEntry newEntry = Instantiate(_entryPrefab);
