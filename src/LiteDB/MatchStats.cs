@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 
 public class MatchStats 
@@ -42,14 +43,14 @@ public class MatchStats
     {
         string _output = _matchesPlayed.ToString() + "," +              //Matches Played
             (_goals).ToString() + "," +                                 //Scored Count
-            (_conceeded).ToString() + "," +                             //Conceeded Count
+            (_conceeded).ToString(CultureInfo.InvariantCulture) + "," +                             //Conceeded Count
             (_shotsOnTarget + _shotsOffTarget).ToString() + "," +       //Total Shots
             (_shotsOnTarget).ToString() + "," +                         //Shots On Target
             (_shotsOffTarget).ToString() + "," +                        //Shots Off Target
-            (GetPassAccuracy()).ToString() + "," +                      //Pass Accuracy
-            (((float)_shotsOnTarget + _shotsOffTarget) / _matchesPlayed).ToString() + ","+   //Shot Per Game
-            (((float)_shotsOnTarget) / _matchesPlayed).ToString() + "," +                //Shot On target Per Game
-            (((float)_shotsOnTarget) / ((float)_shotsOnTarget + (float)_shotsOffTarget)).ToString()             //Shot On target Ratio
+            (GetPassAccuracy()).ToString(CultureInfo.InvariantCulture) + "," +                      //Pass Accuracy
+            (((float)_shotsOnTarget + _shotsOffTarget) / _matchesPlayed).ToString(CultureInfo.InvariantCulture) + ","+   //Shot Per Game
+            (((float)_shotsOnTarget) / _matchesPlayed).ToString(CultureInfo.InvariantCulture) + "," +                //Shot On target Per Game
+            (((float)_shotsOnTarget) / ((float)_shotsOnTarget + (float)_shotsOffTarget)).ToString(CultureInfo.InvariantCulture)             //Shot On target Ratio
             ;
             
 
