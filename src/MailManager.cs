@@ -104,6 +104,8 @@ public static class MailManager {
         List<Mail> loadBox = JsonConvert.DeserializeObject<List<Mail>>(DataManager.Instance.ReadTextFile("Mailbox.txt"));
         _mailBox = loadBox.FindAll(m => m._appearDate.Date <= DateManager.GetDate().Date);
         _pendingMail = loadBox.FindAll(m => m._appearDate.Date > DateManager.GetDate().Date);
+        _unreadMail = _mailBox.FindAll(m => m.IsUnread()).Count;
+        Updated();
       }
     });
 
@@ -173,7 +175,7 @@ public static class MailManager {
         _mailBox.Add(_pendingMail[i]);
         _unreadMail++;
 
-        if (_pendingMail[i]._requiresAction == 0 || _pendingMail[i]._requiresAction == 1)
+        if (_pendingMail[i]._requiresAction == -1 || _pendingMail[i]._requiresAction == 0)
           GameController.Instance.HaltAdvance ();
 
         _pendingMail.RemoveAt(i);
