@@ -41,10 +41,10 @@ public class PlayerStatsEntry : MonoBehaviour
         _club.text = p.GetClub().ClubName;
         _played.text = stats._matchesPlayed.ToString();
         _goals.text = stats._goals.ToString();
-        _gpg.text = ((float)stats._goals / (float)stats._matchesPlayed).ToString("0.##");
+        _gpg.text = stats._matchesPlayed > 0 ? ((float)stats._goals / (float)stats._matchesPlayed).ToString("0.##") : "0";
         _shots.text = stats._shots.ToString();
         _assists.text = stats._assists.ToString();
-        _passingAccuracy.text = ((float)stats._successfulPasses / (float)(stats._successfulPasses + stats._failedPasses) * 100f).ToString("0.##");
+        _passingAccuracy.text = (stats._successfulPasses + stats._failedPasses) > 0 ? ((float)stats._successfulPasses / (float)(stats._successfulPasses + stats._failedPasses) * 100f).ToString("0.##") : ScriptLocalization.NotApplicable;
         _fouls.text = stats._fouls.ToString();
 
         if(_badge != null)
