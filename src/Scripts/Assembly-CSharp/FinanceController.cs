@@ -797,7 +797,7 @@ public class FinanceController
 
 	public void PayAgentFee(int wage, int term)
 	{
-		PayAgentFee(GetAgentFee(wage, term));
+		_twAgentCosts += GetAgentFee(wage, term);
 	}
 
 	public void PayAgentFee(int amount)
@@ -1159,15 +1159,15 @@ public class FinanceController
 		_twDevCosts = 0;
 		_lwWageFines = 0;
 		UpdateBalance(GetLastWeekNet());
-		if (GetAnnualIncome() > 1000000)
+		if (_parentClub == GameController.Instance.GetMyClub() && GetAnnualIncome() > 1000000)
 		{
 			AchievementManager.Instance.UnlockAchievement(AchievementManager.Achievement.Achieve1MilRevenue);
 		}
-		if (GetAnnualIncome() > 100000000)
+		if (_parentClub == GameController.Instance.GetMyClub() && GetAnnualIncome() > 100000000)
 		{
 			AchievementManager.Instance.UnlockAchievement(AchievementManager.Achievement.Achieve100MilRevenue);
 		}
-		if (GetAnnualIncome() > 1000000000)
+		if (_parentClub == GameController.Instance.GetMyClub() && GetAnnualIncome() > 1000000000)
 		{
 			AchievementManager.Instance.UnlockAchievement(AchievementManager.Achievement.Achieve1BilRevenue);
 		}
