@@ -32,6 +32,7 @@ namespace UnityEngine
         public static string dataPath { get { return AppContext.BaseDirectory; } }
         // the game is built for Android (its notification plug-in is Android's)
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static bool isEditor { get { return false; } }
         public static string version = "1.0";

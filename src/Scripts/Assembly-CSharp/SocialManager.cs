@@ -201,7 +201,7 @@ public class SocialManager : MonoBehaviour
     private IEnumerator CaptureScreenshot(Action<string> onCaptured)
     {
         string path = Path.Combine(Application.persistentDataPath, screenshotFile);
-        ScreenCapture.CaptureScreenshot(path);
+        ScreenCapture.CaptureScreenshot(Application.isMobilePlatform ? screenshotFile : path);
         yield return null;
         onCaptured(path);
     }
