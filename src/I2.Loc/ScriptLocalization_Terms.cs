@@ -591,6 +591,7 @@ namespace I2.Loc
 		public static string U23ManagerFinanceInsufficient => LocalizationManager.GetTranslation("U23ManagerFinanceInsufficient", true, 0, true, false, null, null);
 		public static string u23ManagerHired => LocalizationManager.GetTranslation("u23ManagerHired", true, 0, true, false, null, null);
 		public static string U23Needplayers => LocalizationManager.GetTranslation("U23Needplayers", true, 0, true, false, null, null);
+		public static string U23Loanplayers => LocalizationManager.GetTranslation("U23Loanplayers", true, 0, true, false, null, null);
 		public static string UD1 => LocalizationManager.GetTranslation("UD1", true, 0, true, false, null, null);
 		public static string UD2 => LocalizationManager.GetTranslation("UD2", true, 0, true, false, null, null);
 		public static string UD3 => LocalizationManager.GetTranslation("UD3", true, 0, true, false, null, null);

@@ -1082,7 +1082,7 @@ public class TickerTapeEntry
 					Player p = GetPlayer(entry.param1);
 					if (p != null)
 					{
-						return string.Format(ScriptLocalization.U23Needplayers, p.PlayerName);
+						return string.Format(ScriptLocalization.U23Loanplayers, p.PlayerName);
 					}
 				}
 				break;
