@@ -486,6 +486,7 @@ public class LoadSaveGamePanel : BasePanel
     public void OnUploadFailed(string errorMsg)
     {
         ShowError(errorMsg);
+        EnableButtons(true);
         if (saveLS != null)
         {
             saveLS.interactable = true;
