@@ -111,11 +111,11 @@ public class ConstructionJob
 		{
 			if (_jobType == ConstructionType.UPGRADE)
 			{
-				return (_jobLength - _daysPassed) / 4;
+				return (_jobLength - _daysPassed + 3) / 4;
 			}
 			else
 			{
-				return (_jobLength - _daysPassed) / 3;
+				return (_jobLength - _daysPassed + 2) / 3;
 			}
 		}
 		else
