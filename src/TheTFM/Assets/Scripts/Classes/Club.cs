@@ -688,7 +688,7 @@ public class Club
         if (unemployedStaff != null && unemployedStaff.Count > 0)
         {
             staffMember = unemployedStaff[0];
-            staffID = unemployedStaff[0].StaffID;
+            staffID = unemployedStaff[0].StaffID - 1;
         }
         else
         {
@@ -834,7 +834,6 @@ public class Club
                 {
                     this.ExpectedRank = expectedFinish;
                 }
-                this.ExpectedRank = this.GetNextHighestExpectedRank();
             }
             else if(this.GetCurrentRank() == this.ExpectedRank)
             {
@@ -961,7 +960,7 @@ public class Club
                 int contractRemainingYears = DataManager.Instance.CurrentUser.GetRemainingContractYears();
                 if (contractRemainingYears > 0)
                 {
-                    if (CheckForRelegation() && (this.BoardStyle == 3 || this.BoardStyle == 5 || (this.BoardStyle == 2 && UnityEngine.Random.Range(0, 100) < 25) || (this.BoardStyle == 3 && UnityEngine.Random.Range(0, 100) < 50)))
+                    if (CheckForRelegation() && (this.BoardStyle == 4 || this.BoardStyle == 5 || (this.BoardStyle == 2 && UnityEngine.Random.Range(0, 100) < 25) || (this.BoardStyle == 3 && UnityEngine.Random.Range(0, 100) < 50)))
                     {
                         PanelManager.Instance.ShowTickerTapeMessage(this, TickerTapeEntry.TickerTapePanelType.EndSeasonContractDismiss, null, I2.Loc.ScriptLocalization.ButtonOkay, daysTOJuneLock);
                     }
@@ -985,7 +984,7 @@ public class Club
                 }
                 else
                 {
-                    if (CheckForRelegation() && (this.BoardStyle == 3 || this.BoardStyle == 5 || (this.BoardStyle == 2 && UnityEngine.Random.Range(0, 100) < 25) || (this.BoardStyle == 3 && UnityEngine.Random.Range(0, 100) < 50)))
+                    if (CheckForRelegation() && (this.BoardStyle == 4 || this.BoardStyle == 5 || (this.BoardStyle == 2 && UnityEngine.Random.Range(0, 100) < 25) || (this.BoardStyle == 3 && UnityEngine.Random.Range(0, 100) < 50)))
                     {
                         PanelManager.Instance.ShowTickerTapeMessage(this, TickerTapeEntry.TickerTapePanelType.EndSeasonExpireDismiss, null, I2.Loc.ScriptLocalization.ButtonOkay, daysTOJuneLock);
                     }
@@ -2934,6 +2933,10 @@ public class Club
                 break;
             case 3:
                 p = this._squadController.GetSurplusAndReservePlayers();
+                if (p.Count == 0)
+                {
+                    break;
+                }
                 rand = UnityEngine.Random.Range(0, p.Count);
                 if (p[rand].IsInjured() == false)
                 {
@@ -2948,6 +2951,10 @@ public class Club
                 break;
             case 5:
                 p = this._squadController.GetSurplusAndReservePlayers();
+                if (p.Count == 0)
+                {
+                    break;
+                }
                 rand = UnityEngine.Random.Range(0, p.Count);
                 if (p[rand].IsInjured() == false)
                 {
@@ -3604,6 +3611,11 @@ public class Club
                     }
                 }
             }
+        }
+        if (manager == null)
+        {
+            this.CheckForNextFixtureMessages();
+            return;
         }
         int meddlingTolerance = (8 - manager.Personality) * 10;
         int desertionThreshold = (8 - manager.Personality) * 20;
