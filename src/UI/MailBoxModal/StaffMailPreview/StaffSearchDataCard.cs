@@ -374,7 +374,7 @@ public class StaffSearchDataCard : BasePanel
             }
         }
 
-        if (makeApproachBtnText != null)
+        if (makeApproachBtnText != null && staffMember != null)
         {
             if (staffMember.GetClub() == null ||
                 StaffTransferMarket.HasHadBidAccepted(staffMember))
@@ -392,7 +392,7 @@ public class StaffSearchDataCard : BasePanel
     {
         base.Update();
 
-        if (DataManager.Instance.CurrentUser.GetPaidToApproachPlayerStaff().Equals(staffMember.StaffID))
+        if (staffMember != null && DataManager.Instance.CurrentUser.GetPaidToApproachPlayerStaff().Equals(staffMember.StaffID))
         {
             OnMakeApproach();
 
