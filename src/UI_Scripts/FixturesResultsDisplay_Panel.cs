@@ -75,7 +75,7 @@ public class FixturesResultsDisplay_Panel : BasePanel
         }
         else
         {
-            if (countryIndex < _activeCountries.Count)
+            if (countryIndex < _activeCountries.Count + 1)
             {
                 competitionDropdown.gameObject.SetActive(true);
                 AddCountryOptions();
@@ -272,7 +272,7 @@ public class FixturesResultsDisplay_Panel : BasePanel
         }
 
         
-        competitionDropdown.AddOptions(competitionIDs);
+        competitionDropdown.AddOptions(tempCompOptions);
         competitionDropdown.value = 0;
     }
 
@@ -339,7 +339,7 @@ public class FixturesResultsDisplay_Panel : BasePanel
         if (usedFixtures.Count > 0)
         {
             competitionIDs.Add("UEFA_1");
-            tempCompOptions.Add("UEFA_1");
+            tempCompOptions.Add(CompetitionManager.GetCompetitionName("UEFA_1"));
         }
 
         usedFixtures = FixtureManager.GetAllFixturesForCompetition("UEFA_2");
@@ -350,11 +350,11 @@ public class FixturesResultsDisplay_Panel : BasePanel
         if (usedFixtures.Count > 0)
         {
             competitionIDs.Add("UEFA_2");
-            tempCompOptions.Add("UEFA_2");
+            tempCompOptions.Add(CompetitionManager.GetCompetitionName("UEFA_2"));
         }
 
         
-        competitionDropdown.AddOptions(competitionIDs);
+        competitionDropdown.AddOptions(tempCompOptions);
         competitionDropdown.value = 0;
     }
 
