@@ -185,7 +185,11 @@ public static class TransferMarket
         }
         _currentManagerRequest.playerID = (int)target._pID;
         _currentManagerRequest.priority = status;
-        _prevManagerRequests.Add(_currentManagerRequest);
+        _prevManagerRequests.Add(new SearchRequest
+        {
+            playerID = (int)target._pID,
+            priority = status
+        });
         _manReqDeadline = 5;
         switch (status)
         {
@@ -1830,7 +1834,7 @@ public static class TransferMarket
             if (transferHistory[i].to == GameController.Instance.GetMyClub())
             {
                 TimeSpan timeSpan = DateManager.GetDate() - transferHistory[i].timeStamp;
-                if ((DateManager.GetDate().Month > 2 && timeSpan.TotalDays < 70.0) || timeSpan.TotalDays < 220.0)
+                if (timeSpan.TotalDays < 70.0)
                 {
                     count++;
                 }
