@@ -329,13 +329,13 @@ public class MailDisplay_Panel : BasePanel
 
          case Mail.MailType.YouSackManagerBoardHappy:
             _standardBody.ShowMail(Mail.GetBody(mail._mailType, new string[]{_mail.GetStaff().Name}));
-            _activeBody = _playerPreviewBody;
+            _activeBody = _standardBody;
             SetButtons();
          break;
         //------------------------------------------
          case Mail.MailType.YouSackManagerBoardNotHappy:
             _standardBody.ShowMail(Mail.GetBody(mail._mailType, new string[]{_mail.GetStaff().Name}));
-            _activeBody = _playerPreviewBody;
+            _activeBody = _standardBody;
             SetButtons();
          break;
          case Mail.MailType.NewBoardAtClub:
@@ -1983,10 +1983,7 @@ public class MailDisplay_Panel : BasePanel
          case Mail.MailType.ManagerRequestUnhappy2:
          case Mail.MailType.ManagerDisapointedNoSigning:
          case Mail.MailType.ManagerUnhappyNoSigning:
-         case Mail.MailType.ManagerHappyPlayerSigned:
          case Mail.MailType.ManagersSquadReport:
-         case Mail.MailType.ManagerPlayerTerminateRequest:
-         case Mail.MailType.ManagerPlayerLoanRequest:        
          case Mail.MailType.ManagerNoNewStaffDealRequest:
          case Mail.MailType.ManagerSquadBelow:
          case Mail.MailType.ManagerStaffMemberNoGood:
@@ -2197,6 +2194,9 @@ public class MailDisplay_Panel : BasePanel
 
          case Mail.MailType.ScoutYouthPlayerRecommend2:
          case Mail.MailType.ScoutPlayerRecommend:
+         case Mail.MailType.ManagerHappyPlayerSigned:
+         case Mail.MailType.ManagerPlayerTerminateRequest:
+         case Mail.MailType.ManagerPlayerLoanRequest:
          case Mail.MailType.ManagerNewPlayerDealRequest:
          case Mail.MailType.ManagerNewStaffDealRequest:
          case Mail.MailType.PersonRetiring:
