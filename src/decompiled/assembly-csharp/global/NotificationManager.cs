@@ -195,7 +195,7 @@ public class NotificationManager : MonoBehaviour
 			DateTime dateTime = DateTime.Now.AddHours((double)num4);
 			this.ScheduleNotification(this.GetNotificationString(v), dateTime, 13 + j);
 			PlayerPrefs.SetInt("LastNotificationType" + j, (int)v);
-			PlayerPrefs.SetString("LastNotificationDate" + j, dateTime.ToString());
+			PlayerPrefs.SetString("LastNotificationDate" + j, dateTime.ToString(DataManager.DateCulture));
 			list2.Remove(v);
 		}
 	}
