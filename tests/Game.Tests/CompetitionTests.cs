@@ -242,6 +242,25 @@ public class CompetitionTests
     }
 
     [Fact]
+    public void AnUpsetTakesFansFromTheBiggerClubAndAnExpectedWinTakesNone()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        List<Fixture> day = FixtureManager.GetAllFixturesForCompetition(MyClub().GetCurrentLeague()._compID).OrderBy(f => f._matchDate).ThenBy(f => f.GameID).Take(2).ToList();
+        day[0]._homeTeam.Fanbase = 60000;
+        day[0]._awayTeam.Fanbase = 120000;
+        day[1]._homeTeam.Fanbase = 120000;
+        day[1]._awayTeam.Fanbase = 60000;
+
+        Play(day[0], 1, 0);
+        Play(day[1], 1, 0);
+
+        Assert.Equal(60000 + 400, day[0]._homeTeam.Fanbase);
+        Assert.Equal(120000 - 400, day[0]._awayTeam.Fanbase);
+        Assert.Equal(120000, day[1]._homeTeam.Fanbase);
+        Assert.Equal(60000, day[1]._awayTeam.Fanbase);
+    }
+
+    [Fact]
     public void ADrawnCupTieIsReplayedAtTheOtherGroundAndTheWinnersAreDrawnWithAMail()
     {
         HostGame.Run("new Sallormar Rovers");
@@ -437,6 +456,7 @@ public class CompetitionTests
         FixturesResultsDisplay_Panel panel = UnityEngine.Object.FindObjectOfType<FixturesResultsDisplay_Panel>();
         Country country = panel.GetSelectedCountry();
         HostGame.Run("set FixturesResultsDisplay_Panel competitionDropdown " + CompetitionManager.GetLeagueCountForCountry(country), "press FixturesResultsDisplay_Panel CompetitionChanged");
+        Assert.Equal(CompetitionManager.GetCompetitionName(CompetitionManager.GetCupID(country, 1)), panel.competitionDropdown.options[panel.competitionDropdown.value].text);
         Fixture tie = FixtureManager.GetAllFixturesForCompetition(CompetitionManager.GetCupID(country, 1)).OrderBy(f => f._matchDate).ThenBy(f => f.GameID).First();
         string shown = HostGame.Run("show FixturesResultsDisplay_Panel").Replace("\r", "");
         Assert.Contains(CompetitionManager.GetRoundName(tie.CompetitionID, tie.Round) + "\n" + tie._homeTeam.ClubName + "\n" + tie._awayTeam.ClubName, shown);

@@ -148,5 +148,6 @@ public class MailTests
         Assert.Same(DataManager.Instance.Players.Single(p => p._pID == player._pID), offer.GetPlayer());
         Assert.Same(DataManager.Instance.Clubs.Single(c => c.ClubID == buyer.ClubID), offer.GetClub());
         Assert.Equal(0, offer._requiresAction);
+        Assert.Equal(MailManager.GetMail(false).Count(m => m.IsUnread()), MailManager._unreadMail);
     }
 }

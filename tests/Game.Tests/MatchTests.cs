@@ -92,6 +92,11 @@ public class MatchTests
         HostGame.Run("press ActiveMatch_Panel MakeChanges_Pressed");
         Assert.Contains("Substitutions left: " + (3 - made), HostGame.Run("show MatchChangesPanel"));
         MatchChangesPanel changes = Object.FindObjectOfType<MatchChangesPanel>();
+        int shownFormation = changes._formationDropdown.value;
+        HostGame.Run("press MatchChangesPanel NextFormation", "press MatchChangesPanel NextFormation");
+        Assert.Equal((shownFormation + 2) % 16, changes._formationDropdown.value);
+        HostGame.Run("press MatchChangesPanel PreviousFormation", "press MatchChangesPanel PreviousFormation");
+        Assert.Equal(shownFormation, changes._formationDropdown.value);
         PlayerChangeMarker[] starters = Markers(SelectionState.StartingEleven);
         PlayerChangeMarker[] bench = Markers(SelectionState.Substitute);
         for (int i = 0; i < 4 - made; i++)
@@ -133,6 +138,27 @@ public class MatchTests
         Assert.Equal(3, engine.GetSubCount());
         Assert.True(homeCup._homeTeam._squadController.GetMatchDaySquad()._stats._subsMade <= 3);
         Object.Destroy(engine.gameObject);
+    }
+
+    [Fact]
+    public void AForeignLeagueMatchCreditsItsGoalsToItsPlayers()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Club myClub = GameController.Instance.GetMyClub();
+        MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
+
+        int credited = 0;
+        foreach (Fixture fixture in FixtureManager.GetAllFixtures().Where(f => f._fixtureType == FixtureType.League && f._homeTeam != null && f._homeTeam.Country != myClub.Country).Take(20).ToList())
+        {
+            engine.QuickSimFixture(fixture);
+            int home = fixture._homeTeam._squadController.GetMatchDaySquad()._activePlayers.Sum(p => p._lastMatchStats._goals);
+            int away = fixture._awayTeam._squadController.GetMatchDaySquad()._activePlayers.Sum(p => p._lastMatchStats._goals);
+            Assert.True(home <= fixture._homeScore && away <= fixture._awayScore);
+            credited += home + away;
+        }
+        Object.Destroy(engine.gameObject);
+
+        Assert.True(credited > 0);
     }
 
     [Fact]

@@ -443,6 +443,14 @@ public class OfficeTests
         Assert.Equal(normalLeft - 1, normal.GetRemainingJobDuration());
         Assert.True(quick.GetRemainingJobDuration() < quickLeft);
         Assert.True(quickLeft < ConstructionController.GetDefaultJobDuration(ConstructionType.facilities, club.FacilitiesLevel + 1, false));
+
+        // the days an expedited job shows are the days it takes
+        ConstructionController.ExpediteConstruction(club.ClubID, ConstructionType.academy);
+        for (int days = normal.GetRemainingJobDuration(); days > 1; days--)
+        {
+            Assert.False(normal.Advance());
+        }
+        Assert.True(normal.Advance());
     }
 
     [Fact]

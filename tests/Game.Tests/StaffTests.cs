@@ -62,6 +62,7 @@ public class StaffTests
         HostGame.Run("new Sallormar Rovers");
         Assert.Null(MyClub.GetStaffMember(StaffType.AcademyManager));
         int wages = MyClub._staffController.GetTotalStaffWage();
+        int agentCosts = MyClub._financeController._twAgentCosts;
 
         Search(4, 2, true);
         Staff hired = FirstRow();
@@ -71,6 +72,8 @@ public class StaffTests
         Assert.Same(hired, MyClub.GetStaffMember(StaffType.AcademyManager));
         Assert.Same(MyClub, hired.GetClub());
         Assert.Equal(wages + hired.Wage, MyClub._staffController.GetTotalStaffWage());
+        // his agent's fee, once
+        Assert.Equal(agentCosts + MyClub._financeController.GetAgentFee(hired.Wage, hired.GetContractExpiryYear() - DateManager.GetDate().Year), MyClub._financeController._twAgentCosts);
     }
 
     [Fact]
