@@ -5,7 +5,7 @@ using UnityEngine;
 namespace Host
 {
     /// <summary>
-    /// The scene hook: builds the objects whose code runs at a scene's start (PLAN section 5).
+    /// The scene hook: builds the objects whose code runs at a scene's start.
     /// Scenes are not written; a name ending in " Port" is the portrait form of the same scene.
     /// </summary>
     static class Scenes
