@@ -42,16 +42,16 @@ public class FacePreview : MonoBehaviour
 
         if (avatar._genderID == 0)
         {
-            if (_faceIndex >= 16)
+            if (_faceIndex >= Avatar.FaceCount)
             {
-                AvatarManager.Instance.SetFace(_faceImage, _faceIndex - 16, avatar._genderID, 1);
+                AvatarManager.Instance.SetFace(_faceImage, _faceIndex - Avatar.FaceCount, avatar._genderID, 1);
             }
             else
             {
                 AvatarManager.Instance.SetFace(_faceImage, _faceIndex, avatar._genderID, 0);
             }
 
-            int selectedFace = avatar._faceID + (avatar._ageID * 16);
+            int selectedFace = avatar._faceID + (avatar._ageID * Avatar.FaceCount);
             if (_faceIndex == selectedFace)
             {
                 _toggle.isOn = true;
@@ -63,9 +63,9 @@ public class FacePreview : MonoBehaviour
         }
         else
         {
-            if (_faceIndex >= 8)
+            if (_faceIndex >= Avatar.FemaleFaceCount)
             {
-                AvatarManager.Instance.SetFace(_faceImage, _faceIndex - 8, avatar._genderID, 1);
+                AvatarManager.Instance.SetFace(_faceImage, _faceIndex - Avatar.FemaleFaceCount, avatar._genderID, 1);
             }
             else
             {
@@ -73,7 +73,7 @@ public class FacePreview : MonoBehaviour
             }
 
 
-            int selectedFace = (avatar._faceID % 8) + (avatar._ageID * 8);
+            int selectedFace = (avatar._faceID % Avatar.FemaleFaceCount) + (avatar._ageID * Avatar.FemaleFaceCount);
             if (_faceIndex == selectedFace)
             {
                 _toggle.isOn = true;

@@ -110,12 +110,12 @@ public class CreateAvatar_Panel : BasePanel {
     public void SetFace(int index)
     {
         //this keeps 0-15 for adult and 16-31 for kids
-        if (index >= (_avatarPreview._genderID == 0 ? 16 : 8))
+        if (index >= (_avatarPreview._genderID == 0 ? Avatar.FaceCount : Avatar.FemaleFaceCount))
             _avatarPreview.SetAge(1);
         else
             _avatarPreview.SetAge(0);
 
-        _avatarPreview.SetFace(index % 16);
+        _avatarPreview.SetFace(index % Avatar.FaceCount);
         Debug.Log("Current Seed: " + _avatarPreview.GetSeed());
     }
 
