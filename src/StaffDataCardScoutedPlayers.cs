@@ -34,11 +34,12 @@ public class StaffDataCardScoutedPlayers : StaffDataCardExtraBase
 
     private void PopulatePlayersList()
     {
-        List<Player> myPlayers = GameController.Instance.GetMyClub()._squadController.GetPlayers();
+        List<int> scoutedIDs = TransferMarket.GetShortlistedPlayerIDs();
+        List<Player> myPlayers = DataManager.Instance.Players.FindAll(p => scoutedIDs.Contains(p._pID));
 
         for (int i = 0; i < myPlayers.Count; i++)
         {
-            if (myPlayers[i].IsInjured())
+            if (TransferMarket.GetShortlistedBy(myPlayers[i]) == _staffType)
             {
                 GameObject obj = Instantiate(scoutedPlayerBtnPrefab);
                 ScoutedPlayerBtn job = obj.GetComponent<ScoutedPlayerBtn>();

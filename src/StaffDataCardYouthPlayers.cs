@@ -34,11 +34,11 @@ public class StaffDataCardYouthPlayers : StaffDataCardExtraBase
 
     private void PopulatePlayersList()
     {
-        List<Player> myPlayers = GameController.Instance.GetMyClub()._squadController.GetPlayers();
+        Player[] myPlayers = YouthManager._youthPlayers;
 
-        for (int i = 0; i < myPlayers.Count; i++)
+        for (int i = 0; i < myPlayers.Length; i++)
         {
-            if (myPlayers[i].IsInjured())
+            if (myPlayers[i] != null)
             {
                 GameObject obj = Instantiate(youthPlayerBtnPrefab);
                 YouthPlayerBtn job = obj.GetComponent<YouthPlayerBtn>();

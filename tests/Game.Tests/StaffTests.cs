@@ -186,6 +186,37 @@ public class StaffTests
         Assert.All(YouthManager._youthPlayers, p => Assert.Equal(-10, p.ClubID));
     }
 
+    // a staff card's list of players (the scene keeps these parts on the staff cards, shown with them)
+    static string[] Listed<T>(StaffType role) where T : StaffDataCardExtraBase
+    {
+        UnityEngine.GameObject go = new UnityEngine.GameObject(typeof(T).Name, typeof(UnityEngine.RectTransform));
+        go.SetActive(false);
+        T part = go.AddComponent<T>();
+        part._staffType = role;
+        Host.Screens.Fill(part);
+        go.SetActive(true);
+        return go.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text).ToArray();
+    }
+
+    [Fact]
+    public void TheScoutsAndTheAcademyManagersCardsListTheirPlayers()
+    {
+        HostGame.Run("new Sallormar Rovers");
+        Player[] others = DataManager.Instance.Players.Where(p => p.GetClub() != null && p.GetClub() != MyClub).Take(2).ToArray();
+        TransferMarket.AddShortlistedPlayer(others[0], StaffType.Scout); // as a finished scout search does
+        TransferMarket.AddShortlistedPlayer(others[1], StaffType.Max);   // the user's own pick
+        MyClub._squadController.GetPlayers()[3].InjurePlayer(5);
+
+        string[] scouted = Listed<StaffDataCardScoutedPlayers>(StaffType.Scout);
+        Assert.Contains(others[0].PlayerName, scouted);
+        Assert.DoesNotContain(others[1].PlayerName, scouted);
+        Assert.DoesNotContain(MyClub._squadController.GetPlayers()[3].PlayerName, scouted);
+
+        string[] youth = Listed<StaffDataCardYouthPlayers>(StaffType.AcademyManager);
+        Assert.All(YouthManager._youthPlayers.Where(p => p != null), p => Assert.Contains(p.PlayerName, youth));
+        Assert.DoesNotContain(MyClub._squadController.GetPlayers()[3].PlayerName, youth);
+    }
+
     // the own staff card of that role
     static void Card(StaffType role)
     {
