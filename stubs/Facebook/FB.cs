@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK for Unity (Facebook.Unity): initialisation and log-in complete with a local identity; share calls complete.
+// Stand-in for the Facebook SDK for Unity (Facebook.Unity): initialisation and log-in complete with a local identity; share and Graph API calls complete.
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
@@ -32,6 +32,12 @@ namespace Facebook.Unity
     public interface IAppRequestResult : IResult
     {
     }
+
+    public interface IGraphResult : IResult
+    {
+    }
+
+    public enum HttpMethod { GET, POST, DELETE }
 
     public class AccessToken
     {
@@ -93,6 +99,20 @@ namespace Facebook.Unity
             }
         }
 
+        public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, UnityEngine.WWWForm formData = null)
+        {
+            CheckInitialized();
+            if (callback != null)
+            {
+                callback(new Result(null, null));
+            }
+        }
+
+        public static void LogInWithPublishPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
+        {
+            LogInWithReadPermissions(permissions, callback);
+        }
+
         public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
         {
             CheckInitialized();
@@ -127,7 +147,7 @@ namespace Facebook.Unity
             return (BitConverter.ToUInt64(hash, 0) % 1000000000000000UL).ToString();
         }
 
-        sealed class Result : ILoginResult, IShareResult, IAppRequestResult
+        sealed class Result : ILoginResult, IShareResult, IAppRequestResult, IGraphResult
         {
             public Result(AccessToken accessToken, string postId)
             {

@@ -1,4 +1,5 @@
 // Stand-in for Unity's WWW (UnityEngine): a real HTTP GET made with HttpClient; a coroutine may yield it until done.
+// And its WWWForm: a form's fields and files, kept for the service that posts it.
 using System;
 using System.Net.Http;
 
@@ -40,5 +41,20 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !isDone; } }
 
         public void Dispose() { }
+    }
+
+    public class WWWForm
+    {
+        readonly MultipartFormDataContent m_Content = new MultipartFormDataContent();
+
+        public void AddField(string fieldName, string value)
+        {
+            m_Content.Add(new StringContent(value), fieldName);
+        }
+
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName)
+        {
+            m_Content.Add(new ByteArrayContent(contents), fieldName, fileName);
+        }
     }
 }

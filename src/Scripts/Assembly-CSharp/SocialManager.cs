@@ -114,9 +114,21 @@ public class SocialManager : MonoBehaviour
     {
         StartCoroutine(CaptureScreenshot(path =>
         {
-            FB.FeedShare(link: new Uri(gameLink), linkName: ScriptLocalization.Share_Game, picture: new Uri(path), callback: result =>
+            // a feed post takes its picture by web address, and the screenshot is a file on the device: it is uploaded to the user's photos
+            FB.LogInWithPublishPermissions(new[] { "publish_actions" }, login =>
             {
-                callback(Succeeded(result));
+                if (!Succeeded(login))
+                {
+                    callback(false);
+                    return;
+                }
+                WWWForm form = new WWWForm();
+                form.AddBinaryData("image", File.ReadAllBytes(path), screenshotFile);
+                form.AddField("caption", ScriptLocalization.Share_Game + " " + gameLink);
+                FB.API("me/photos", HttpMethod.POST, result =>
+                {
+                    callback(Succeeded(result));
+                }, form);
             });
         }));
     }
