@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK for Unity (Facebook.Unity): initialisation and log-in complete with a local identity; share and Graph API calls complete.
+// Stand-in for the Facebook SDK for Unity (Facebook.Unity): initialisation and log-in complete with a local identity; share calls complete, and Graph API calls for a logged-in user.
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
@@ -99,12 +99,13 @@ namespace Facebook.Unity
             }
         }
 
+        // a Graph call is made for the logged-in user: without a log-in it is refused, as the service refuses a call with no access token
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, UnityEngine.WWWForm formData = null)
         {
             CheckInitialized();
             if (callback != null)
             {
-                callback(new Result(null, null));
+                callback(IsLoggedIn ? new Result(null, (s_nextPostId++).ToString()) : new Result(null, null, "An active access token must be used"));
             }
         }
 
@@ -149,13 +150,14 @@ namespace Facebook.Unity
 
         sealed class Result : ILoginResult, IShareResult, IAppRequestResult, IGraphResult
         {
-            public Result(AccessToken accessToken, string postId)
+            public Result(AccessToken accessToken, string postId, string error = null)
             {
                 AccessToken = accessToken;
                 PostId = postId;
+                Error = error;
             }
 
-            public string Error { get { return null; } }
+            public string Error { get; private set; }
             public bool Cancelled { get { return false; } }
             public string RawResult { get { return string.Empty; } }
             public AccessToken AccessToken { get; private set; }
